@@ -34,6 +34,7 @@ namespace UnityEngine
         public static void DestroyObject(Object obj) { StandIn.Destroy(obj, 0f); }
         public static void DestroyObject(Object obj, float t) { StandIn.Destroy(obj, t); }
         public static T FindObjectOfType<T>() where T : Object { return StandIn.FindObjectOfType<T>(); }
+        public static T[] FindObjectsOfType<T>() where T : Object { return new List<T>(StandIn.FindObjectsOfType<T>()).ToArray(); }
     }
 
     public class Component : Object

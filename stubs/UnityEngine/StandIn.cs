@@ -112,11 +112,16 @@ namespace UnityEngine
 
         internal static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject go in objects)
-                if (go.inScene && go.activeInHierarchy)
-                    foreach (Component c in go.components)
-                        if (c is T t && !c.destroyed) return t;
+            foreach (T found in FindObjectsOfType<T>()) return found;
             return null;
+        }
+
+        internal static IEnumerable<T> FindObjectsOfType<T>() where T : Object
+        {
+            foreach (GameObject go in objects.ToArray())
+                if (go.inScene && go.activeInHierarchy)
+                    foreach (Component c in go.components.ToArray())
+                        if (c is T t && !c.destroyed) yield return t;
         }
 
         internal static void Destroy(Object obj, float delay)
