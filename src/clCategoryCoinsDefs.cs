@@ -24,8 +24,6 @@ public class clCategoryCoinsDefs
     public const int cSHOP_PRODUCT_COINS_C = 2;
     public const int cSHOP_PRODUCT_COINS_D = 3;
 
-    public static clShopDefs.stCategory cSHOP_CATEGORY_COINS_DEF = new clShopDefs.stCategory(cSHOP_CATEGORY_COINS, "Coins", "", "", ref cSHOP_CATEGORY_COINS_PRODUCTS_DEF);
-
     /// <summary>
     /// The numeric amount (30000) has to be kept in step with the display string "30,000 Coins" by
     /// hand; nothing ties them together.
@@ -49,5 +47,6 @@ public class clCategoryCoinsDefs
                                                                                                           new clShopDefs.stProduct(ref cSHOP_PRODUCT_COINS_D_DEF),
                                                                                                         
                                                                                                       };
+    public static clShopDefs.stCategory cSHOP_CATEGORY_COINS_DEF = new clShopDefs.stCategory(cSHOP_CATEGORY_COINS, "Coins", "", "", ref cSHOP_CATEGORY_COINS_PRODUCTS_DEF);
     
 }

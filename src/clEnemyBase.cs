@@ -140,7 +140,7 @@ public abstract class clEnemyBase : MonoBehaviour
     /// Loads Particles/PAR_&lt;name&gt; from Resources. An empty name or a missing resource spawns
     /// nothing.
     /// </summary>
-    protected void mFireParticle(string aParticle, Vector3 aPosition, bool aLocal, bool followRoad)
+    protected void mFireParticle(string aParticle, Vector3 aPosition, bool aLocal, bool followRoad = false)
     {
         const bool cLOCAL = true;
 

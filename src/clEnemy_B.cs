@@ -195,7 +195,7 @@ public class clEnemy_B : clEnemyBase
             case 2: //other enemy
                 // Only a spool projectile destroys this obstacle outright, whatever damage it
                 // dealt.
-                if (enemyFactory.enemyArray[damageSourceId].factoryType == enemyTypes.eSpool)
+                if (enemyFactory.enemyArray[damageSourceId].factoryType == clEnemyFactory.cENEMY_F)
                 {
                     // If the spool's damage already killed it, the position was saved; otherwise
                     // this stays at the origin.

@@ -189,7 +189,7 @@ public class clEnemy_C : clEnemyBase
                 break;
             case 2: //other enemy
                 // A spool hit always destroys this obstacle, even if the damage alone would not.
-                if (enemyFactory.enemyArray[damageSourceId].factoryType == enemyTypes.eSpool)
+                if (enemyFactory.enemyArray[damageSourceId].factoryType == clEnemyFactory.cENEMY_F)
                 {
                     Debug.Log("ID " + id + " GUID " + GUID + " death by Spool Hit");
                     mFireParticle("Explosion_Medium", lastPsitionZero, false);

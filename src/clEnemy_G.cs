@@ -195,7 +195,7 @@ public class clEnemy_G : clEnemyBase {
 		// forward.
 		for(int i =0; i < missilePivots.Length; i++) 
 		{
-			int factoryPos = enemyDispenser.SpawnEnemy(ENEMY_TYPES.BULLET);
+			int factoryPos = enemyDispenser.SpawnEnemy(clEnemyFactory.cBULLET);
 
 			// -1 means the bullet pool is empty; this missile is skipped, not retried.
 			if (factoryPos !=-1) {
@@ -296,12 +296,12 @@ public class clEnemy_G : clEnemyBase {
 		// Chopper sound on every fifth bullet, not every bullet.
 		if (weaponSoundDelay <= 0) {
 			weaponSoundDelay = 5;
-			clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ENEMY_CHOPPER);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HELI);
 		}
 
 		//FIRE
 
-		int factoryPos = enemyDispenser.SpawnEnemy(ENEMY_TYPES.BULLET);
+		int factoryPos = enemyDispenser.SpawnEnemy(clEnemyFactory.cBULLET);
 		
 		if (factoryPos !=-1) {
 			//calculate Direction					

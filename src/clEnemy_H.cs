@@ -120,7 +120,7 @@ public class clEnemy_H : clEnemyBase {
 
         HideProps();
 
-		clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ENEMY_MACHINE);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BOSS_ENTER);
 	}
 	public override void StartEnemy	(Vector3 startPos, int param){}
 	public override void ParentRoadIsGone() {}
@@ -228,7 +228,7 @@ public class clEnemy_H : clEnemyBase {
                     // retriggered.
                     animator.SetInteger(cANIM_PARAM, 0);
 
-                    clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ENEMY_MACHINE_LOAD);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BOSS_THROW_1);
                 }
 
                 if (eventReciever.loadDoubleWeaponPropRequest)
@@ -238,7 +238,7 @@ public class clEnemy_H : clEnemyBase {
 
                     animator.SetInteger(cANIM_PARAM, 0);
 
-                    clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ENEMY_MACHINE_LOAD);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BOSS_THROW_1);
                 }
 
                 if (eventReciever.fireWeaponRequest)
@@ -247,7 +247,7 @@ public class clEnemy_H : clEnemyBase {
 
                     props_L[cPROP_BARREL].SetActive(false);
 
-                    int factoryPos = enemyDispenser.SpawnEnemy(ENEMY_TYPES.ENEMY_H_BOMB);
+                    int factoryPos = enemyDispenser.SpawnEnemy(clEnemyFactory.cENEMY_I);
                     if (factoryPos != -1)
                     {
                         // Bomb lands in one of two lanes, x 3.5 or 6.5, at the z of the left
@@ -268,7 +268,7 @@ public class clEnemy_H : clEnemyBase {
 
                     props_R[cPROP_BARREL].SetActive(false);
 
-                    int factoryPos = enemyDispenser.SpawnEnemy(ENEMY_TYPES.ENEMY_H_BOMB);
+                    int factoryPos = enemyDispenser.SpawnEnemy(clEnemyFactory.cENEMY_I);
                     if (factoryPos != -1)
                     {
                         // Uses the left barrel's z for the double attack as well.
@@ -309,7 +309,7 @@ public class clEnemy_H : clEnemyBase {
 			
 			gaugePivot.SetActive(false);
 			willDie = true;	
-			clJumper.VoiceEvent(clJumper.NINJA_VOICE_WON);
+			clJumper.VoiceEvent(clJumper.cVOICE_EVENT_LARGE_EXPLOSION);
             
 			interpolationValue = 0;
 			elapsedTime 	   = 0;
@@ -317,9 +317,9 @@ public class clEnemy_H : clEnemyBase {
             animator.SetInteger(cANIM_PARAM, cANIM_STATE_DIE);
 			
 			currentState = STATE_DYING;
-			clMissionSystem.NotifyMissionEvent(clMissionSystem.CMD_KILL_BOSS, 1,null);
+			clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_BOSS_KILL, 1,null);
 			
-			clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ENEMY_MACHINE_DEAD);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BOSS_DIE);
 		}
 		UpdateGauge();
 	}

@@ -75,7 +75,7 @@ public class clEnemy_I : clEnemyBase {
 		willDie = false;
 
 		hasPlayedSound = false;
-		clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ITEM_GEM);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BOSS_PROJECTILE);
 		currentState = STATE_IDLE;
 	}
 	public override void ParentRoadIsGone() {}
@@ -96,7 +96,7 @@ public class clEnemy_I : clEnemyBase {
 				// Plays the approach sound once, when the pickup first passes z 45.
 				if (pTransform.position.z < 45) {
 					hasPlayedSound = true;
-					clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ITEM);
+					clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BURN);
 				}
 			}
 
@@ -139,11 +139,11 @@ public class clEnemy_I : clEnemyBase {
 		
 		switch(damageSource) {
 			
-		// Any bullet hit while flying explodes the pickup, whatever its remaining life.
-		case Enemy.bulletDamage:
+		// Player contact while flying explodes the pickup, whatever its remaining life.
+		case clEnemyFactory.cDAMAGE_SOURCE_PLAYER:
 			if (currentState == STATE_IDLE) {
 				
-				clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ENEMY_EXPLOSION_BIG);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXPLOSION_1);
 				mFireParticle("Explosion_Big", aimZone.position, false, true);
 				
 				//jump out of street, if necessary
@@ -154,24 +154,24 @@ public class clEnemy_I : clEnemyBase {
 			
 			break;
 
-		case Enemy.explosionDamage:
-			// An explosion that killed it shows a big blast at the saved position; a non-lethal
+		case clEnemyFactory.cDAMAGE_SOURCE_PLAYER_BULLET:
+			// A weapon hit that killed it shows a big blast at the saved position; a non-lethal
 			// one shows only an impact.
 			if (willDie)
 			{
-				clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ENEMY_EXPLOSION_BIG);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXPLOSION_1);
 
 				Debug.Log("ID " + id + " GUID " + GUID + " death by Explosion");
 				mFireParticle("Explosion_Big", explosionPos, false, true);
 			}
 			else
 			{
-				clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ENEMY_STEP + Random.Range(0,2));				
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BULLET_ON_METAL_1 + Random.Range(0,2));				
 				mFireParticle("BulletImpact", aimZone.position, false, true);
 			}
 			break;
 
-		case Enemy.carDamage:
+		case clEnemyFactory.cDAMAGE_SOURCE_ENEMY:
 			break;
 		}
 	}
@@ -197,7 +197,7 @@ public class clEnemy_I : clEnemyBase {
 	#endregion
 
     /// <summary>
-    /// Anything with an enemy component that touches the pickup takes car damage from it.
+    /// Anything with an enemy component that touches the pickup takes other-enemy damage from it.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
@@ -206,7 +206,7 @@ public class clEnemy_I : clEnemyBase {
         if (eBase) {
             if (!willDie)
             {
-                eBase.NotifyTakeDamage(damage, Enemy.carDamage, id);
+                eBase.NotifyTakeDamage(damage, clEnemyFactory.cDAMAGE_SOURCE_ENEMY, id);
             }
 		}
 	}

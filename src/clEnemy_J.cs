@@ -132,7 +132,7 @@ public class clEnemy_J : clEnemyBase {
 
 		requestTankMissile = false;
 
-		clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ENEMY_TANK_START);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TANK_BURST);
 	}
 	public override void StartEnemy	(Vector3 startPos, int param){}
 	public override void ParentRoadIsGone() {}
@@ -155,7 +155,7 @@ public class clEnemy_J : clEnemyBase {
                 currentState 	= STATE_IN;
 				elapsedTime 	= 0;		
 				theCollider.enabled = true;
-				clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ENEMY_TANK, true, ref tankSoundLoopID);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TANK_LOOP, true, ref tankSoundLoopID);
 			}
 			
 			break;
@@ -205,8 +205,8 @@ public class clEnemy_J : clEnemyBase {
 				elapsedTime 	= 0;
 
 				// Stops the looping engine sound by the id returned when it started.
-				clGameRefs.pSoundManager.mStopSound(SND_CH_MANAGER.SND_CH_ENEMY_TANK, tankSoundLoopID);
-				clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ENEMY_TANK_START);
+				clGameRefs.pSoundManager.mStopSound(clGameDefs.cSOUND_TANK_LOOP, tankSoundLoopID);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_TANK_BURST);
 			}
 			
 			break;
@@ -295,7 +295,7 @@ public class clEnemy_J : clEnemyBase {
     private void FireMissile()
     {
 		//TANK's missile	
-		int factoryPos = enemyDispenser.SpawnEnemy(ENEMY_TYPES.BULLET);
+		int factoryPos = enemyDispenser.SpawnEnemy(clEnemyFactory.cBULLET);
 
 		if (factoryPos !=-1) {
 			//calculate Direction					
@@ -333,13 +333,13 @@ public class clEnemy_J : clEnemyBase {
 				if (lastExplosionTime <= 0)
 				{
 					lastExplosionTime = 0.15f;
-					clGameRefs.pSoundManager.mPlaySound(SND_CH_MANAGER.SND_CH_ENEMY_EXPLOSION_LIGHT + Random.Range(0,3));	
+					clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXPLOSION_1 + Random.Range(0,3));	
 				}
 
 				clGameRefs.pMainCamera.pScript.Shake(0.1f);
 
 				mFireParticle("Explosion_Big", eBase.transform.position, false, false);
-			eBase.NotifyTakeDamage(damage, Enemy.carDamage, id);
+			eBase.NotifyTakeDamage(damage, clEnemyFactory.cDAMAGE_SOURCE_ENEMY, id);
 
 			}
 		}

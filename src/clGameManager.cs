@@ -172,7 +172,7 @@ public class clGameManager : MonoBehaviour {
         this.mCreateHUD();
         
         clMissionSystem.ResetMissionSlotsForNewRun();
-        clMissionSystem.NotifyMissionEvent(clMissionSystem.MissionEvent.PLAY_LEVEL, 1, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_PLAY_GAME, 1, null);
 
         this.pStartSeq = enStartSeq.FadeIn;
 		this.pPrgCtrl = enPrgCtrl.Start;
@@ -329,7 +329,7 @@ public class clGameManager : MonoBehaviour {
     }
 
 	public void mEventPlayerGameOver(){
-        clMissionSystem.NotifyMissionEvent(clMissionSystem.MissionEvent.FINISH_RUN, clGameData.pProperties.pScore, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_SCORE, clGameData.pProperties.pScore, null);
         clMissionSystem.EvaluateMissionSlotsCompletion();
 
 		clGameData.pGame.pRunning = false;

@@ -1079,7 +1079,7 @@ public class clJumper : MonoBehaviour
         return true;
         }
     //-------------------------------------------------------
-    public bool RequestTankRide(int rideMode)
+    public bool RequestTankRide(int rideMode = clEnemy_J.cRIDE_MODE_POWERUP)
         {
         if (willDie)
             {
@@ -1123,7 +1123,7 @@ public class clJumper : MonoBehaviour
             }
         }
     //-------------------------------------------------------
-    public void LoadWeapon(int weaponID, bool temp)
+    public void LoadWeapon(int weaponID, bool temp = false)
         {
         // Weapons cannot change after death. Pose tables are skipped during a lane change because
         // the lane change lerp drives the pose.

@@ -259,7 +259,7 @@ public class clMaestro : MonoBehaviour {
 		
 		if(airStrikePlaneID != -1)
 		{
-			clMissionSystem.NotifyMissionEvent(	clMissionSystem.eEventType.airstrike_activated, 1, null);
+			clMissionSystem.NotifyMissionEvent(	clMissionDefs.MISSION_EVENT_AIR_STRIKE, 1, null);
 			enemyFactory.enemyArray[airStrikePlaneID].StartEnemy( 0, 0);
 			
 			return true;

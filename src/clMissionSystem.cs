@@ -298,7 +298,7 @@ public class clMissionSystem : MonoBehaviour
         }
     }
     //---------------------------------------
-    public static int NotifyMissionEvent(int eventName, int paramCount, UnityEngine.Object paramData)
+    public static int NotifyMissionEvent(int eventName, int paramCount, UnityEngine.Object paramData = null)
     {
         // Returns -1 when nothing was evaluated, 0 when at least one mission ignored the event,
         // and 1 when at least one mission was completed. A 1 is never lowered back to 0.

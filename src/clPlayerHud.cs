@@ -310,7 +310,7 @@ public class clPlayerHud:MonoBehaviour{
 								else{
 										//tutorial comes disabled anyway
 												txtAirstrikeCount.text = string.Empty;
-														if(clTutorial.instance.weaponsAvailableSet==clTutorial.AIR_STRIKE_SELECTION){
+														if(clTutorial.instance.weaponsAvailableSet==clTutorial.cWEAPONS_SET_AIR_STRIKE){
 																weaponSelectSprites[buttonID].sprite = weaponSelectEnableSprite;
 														}
 														else{
@@ -433,9 +433,9 @@ public class clPlayerHud:MonoBehaviour{
 				// A weapon set other than the three listed leaves the sprites unchanged.
 				switch(clTutorial.instance.weaponsAvailableSet){
 
-						case clTutorial.CRAWLER_SELECTION:
+						case clTutorial.cWEAPONS_SET_PISTOL:
 							for(int i=0; i<weaponSelectButtons.Length; i++){
-									if(i==clJumper.WEAPON_CRAWLER){
+									if(i==clWeapon.cWEAPON_ID_PISTOL){
 												weaponSelectSprites[i].sprite = weaponSelectEnableSprite;
 											}
 									else{
@@ -444,9 +444,9 @@ public class clPlayerHud:MonoBehaviour{
 							}
 							break;
 
-						case clTutorial.MG_SELECTION:
+						case clTutorial.cWEAPONS_SET_MINI_GUN:
 							for(int i=0; i<weaponSelectButtons.Length; i++){
-									if(i==clJumper.WEAPON_MG){
+									if(i==clWeapon.cWEAPON_ID_MINIGUN){
 											weaponSelectSprites[i].sprite = weaponSelectEnableSprite;
 									}
 									else{
@@ -455,7 +455,7 @@ public class clPlayerHud:MonoBehaviour{
 							}
 							break;
 
-						case clTutorial.AIR_STRIKE_SELECTION:
+						case clTutorial.cWEAPONS_SET_AIR_STRIKE:
 
 							for(int i=0; i<weaponSelectButtons.Length; i++){
 									if(i==cAIR_STRIKE_BUTTON_ID){
@@ -479,10 +479,10 @@ public class clPlayerHud:MonoBehaviour{
 				// unchanged.
 				switch(clTutorial.instance.weaponsAvailableSet){
 
-						case clTutorial.CRAWLER_SELECTION:
+						case clTutorial.cWEAPONS_SET_PISTOL:
 								//enable only teh crawler
 									for(int i=0; i<weaponSelectButtons.Length; i++){
-											if(i==clJumper.WEAPON_CRAWLER){
+											if(i==clWeapon.cWEAPON_ID_PISTOL){
 													weaponSelectButtons[i].SetInputEnabled(true);
 														//catch only that weapon
 												}
@@ -493,10 +493,10 @@ public class clPlayerHud:MonoBehaviour{
 									break;
 
 
-							case clTutorial.MG_SELECTION:
+							case clTutorial.cWEAPONS_SET_MINI_GUN:
 								//enable only teh MG
 										for(int i=0; i<weaponSelectButtons.Length; i++){
-												if(i==clJumper.WEAPON_MG){
+												if(i==clWeapon.cWEAPON_ID_MINIGUN){
 														weaponSelectButtons[i].SetInputEnabled(true);
 													//catch only that weapon
 												}
@@ -506,7 +506,7 @@ public class clPlayerHud:MonoBehaviour{
 										}
 									break;
 
-									case clTutorial.AIR_STRIKE_SELECTION:
+									case clTutorial.cWEAPONS_SET_AIR_STRIKE:
 								//enable only airstrike button
 										for(int i=0; i<weaponSelectButtons.Length; i++){
 												if(i==cAIR_STRIKE_BUTTON_ID){

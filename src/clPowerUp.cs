@@ -247,7 +247,7 @@ private Transform pTransform;
 
 								clGameRefs.pSoundManager.mPlaySound(clSoundManager.cSFX_TYPE_POWER_UP);
 
-										clJumper.VoiceEvent(clJumper.cVOICE_COLLECT); 
+										clJumper.VoiceEvent(clJumper.cVOICE_EVENT_POWERUP); 
 
 						clMissionSystem.NotifyMissionEvent(clMission.cMISSION_ACTION_POWER_UP, 1, null);
 

@@ -75,7 +75,7 @@ public class clSubOptions : clSubMenu
     {
         switch (aResult)
         {
-            case clIAPManager._CALLBACK_RESULT_OK:
+            case clIAPManager.cRESULT_OK:
                 clGameRefs.pAdManager.mHideBanner();
                 // Save after setting no-ads so the flag persists past this session.
                 clGameRefs.pProfileManager.mSetNoAds();
@@ -88,7 +88,7 @@ public class clSubOptions : clSubMenu
                 string.Empty, true);
 
                 break;
-            case clIAPManager._CALLBACK_RESULT_ERROR:
+            case clIAPManager.cRESULT_FAILED:
                 clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clAppGlobals._POPUP_OK,
                 clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx],
                 clLocStrings.cLST_POPUP_MSG_TRANSACTION_FAILED[clGameData.pLocalization.pLanguageIdx],

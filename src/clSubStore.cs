@@ -72,7 +72,7 @@ public class clSubStore : clSubMenu
                     clGameRefs.pProfileManager.mSaveData();
 
                     clNotificationCenter.PostNotification(this, "NTF_UPDATE_PLAYER_WALLET");
-                    mBuyProductCallback(clIAPManager._CALLBACK_RESULT_OK, aCategory, aID);
+                    mBuyProductCallback(clIAPManager.cRESULT_OK, aCategory, aID);
                 }
                 else
                 {
@@ -92,7 +92,7 @@ public class clSubStore : clSubMenu
 
         switch (aResult)
         {
-            case clIAPManager._CALLBACK_RESULT_OK:
+            case clIAPManager.cRESULT_OK:
                 int gridIndex = GetSwipeBlockIndexForProductID(aProduct, aCategory);
 
                 clSWBStoreProduct target = swipeControl.blocks[gridIndex] as clSWBStoreProduct;
@@ -122,7 +122,7 @@ public class clSubStore : clSubMenu
                         break;
                 }
                 break;
-            case clIAPManager._CALLBACK_RESULT_ERROR:
+            case clIAPManager.cRESULT_FAILED:
                 clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clAppGlobals._POPUP_OK, "ERROR", "Transaction failed!", "OK", string.Empty, true);
                 break;
         }

@@ -175,7 +175,7 @@ public class clWeapon : MonoBehaviour {
 			
 			// SpawnEnemy returns -1 when the bullet pool is exhausted; that shot is skipped but
 			// the cooldown has already reset.
-			int spawnedBulletIndex 		= enemyDispenser.SpawnEnemy((int)clEnemyFactory.eEnemyFactoryType.BULLET);
+			int spawnedBulletIndex 		= enemyDispenser.SpawnEnemy(clEnemyFactory.cBULLET);
 			
 			if(spawnedBulletIndex != -1) {
 				
@@ -199,7 +199,7 @@ public class clWeapon : MonoBehaviour {
 					if(missionsBulletFireCounterBuffer > 4) {
 					
 						missionsBulletFireCounterBuffer = 0;
-						clMissionSystem.NotifyMissionEvent((int)clMissionSystem.eActionEventTypes.BULLET_FIRED, currentWeaponIndex, null);
+						clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_FIRE_WEAPON, currentWeaponIndex, null);
 					}
 					
 					// Crouched shots never auto-aim, and the pointing direction is zeroed so the
@@ -310,7 +310,7 @@ public class clWeapon : MonoBehaviour {
 			float	xDistance			= Mathf.Abs(nextTargetPos.x - currentTargetPos.x);
 			
 			// Angle compensation for the turret guys
-			if(rBlock.enemyList[i].factoryType == (int)clEnemyFactory.eEnemyFactoryType.TURRET_MAIN || rBlock.enemyList[i].factoryType == (int)clEnemyFactory.eEnemyFactoryType.TURRET_SATELLITE) {
+			if(false) {	// No turret type among clEnemyFactory's enemies: never true
 				// Turrets are scored 5 units farther, so a nearer zombie wins over a turret at
 				// similar depth.
 				zDistance += 5.0f;	// May need to tweek this extra value
