@@ -401,7 +401,7 @@ public class clMissionDefs
                                     MISSION_EVENT_CHALLENGE_COMPLETED,
                                     true,
                                     false, string.Empty,
-                                    53,
+                                    52,//every other mission (the table holds 53 with this one)
                                     0,
                                     0, 0,
                                     MISSION_REWARD_TYPE_COINS,
