@@ -1,0 +1,168 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Opens the sub-menus, on the scene object "MenuManager". Each request makes the requested menu
+/// afresh, its script on a new object under this one (the menus set themselves up in Start); the menu
+/// it replaces stops observing, springs out and is destroyed once its position components are idle.
+/// Menu indices: 0 clSubMain, 1 clSubOptions, 2 clSubGameOver, 3 clSubTutorial, 4 clSubPause,
+/// 5 clSubStore, 6 clSubMissions.
+/// </summary>
+public class clMenuManager : MonoBehaviour
+{
+	private static clMenuManager instance = null;
+
+	public clPopupManager pPopupManager;
+
+	/// <summary>
+	/// Instantiated by clSubMenu.AttachShadow for the menus that sit over the game.
+	/// </summary>
+	public clFadeShadow SubMenuShadowPrefab;
+
+	/// <summary>
+	/// -1 while no menu is open.
+	/// </summary>
+	public int activeSubMenuIndex = -1;
+
+	private clSubMenu pActiveSubMenu;
+	private List<clSubMenu> pLeavingSubMenus = new List<clSubMenu>();
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	void Update()
+	{
+		for (int i = pLeavingSubMenus.Count - 1; i >= 0; i--)
+		{
+			if (mIsIdle(pLeavingSubMenus[i].transform))
+			{
+				Destroy(pLeavingSubMenus[i].gameObject);
+				pLeavingSubMenus.RemoveAt(i);
+			}
+		}
+	}
+
+	public static clMenuManager GetInstance()
+	{
+		return instance;
+	}
+
+	/// <summary>
+	/// First call from the game manager; later returns to the main menu request it themselves.
+	/// </summary>
+	public void Initialize()
+	{
+		RequestMenuIndex(clAppGlobals._MENU_INTRO);
+	}
+
+	public void RequestMenuIndex(int aIndex)
+	{
+		RequestClearMenu();
+		mEnableMenuCamera(true);
+
+		GameObject menuObject = new GameObject("SubMenu" + aIndex);
+		menuObject.transform.parent = transform;
+		menuObject.transform.localPosition = Vector3.zero;
+
+		switch (aIndex)
+		{
+		case 0:
+			clSubMain subMain = menuObject.AddComponent<clSubMain>();
+			subMain.ApplyTheme();
+			pActiveSubMenu = subMain;
+			break;
+		case 1:
+			pActiveSubMenu = menuObject.AddComponent<clSubOptions>();
+			break;
+		case 2:
+			clSubGameOver subGameOver = menuObject.AddComponent<clSubGameOver>();
+			subGameOver.ApplyTheme();
+			pActiveSubMenu = subGameOver;
+			break;
+		case 3:
+			pActiveSubMenu = menuObject.AddComponent<clSubTutorial>();
+			break;
+		case 4:
+			pActiveSubMenu = menuObject.AddComponent<clSubPause>();
+			break;
+		case 5:
+			pActiveSubMenu = menuObject.AddComponent<clSubStore>();
+			break;
+		case 6:
+			pActiveSubMenu = menuObject.AddComponent<clSubMissions>();
+			break;
+		}
+
+		activeSubMenuIndex = aIndex;
+		pActiveSubMenu.RegisterObservers();
+		pActiveSubMenu.SpringInComponents();
+	}
+
+	/// <summary>
+	/// With no menu open it does nothing, so calling it twice in a row is harmless.
+	/// </summary>
+	public void RequestClearMenu()
+	{
+		if (pActiveSubMenu != null)
+		{
+			pActiveSubMenu.UnRegisterObservers();
+			pActiveSubMenu.SpringOutComponents();
+			pLeavingSubMenus.Add(pActiveSubMenu);
+			pActiveSubMenu = null;
+		}
+
+		activeSubMenuIndex = -1;
+	}
+
+	/// <summary>
+	/// The menu camera draws the menus over the game; it is off while playing and back on with the next
+	/// menu request.
+	/// </summary>
+	public void RequestDisableMenuCamera()
+	{
+		mEnableMenuCamera(false);
+	}
+
+	/// <summary>
+	/// True once no menu is still springing out and the open one, if any, has come to rest.
+	/// </summary>
+	public bool IsMenuIdle()
+	{
+		return pLeavingSubMenus.Count == 0 && (pActiveSubMenu == null || mIsIdle(pActiveSubMenu.transform));
+	}
+
+	/// <summary>
+	/// The scene's MenuCamera registers itself in clGameRefs; with none there is nothing to switch.
+	/// </summary>
+	private void mEnableMenuCamera(bool aEnable)
+	{
+		if (clGameRefs.pMenuCamera != null)
+		{
+			clGameRefs.pMenuCamera.pScript.pCamera.enabled = aEnable;
+		}
+	}
+
+	/// <summary>
+	/// True when no position component in the hierarchy is still moving.
+	/// </summary>
+	private bool mIsIdle(Transform aTransform)
+	{
+		clMenuPositionComponent positionComponent = aTransform.GetComponent<clMenuPositionComponent>();
+		if (positionComponent != null && !positionComponent.IsIdle())
+		{
+			return false;
+		}
+
+		foreach (Transform child in aTransform)
+		{
+			if (!mIsIdle(child))
+			{
+				return false;
+			}
+		}
+
+		return true;
+	}
+}
