@@ -75,7 +75,7 @@ public class clEnemy_I : clEnemyBase {
 		willDie = false;
 
 		hasPlayedSound = false;
-		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BOSS_PROJECTILE);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_COIN);
 		currentState = STATE_IDLE;
 	}
 	public override void ParentRoadIsGone() {}
@@ -96,7 +96,7 @@ public class clEnemy_I : clEnemyBase {
 				// Plays the approach sound once, when the pickup first passes z 45.
 				if (pTransform.position.z < 45) {
 					hasPlayedSound = true;
-					clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BURN);
+					clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_POWERUP);
 				}
 			}
 

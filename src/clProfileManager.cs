@@ -53,8 +53,11 @@ public class clProfileManager : MonoBehaviour
 
         pFilePath = clAuxFunctions.mGetApplicationSavePath() + cDATA_FILENAME;
         pDataExists = File.Exists(pFilePath);
+        // As the mission system does, a first launch writes the fresh profile out straight away.
         if (pDataExists)
             mLoadData();
+        else
+            mSaveData();
     }
 
     //----------------------------------

@@ -92,7 +92,9 @@ namespace UnityEngine
         static void Print(Exception e)
         {
             exceptionCount++;
-            Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+            string trace = string.Join("\n", Array.FindAll((e.StackTrace ?? "").Split('\n'),
+                l => !l.Contains(" System.Reflection.") && !l.Contains(" InvokeStub_")));
+            Console.WriteLine(e.GetType().Name + ": " + e.Message + "\n" + trace.TrimEnd());
         }
 
         internal static void Awake(MonoBehaviour b)
