@@ -15,42 +15,19 @@ public class clAuxFunctions
 
     //----------------------------------
     /// <summary>
-    /// Wraps the text into lines of at most aCharCount characters, breaking at spaces (a word longer
-    /// than a line is cut); the last line gets no line break after it.
+    /// Cuts the text into lines of aCharCount characters (30 characters at 15 give two lines); the
+    /// last line gets no line break after it.
     /// </summary>
     public static string mBoxStringAtCharCountNoReturnAtTheEnd(int aCharCount, string aString)
     {
         string lBox = string.Empty;
-        string lLine = string.Empty;
-        string[] lWords = aString.Split(' ');
-
-        for (int ct = 0; ct < lWords.Length; ct++)
+        for (int ct = 0; ct < aString.Length; ct += aCharCount)
         {
-            string lWord = lWords[ct];
-
-            while (lWord.Length > aCharCount)
-            {
-                if (lLine.Length > 0)
-                {
-                    lBox += lLine + "\n";
-                    lLine = string.Empty;
-                }
-                lBox += lWord.Substring(0, aCharCount) + "\n";
-                lWord = lWord.Substring(aCharCount);
-            }
-
-            if (lLine.Length == 0)
-                lLine = lWord;
-            else if (lLine.Length + 1 + lWord.Length <= aCharCount)
-                lLine += " " + lWord;
-            else
-            {
-                lBox += lLine + "\n";
-                lLine = lWord;
-            }
+            if (ct > 0)
+                lBox += "\n";
+            lBox += aString.Substring(ct, Mathf.Min(aCharCount, aString.Length - ct));
         }
-
-        return lBox + lLine;
+        return lBox;
     }
 
     //----------------------------------

@@ -8,7 +8,7 @@ using UnityEngine;
 public class clSubMenu : MonoBehaviour
 {
 	public string pMenuName;
-	[HideInInspector] public clFadeShadow pShadowInstance;
+	public clFadeShadow pShadowInstance;
 
 	public void AttachShadow()
 	{

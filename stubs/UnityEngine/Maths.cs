@@ -217,6 +217,7 @@ namespace UnityEngine
         public static float Cos(float f) { return (float)Math.Cos(f); }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
+        public static int Min(int a, int b) { return a < b ? a : b; }
 
         public static float SmoothStep(float from, float to, float t)
         {
