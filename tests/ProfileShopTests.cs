@@ -1,0 +1,142 @@
+using System.Collections;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ProfileShopTests : GameTest
+{
+    static clProfileManager Profile { get { return clGameRefs.pProfileManager; } }
+
+    static void Post(string name, string str = "", string str2 = "")
+    {
+        Hashtable data = new Hashtable();
+        data[clMenuTouchComponent.HASHTABLE_STR] = str;
+        data[clMenuTouchComponent.HASHTABLE_STR2] = str2;
+        clNotificationCenter.PostNotification(clGameRefs.pLoader, name, data);
+    }
+
+    /// <summary>Boots with these coins and opens the store from the main menu, its product block prefab
+    /// set before its Start as the editor would have; then lists every product.</summary>
+    static clSubStore OpenStore(int coins)
+    {
+        Boot();
+        Profile.mAddShopTokens(coins);
+        Post("NTF_BTN_SHOP");
+        clSubStore store = Object.FindObjectOfType<clSubStore>();
+        store.productPrefab = new GameObject("StoreProduct").AddComponent<clSWBStoreProduct>().gameObject;
+        Frames(1);
+        Press("NTF_CAT_RUNNERS_PRESSED");
+        return store;
+    }
+
+    static clSWBStoreProduct Block(clSubStore store, int category, int id)
+    {
+        return (clSWBStoreProduct)store.swipeControl.blocks[store.GetSwipeBlockIndexForProductID(id, category)];
+    }
+
+    [Fact]
+    public void TheProfileSurvivesASaveAndANewProcess()
+    {
+        Boot();
+        Assert.False(Profile.pDataExists);
+        Assert.True(Profile.mGetTutorial());
+        Assert.Equal(1, clGameRefs.pShop.mGetProductStock(clShop._CAT_RUNNERS, clWeapon.cWEAPON_ID_PISTOL));
+        Assert.Equal(0, clGameRefs.pShop.mGetProductStock(clShop._CAT_RUNNERS, clWeapon.cWEAPON_ID_RPG));
+
+        // Two runs end as clGameManager ends them; the first Play clears the tutorial; a weapon and an
+        // air strike are granted.
+        Profile.mSetScore(300);
+        Profile.mSetScore(500);
+        Profile.mAddShopTokens(1234);
+        Profile.mSetTutorial(false);
+        clGameRefs.pShop.mBuyProduct(clShop._CAT_RUNNERS, clWeapon.cWEAPON_ID_RPG);
+        clGameRefs.pShop.mBuyProduct(clShop._CAT_POWERS, clCategoryConsumablesDefs.cSHOP_PRODUCT_AIR_STRIKE);
+        Profile.mSaveData();
+
+        Restart();
+        Boot();
+
+        int previous = 0, current = 0, best = 0;
+        bool newBest = false;
+        Profile.mGetScore(ref previous, ref current, ref best, ref newBest);
+        Assert.True(Profile.pDataExists);
+        Assert.Equal(new object[] { 300, 500, 500, true }, new object[] { previous, current, best, newBest });
+        Assert.Equal(500L, Profile.mGetScore());
+        Assert.Equal(1234, Profile.mGetShopTokens());
+        Assert.False(Profile.mGetTutorial());
+        Assert.Equal(1, clGameRefs.pShop.mGetProductStock(clShop._CAT_RUNNERS, clWeapon.cWEAPON_ID_RPG));
+        Assert.Equal(1, clGameRefs.pShop.mGetProductStock(clShop._CAT_RUNNERS, clWeapon.cWEAPON_ID_PISTOL));
+        Assert.Equal(1, clGameRefs.pShop.mGetProductStock(clShop._CAT_POWERS, clCategoryConsumablesDefs.cSHOP_PRODUCT_AIR_STRIKE));
+        Assert.Equal(0, StandIn.exceptionCount);
+    }
+
+    [Fact]
+    public void AWeaponBoughtWithCoinsIsOwnedOnceAndPaidAndCountedOnce()
+    {
+        int rifle = clWeapon.cWEAPON_ID_ASSAULT_RIFLE_1;
+        clSubStore store = OpenStore(12000);
+        Assert.Equal("10,000", Block(store, clShop._CAT_RUNNERS, rifle).txtPrice.text);
+
+        Press("NTF_STORE_PRODUCT_BUTTON_PRESSED", rifle.ToString(), clShop._CAT_RUNNERS.ToString());
+
+        Assert.Equal(1, clGameRefs.pShop.mGetProductStock(clShop._CAT_RUNNERS, rifle));
+        Assert.Equal("x1", Block(store, clShop._CAT_RUNNERS, rifle).txtStock.text);
+        Assert.Equal(2000, Profile.mGetShopTokens());
+        Assert.Equal("2,000", store.txtCurrency.text);
+        // The three unlock missions (1, 3 and all weapons) have each counted one weapon.
+        int[] unlockSlots = Enumerable.Range(0, clMissionDefs.MISSION_COUNT)
+            .Where(i => clMissionDefs.missionDefinitions[i].missionEvent == clMissionDefs.MISSION_EVENT_BUY_WEAPON).ToArray();
+        Assert.Equal(3, unlockSlots.Length);
+        Assert.All(unlockSlots, i => Assert.Equal(1, clMissionSystem.missionSlots[i].executedAmount));
+
+        // Too few coins left for the next weapon: nothing is granted or taken.
+        Press("NTF_STORE_PRODUCT_BUTTON_PRESSED", clWeapon.cWEAPON_ID_SNIPER.ToString(), clShop._CAT_RUNNERS.ToString());
+        Assert.Equal(0, clGameRefs.pShop.mGetProductStock(clShop._CAT_RUNNERS, clWeapon.cWEAPON_ID_SNIPER));
+        Assert.Equal(2000, Profile.mGetShopTokens());
+        Assert.Equal(0, StandIn.exceptionCount);
+    }
+
+    [Fact]
+    public void AConsumableBoughtIsAppliedToTheNextRunAndSpent()
+    {
+        int x2 = clCategoryConsumablesDefs.cSHOP_PRODUCT_COINS_X2;
+        clSubStore store = OpenStore(1000);
+
+        Press("NTF_STORE_PRODUCT_BUTTON_PRESSED", x2.ToString(), clShop._CAT_POWERS.ToString());
+        Assert.Equal(1, clGameRefs.pShop.mGetProductStock(clShop._CAT_POWERS, x2));
+        Assert.Equal(0, Profile.mGetShopTokens());
+
+        // A normal run starts as clEngine.Start starts it.
+        for (int run = 0; run < 2; run++)
+        {
+            clGameRefs.pShop.mApplyCoinMagnet();
+            clGameRefs.pShop.mApplyCoinsX2();
+            clGameRefs.pShop.mApplyDoubleDamage();
+            clGameRefs.pShop.mApplyAmmoCrate();
+            Assert.Equal(run == 0, clEngine.MOD_CoinX2);
+            Assert.False(clEngine.MOD_Magnet || clEngine.MOD_DoubleDamage || clEngine.MOD_AmmoCrate);
+            Assert.Equal(0, clGameRefs.pShop.mGetProductStock(clShop._CAT_POWERS, x2));
+        }
+        Assert.Equal(0, StandIn.exceptionCount);
+    }
+
+    [Fact]
+    public void TheStoreListsFourCoinPacksAndAPaidPackAddsItsCoins()
+    {
+        clSubStore store = OpenStore(0);
+        Assert.Equal(new[] { 0, 1, 2, 3 }, store.swipeControl.blocks.Cast<clSWBStoreProduct>()
+            .Where(b => b.isProduct && b.productCategory == clShop._CAT_COINS).Select(b => b.productID));
+        Assert.Equal(new[] { 30000, 100000, 500000, 1500000 }, clShopDefs.cSHOP_DEF.pCoins.pProducts.Select(p => p.pQuantity));
+
+        // Billing answers unpaid: no coins.
+        Press("NTF_STORE_PRODUCT_BUTTON_PRESSED", "0", clShop._CAT_COINS.ToString());
+        Assert.Equal(0, Profile.mGetShopTokens());
+
+        Post("NTF_STORE_PRODUCT_BUTTON_PRESSED", "3", clShop._CAT_COINS.ToString());
+        Object.FindObjectOfType<Sdkbox.IAP>().PayPendingPurchasesForTest();
+        Seconds(0.5f);
+        Assert.Equal(1500000, Profile.mGetShopTokens());
+        Assert.Equal("1,500,000", store.txtCurrency.text);
+        Assert.Equal(0, StandIn.exceptionCount);
+    }
+}
