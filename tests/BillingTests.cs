@@ -1,0 +1,55 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class BillingTests : GameTest
+{
+    [Fact]
+    public void ACoinPackPaidInMoneyFailsUnpaidAndGivesItsTokensOnlyWhenThePurchaseAnswersPaid()
+    {
+        Boot();
+        clSubStore store = MenuTests.OpenStore();
+        string pack = clCategoryCoinsDefs.cSHOP_PRODUCT_COINS_A.ToString(), coins = clShop._CAT_COINS.ToString();
+
+        Press("NTF_STORE_PRODUCT_BUTTON_PRESSED", pack, coins);
+        Assert.Equal(new[] { "ERROR", "Transaction failed!", "OK" }, MenuTests.PopupTexts());
+        Assert.Equal(0, MenuTests.Tokens);
+        Press("NTF_POPUP_OK_BTN");
+
+        MenuTests.Post("NTF_STORE_PRODUCT_BUTTON_PRESSED", pack, coins);
+        Object.FindObjectOfType<Sdkbox.IAP>().PayPendingPurchasesForTest();
+        Seconds(0.5f);
+        Assert.Empty(MenuTests.PopupTexts());
+        Assert.Equal(clCategoryCoinsDefs.cSHOP_PRODUCT_COINS_A_DEF.pQuantity, MenuTests.Tokens);
+        Assert.Equal(clAuxFunctions.mFormatValue(MenuTests.Tokens), store.txtCurrency.text);
+        Assert.Equal(0, StandIn.exceptionCount);
+    }
+
+    [Fact]
+    public void RestoreWantsAConnectionThenFailsAndSetsNoNoAds()
+    {
+        Boot();
+        Press("NTF_BTN_OPTIONS");
+        Press("NTF_RESTORE_PURCHASES_BTN");
+        Assert.Equal(MenuTests.Loc(clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER), MenuTests.PopupTexts()[1]);
+        Press("NTF_POPUP_OK_BTN");
+
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        Press("NTF_RESTORE_PURCHASES_BTN");
+        Assert.Equal(new[] { MenuTests.Loc(clLocStrings.cLST_POPUP_TITLE_ERROR), MenuTests.Loc(clLocStrings.cLST_POPUP_MSG_TRANSACTION_FAILED),
+            MenuTests.Loc(clLocStrings.cLST_POPUP_BTN_OK) }, MenuTests.PopupTexts());
+        Assert.False((bool)typeof(clProfileManager).GetField("pNoAds", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(clGameRefs.pProfileManager));
+        Assert.Equal(0, StandIn.exceptionCount);
+    }
+
+    [Fact]
+    public void TheLeaderboardButtonLeavesThePlayerSignedOut()
+    {
+        Boot();
+        Press("NTF_BTN_GAME_CENTER");
+        Assert.IsType<GooglePlayGames.PlayGamesPlatform>(Social.Active);
+        Assert.False(Social.localUser.authenticated);
+        Assert.False(clGameCenterWrapper.pInstance.mIsUserAuthenticated());
+        Assert.Equal(0, StandIn.exceptionCount);
+    }
+}
