@@ -19,38 +19,17 @@ public class clButton : MonoBehaviour {
     Vector3 pLastPosition;
 
     void Update() {
-        bool lDown;
-
-        if(SystemInfo.deviceType == DeviceType.Desktop){
-            lDown = Input.GetButton("Fire1");
-            if(lDown) pLastPosition = Input.mousePosition;
-        }
-        else{
-            lDown = Input.touchCount > 0;
-            if(lDown) pLastPosition = Input.touches[0].position;
-        }
+        bool lDown = clMenuTouchComponent.IsInputDown(ref pLastPosition);
 
         if(lDown && !pWasDown){
-            pPressed = mIsHit(pLastPosition);
+            pPressed = clMenuTouchComponent.IsHit(this, pCamera, pLastPosition);
             if(pPressed) pReceiver.SendMessage(pMethod, enControlState.Down);
         }
         else if(!lDown && pWasDown){
-            if(pPressed && mIsHit(pLastPosition)) pReceiver.SendMessage(pMethod, enControlState.Up);
+            if(pPressed && clMenuTouchComponent.IsHit(this, pCamera, pLastPosition)) pReceiver.SendMessage(pMethod, enControlState.Up);
             pPressed = false;
         }
 
         pWasDown = lDown;
-    }
-
-    bool mIsHit(Vector3 aScreenPosition) {
-        BoxCollider lBox = GetComponent<BoxCollider>();
-        if(pCamera == null || lBox == null) return false;
-
-        Vector3 lPoint = pCamera.ScreenToWorldPoint(aScreenPosition);
-        Vector3 lScale = transform.lossyScale;
-        Vector3 lCenter = transform.position + Vector3.Scale(lBox.center, lScale);
-        Vector3 lHalf = Vector3.Scale(lBox.size, lScale) * 0.5f;
-
-        return Mathf.Abs(lPoint.x - lCenter.x) <= Mathf.Abs(lHalf.x) && Mathf.Abs(lPoint.y - lCenter.y) <= Mathf.Abs(lHalf.y);
     }
 }

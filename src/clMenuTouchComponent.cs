@@ -34,28 +34,17 @@ public class clMenuTouchComponent : MonoBehaviour
 
     void Update()
     {
-        bool down;
-
-        if (SystemInfo.deviceType == DeviceType.Desktop)
-        {
-            down = Input.GetButton("Fire1");
-            if (down) lastPosition = Input.mousePosition;
-        }
-        else
-        {
-            down = Input.touchCount > 0;
-            if (down) lastPosition = Input.touches[0].position;
-        }
+        bool down = IsInputDown(ref lastPosition);
 
         // A press counts only if it begins on the button while input is enabled, and acts when it
         // ends there.
         if (down && !wasDown)
         {
-            pressed = inputEnabled && IsHit(lastPosition);
+            pressed = inputEnabled && IsHit(this, touchCamera, lastPosition);
         }
         else if (!down && wasDown)
         {
-            if (pressed && IsHit(lastPosition))
+            if (pressed && IsHit(this, touchCamera, lastPosition))
             {
                 Hashtable data = new Hashtable();
                 data[HASHTABLE_STR] = str;
@@ -68,14 +57,39 @@ public class clMenuTouchComponent : MonoBehaviour
         wasDown = down;
     }
 
-    private bool IsHit(Vector3 screenPosition)
+    /// <summary>
+    /// Whether a touch (on a desktop, the Fire1 button) is down; aPosition gets where it is.
+    /// </summary>
+    public static bool IsInputDown(ref Vector3 aPosition)
     {
-        BoxCollider box = GetComponent<BoxCollider>();
-        if (touchCamera == null || box == null) return false;
+        bool down;
 
-        Vector3 point = touchCamera.ScreenToWorldPoint(screenPosition);
-        Vector3 scale = transform.lossyScale;
-        Vector3 center = transform.position + Vector3.Scale(box.center, scale);
+        if (SystemInfo.deviceType == DeviceType.Desktop)
+        {
+            down = Input.GetButton("Fire1");
+            if (down) aPosition = Input.mousePosition;
+        }
+        else
+        {
+            down = Input.touchCount > 0;
+            if (down) aPosition = Input.touches[0].position;
+        }
+
+        return down;
+    }
+
+    /// <summary>
+    /// Whether a screen position, seen through aCamera, falls on the BoxCollider of aTarget's
+    /// object (x and y only); with no camera or no collider it never does.
+    /// </summary>
+    public static bool IsHit(Component aTarget, Camera aCamera, Vector3 aScreenPosition)
+    {
+        BoxCollider box = aTarget.GetComponent<BoxCollider>();
+        if (aCamera == null || box == null) return false;
+
+        Vector3 point = aCamera.ScreenToWorldPoint(aScreenPosition);
+        Vector3 scale = aTarget.transform.lossyScale;
+        Vector3 center = aTarget.transform.position + Vector3.Scale(box.center, scale);
         Vector3 half = Vector3.Scale(box.size, scale) * 0.5f;
 
         return Mathf.Abs(point.x - center.x) <= Mathf.Abs(half.x) && Mathf.Abs(point.y - center.y) <= Mathf.Abs(half.y);
