@@ -34,23 +34,23 @@ public static class clMissionCallbacks
     // counts one when paramCount (an enemy type) is the mission's targetSubType
     public static int MCB_Execute_X_Times_Subtype(int eventName, int paramCount, UnityEngine.Object paramData, int missionSystemSlotID)
     {
-        clMissionDefs.stMissionDefinition pDef = clMissionDefs.missionDefinitions[clMissionSystem.missionSlots[missionSystemSlotID].missionID];
-        if (paramCount != pDef.targetSubType)
-            return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
-
-        clMissionSystem.missionSlots[missionSystemSlotID].executedAmount++;
-        return mEvaluateTarget(missionSystemSlotID);
+        return mCountSubtype(paramCount, 1, missionSystemSlotID);
     }
     //---------------------------------------
     // counts shots when paramCount (the weapon id) is the mission's targetSubType; the weapon
     // reports once every five shots, so each report counts five
     public static int MCB_Execute_X_Times_With_Weapon(int eventName, int paramCount, UnityEngine.Object paramData, int missionSystemSlotID)
     {
+        return mCountSubtype(paramCount, 5, missionSystemSlotID);
+    }
+    //---------------------------------------
+    private static int mCountSubtype(int paramCount, int amount, int missionSystemSlotID)
+    {
         clMissionDefs.stMissionDefinition pDef = clMissionDefs.missionDefinitions[clMissionSystem.missionSlots[missionSystemSlotID].missionID];
         if (paramCount != pDef.targetSubType)
             return clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 
-        clMissionSystem.missionSlots[missionSystemSlotID].executedAmount += 5;
+        clMissionSystem.missionSlots[missionSystemSlotID].executedAmount += amount;
         return mEvaluateTarget(missionSystemSlotID);
     }
     //---------------------------------------
