@@ -74,7 +74,9 @@ namespace UnityEngine
 
         /// <summary>
         /// Stand-in only: registers an asset under a path, as the editor's asset database would hold
-        /// it. A GameObject registered leaves the scene: its behaviours wake only in its clones.
+        /// it. A GameObject registered leaves the scene: its behaviours wake only in its clones. Like
+        /// a saved prefab it holds what its builder set: references left unset in it, or in its clones,
+        /// stay null (no placeholders).
         /// </summary>
         public static void Register(string path, Object asset)
         {

@@ -72,7 +72,16 @@ namespace UnityEngine
             return list;
         }
 
+        static readonly Dictionary<(Type, string, int), MethodInfo> found = new Dictionary<(Type, string, int), MethodInfo>();
+
         static MethodInfo Find(Type type, string method, int argCount)
+        {
+            if (!found.TryGetValue((type, method, argCount), out MethodInfo m))
+                found[(type, method, argCount)] = m = Search(type, method, argCount);
+            return m;
+        }
+
+        static MethodInfo Search(Type type, string method, int argCount)
         {
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (MethodInfo m in t.GetMethods(cALL | BindingFlags.DeclaredOnly))
@@ -164,8 +173,10 @@ namespace UnityEngine
                         f.SetValue(pair.Value, DeepCopy(f.GetValue(from), f.FieldType, map));
                     if (from is Behaviour b) ((Behaviour)pair.Value).enabled = b.enabled;
                 }
-            foreach (Object o in map.Values)
-                if (o is Component c && !(c is Transform)) FillSerializedFields(c);
+            // A registered resource holds what its author set, as a saved prefab does: no placeholders.
+            if (!source.transform.root.owner.isAsset)
+                foreach (Object o in map.Values)
+                    if (o is Component c && !(c is Transform)) FillSerializedFields(c);
             AwakeHierarchy(copy);
             return copy;
         }
@@ -236,7 +247,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Gives null serialized fields what Unity's loader gives a component with no saved data, and
-        /// a blank placeholder child for a reference to a GameObject, Transform or concrete component.
+        /// a blank placeholder child for a reference to a GameObject, Transform or concrete component,
+        /// except inside a registered resource, whose author sets the references it holds.
         /// </summary>
         internal static void FillSerializedFields(Component target) { FillSerializedFields(target, target); }
 
@@ -262,6 +274,7 @@ namespace UnityEngine
             if (filling.Contains(type)) return null;
             if (type == typeof(GameObject) || type == typeof(Transform) || (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract))
             {
+                if (host.transform.root.owner.isAsset) return null;
                 GameObject child = new GameObject(name);
                 child.transform.parentTransform = host.transform;
                 host.transform.children.Add(child.transform);
@@ -290,11 +303,13 @@ namespace UnityEngine
                 if (go.inScene && go.activeInHierarchy)
                     foreach (Component c in go.components)
                         if (c is BoxCollider b && b.enabled && !b.destroyed) boxes.Add(b);
+            Vector3[] centers = new Vector3[boxes.Count], halves = new Vector3[boxes.Count];
+            for (int i = 0; i < boxes.Count; i++) boxes[i].WorldBox(out centers[i], out halves[i]);
             HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
             List<(BoxCollider, BoxCollider)> entered = new List<(BoxCollider, BoxCollider)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
-                    if (boxes[i].gameObject != boxes[j].gameObject && Overlap(boxes[i], boxes[j]))
+                    if (Overlap(centers[i], halves[i], centers[j], halves[j]) && boxes[i].owner != boxes[j].owner)
                     {
                         now.Add((boxes[i], boxes[j]));
                         if (!overlaps.Contains((boxes[i], boxes[j]))) entered.Add((boxes[i], boxes[j]));
@@ -315,10 +330,8 @@ namespace UnityEngine
                 if (c is MonoBehaviour b && IsLive(b)) Call(b, "OnTriggerEnter", other);
         }
 
-        static bool Overlap(BoxCollider a, BoxCollider b)
+        static bool Overlap(Vector3 ac, Vector3 ah, Vector3 bc, Vector3 bh)
         {
-            a.WorldBox(out Vector3 ac, out Vector3 ah);
-            b.WorldBox(out Vector3 bc, out Vector3 bh);
             return Math.Abs(ac.x - bc.x) <= ah.x + bh.x && Math.Abs(ac.y - bc.y) <= ah.y + bh.y
                 && Math.Abs(ac.z - bc.z) <= ah.z + bh.z;
         }
