@@ -16,7 +16,7 @@ public class BillingTests : GameTest
         Assert.Equal(0, MenuTests.Tokens);
         Press("NTF_POPUP_OK_BTN");
 
-        MenuTests.Post("NTF_STORE_PRODUCT_BUTTON_PRESSED", pack, coins);
+        Post("NTF_STORE_PRODUCT_BUTTON_PRESSED", pack, coins);
         Object.FindObjectOfType<Sdkbox.IAP>().PayPendingPurchasesForTest();
         Seconds(0.5f);
         Assert.Empty(MenuTests.PopupTexts());

@@ -65,10 +65,16 @@ public abstract class GameTest : IDisposable
     /// <summary>The press of a scene button that posts this notification, as the host does.</summary>
     protected static void Press(string name, string str = "", string str2 = "")
     {
+        Post(name, str, str2);
+        Seconds(0.5f);
+    }
+
+    /// <summary>The same notification with no frame run after it.</summary>
+    protected static void Post(string name, string str = "", string str2 = "")
+    {
         Hashtable data = new Hashtable();
         data[clMenuTouchComponent.HASHTABLE_STR] = str;
         data[clMenuTouchComponent.HASHTABLE_STR2] = str2;
         clNotificationCenter.PostNotification(clGameRefs.pLoader, name, data);
-        Seconds(0.5f);
     }
 }

@@ -12,15 +12,6 @@ public class MenuTests : GameTest
 
     internal static string Loc(string[] texts) { return texts[clGameData.pLocalization.pLanguageIdx]; }
 
-    /// <summary>A scene button's notification, as Press posts it, with no frame run after it.</summary>
-    internal static void Post(string name, string str = "", string str2 = "")
-    {
-        Hashtable data = new Hashtable();
-        data[clMenuTouchComponent.HASHTABLE_STR] = str;
-        data[clMenuTouchComponent.HASHTABLE_STR2] = str2;
-        clNotificationCenter.PostNotification(clGameRefs.pLoader, name, data);
-    }
-
     /// <summary>
     /// Presses the button that opens a menu and sets the inspector content on the fresh menu before
     /// its Start, as the editor would have.
@@ -34,12 +25,12 @@ public class MenuTests : GameTest
         return menu;
     }
 
-    /// <summary>A prefab carrying T: a registered asset, out of the scene.</summary>
+    /// <summary>A prefab carrying T with its blank parts: a registered asset, out of the scene.</summary>
     internal static GameObject Prefab<T>(string name) where T : Component
     {
         GameObject prefab = new GameObject(name);
-        Resources.Register(name, prefab);
         prefab.AddComponent<T>();
+        Resources.Register(name, prefab);
         return prefab;
     }
 

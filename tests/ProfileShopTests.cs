@@ -7,26 +7,12 @@ public class ProfileShopTests : GameTest
 {
     static clProfileManager Profile { get { return clGameRefs.pProfileManager; } }
 
-    static void Post(string name, string str = "", string str2 = "")
-    {
-        Hashtable data = new Hashtable();
-        data[clMenuTouchComponent.HASHTABLE_STR] = str;
-        data[clMenuTouchComponent.HASHTABLE_STR2] = str2;
-        clNotificationCenter.PostNotification(clGameRefs.pLoader, name, data);
-    }
-
-    /// <summary>Boots with these coins and opens the store from the main menu, its product block prefab
-    /// set before its Start as the editor would have; then lists every product.</summary>
+    /// <summary>Boots with these coins and opens the store from the main menu, every product listed.</summary>
     static clSubStore OpenStore(int coins)
     {
         Boot();
         Profile.mAddShopTokens(coins);
-        Post("NTF_BTN_SHOP");
-        clSubStore store = Object.FindObjectOfType<clSubStore>();
-        store.productPrefab = new GameObject("StoreProduct").AddComponent<clSWBStoreProduct>().gameObject;
-        Frames(1);
-        Press("NTF_CAT_RUNNERS_PRESSED");
-        return store;
+        return MenuTests.OpenStore();
     }
 
     static clSWBStoreProduct Block(clSubStore store, int category, int id)
@@ -121,22 +107,8 @@ public class ProfileShopTests : GameTest
     }
 
     [Fact]
-    public void TheStoreListsFourCoinPacksAndAPaidPackAddsItsCoins()
+    public void TheCoinPackCategoryHoldsItsFourPacks()
     {
-        clSubStore store = OpenStore(0);
-        Assert.Equal(new[] { 0, 1, 2, 3 }, store.swipeControl.blocks.Cast<clSWBStoreProduct>()
-            .Where(b => b.isProduct && b.productCategory == clShop._CAT_COINS).Select(b => b.productID));
         Assert.Equal(new[] { 30000, 100000, 500000, 1500000 }, clShopDefs.cSHOP_DEF.pCoins.pProducts.Select(p => p.pQuantity));
-
-        // Billing answers unpaid: no coins.
-        Press("NTF_STORE_PRODUCT_BUTTON_PRESSED", "0", clShop._CAT_COINS.ToString());
-        Assert.Equal(0, Profile.mGetShopTokens());
-
-        Post("NTF_STORE_PRODUCT_BUTTON_PRESSED", "3", clShop._CAT_COINS.ToString());
-        Object.FindObjectOfType<Sdkbox.IAP>().PayPendingPurchasesForTest();
-        Seconds(0.5f);
-        Assert.Equal(1500000, Profile.mGetShopTokens());
-        Assert.Equal("1,500,000", store.txtCurrency.text);
-        Assert.Equal(0, StandIn.exceptionCount);
     }
 }
