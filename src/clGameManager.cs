@@ -96,6 +96,9 @@ public class clGameManager : MonoBehaviour {
 		
 	void mHoldersDestroy(){
 		if(clGameRefs.pEngine != null){
+			// Switched off at once: Destroy waits for the frame's end, and a run left from the
+			// pause menu still fires its weapon, which reaches clGameRefs.pEngine.
+			clGameRefs.pEngine.pObject.SetActive(false);
 			UnityEngine.Object.Destroy(clGameRefs.pEngine.pObject);
 			clGameRefs.pEngine = null;
 		}

@@ -11,8 +11,9 @@ public static class RunFixture
 {
 	const float cFRAME = 1f / 60f;
 
-	// Factory type ids (clEnemyFactory.cBULLET..cENEMY_K) and the pool kept for each.
-	static readonly int[] cCACHE = { 40, 30, 4, 12, 6, 6, 6, 4, 4, 1, 1, 6, 1, 0 };
+	// Factory type ids (clEnemyFactory.cBULLET..cENEMY_K) and the pool kept for each; two air
+	// strikes, as the tutorial calls its second while the first still flies.
+	static readonly int[] cCACHE = { 40, 30, 4, 12, 6, 6, 6, 4, 4, 2, 1, 6, 1, 0 };
 
 	/// <summary>
 	/// Builds the prefabs and registers them, and gives the mission system its notice prefab; call
@@ -28,7 +29,7 @@ public static class RunFixture
 		engine.enemyFactory = Child(engineObject, "EnemyFactory").AddComponent<clEnemyFactory>();
 		engine.enemyFactory.enemyTypeCacheCount = cCACHE;
 		engine.enemyFactory.enemyPrefabs = EnemyPrefabs();
-		engine.jumper = Jumper(engineObject);
+		engine.jumper = Player(engineObject);
 		Tutorial(engineObject);
 		Hud();
 		clMissionSystem.GetInstance().feedbackPrefab = MissionFeedback();
@@ -68,7 +69,7 @@ public static class RunFixture
 	/// the box that meets the road's objects; its body (thePlayer) holds the animator and the 12
 	/// weapon models the pose tables index; the player HUD sits in the same prefab.
 	/// </summary>
-	static clJumper Jumper(GameObject engine)
+	static clJumper Player(GameObject engine)
 	{
 		GameObject jumperObject = Child(engine, "Jumper");
 		jumperObject.AddComponent<clInputManager>();
@@ -278,6 +279,18 @@ public static class RunFixture
 		StandIn.Frame(cFRAME);
 		Input.SetTouches();
 		StandIn.Frame(cFRAME);
+	}
+
+	public static clJumper Jumper { get { return clGameRefs.pEngine.pScript.jumper; } }
+
+	/// <summary>A live object of this kind on the road between the z values (ahead of the player).</summary>
+	public static T Ahead<T>(float zMin, float zMax) where T : clEnemyBase
+	{
+		foreach (clEnemyBase e in clGameRefs.pEngine.pScript.enemyFactory.enemyArray)
+			if (e is T found && !e.isAvailable && !e.willDie && e.currentState == 0
+				&& e.transform.position.z > zMin && e.transform.position.z < zMax)
+				return found;
+		return null;
 	}
 
 	/// <summary>

@@ -1,16 +1,15 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static RunFixture;
 
 public class RunTests : GameTest
 {
-    static clJumper Jumper { get { return clGameRefs.pEngine.pScript.jumper; } }
-
     /// <summary>
     /// After Boot: a returning player's profile (the tutorial, which a first launch plays, already
     /// seen), the run's prefabs, then Play on the main menu.
     /// </summary>
-    static void Play()
+    internal static void Play()
     {
         clGameRefs.pProfileManager.mSetTutorial(false);
         RunFixture.Register();
@@ -20,16 +19,6 @@ public class RunTests : GameTest
     static int LaneOf(Component c)
     {
         return c.transform.position.x < clJumper.cTRACK_MIDDLE_POS_X ? clJumper.cTRACK_LEFT : clJumper.cTRACK_RIGHT;
-    }
-
-    /// <summary>A live object of this kind on the road between the z values (ahead of the player).</summary>
-    static T Ahead<T>(float zMin, float zMax) where T : clEnemyBase
-    {
-        foreach (clEnemyBase e in clGameRefs.pEngine.pScript.enemyFactory.enemyArray)
-            if (e is T found && !e.isAvailable && !e.willDie && e.currentState == 0
-                && e.transform.position.z > zMin && e.transform.position.z < zMax)
-                return found;
-        return null;
     }
 
     /// <summary>
