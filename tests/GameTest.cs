@@ -17,6 +17,7 @@ public abstract class GameTest : IDisposable
 {
     protected const float cFRAME = 1f / 60f;
     static Dictionary<FieldInfo, object> firstStatics;
+    static Dictionary<Array, Array> firstArrays = new Dictionary<Array, Array>();
 
     protected GameTest()
     {
@@ -36,7 +37,12 @@ public abstract class GameTest : IDisposable
                     foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                         if (!f.IsLiteral && !f.IsInitOnly) firstStatics[f] = f.GetValue(null);
         }
-        foreach (KeyValuePair<FieldInfo, object> first in firstStatics) first.Key.SetValue(null, first.Value);
+        foreach (KeyValuePair<FieldInfo, object> first in firstStatics)
+        {
+            first.Key.SetValue(null, first.Value);
+            // The game shuffles some arrays in place (the dispenser's pattern lists): their first content too.
+            if (first.Value is Array a && !firstArrays.TryAdd(a, (Array)a.Clone())) Array.Copy(firstArrays[a], a, a.Length);
+        }
         StandIn.Reset();
     }
 
@@ -63,7 +69,7 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>The press of a scene button that posts this notification, as the host does.</summary>
-    protected static void Press(string name, string str = "", string str2 = "")
+    public static void Press(string name, string str = "", string str2 = "")
     {
         Post(name, str, str2);
         Seconds(0.5f);

@@ -5,7 +5,7 @@ using UnityEngine;
 /// with the step and enemy prefabs they point at, built as the editor would have set them (only the
 /// objects and values the run's scripts look up or index) and registered with the stand-in's
 /// Resources. A registered prefab leaves the scene and holds only what is set here; only its clones
-/// run. Also the input a player gives during a run and the results menu's texts.
+/// run. Also the start of a run, the input a player gives during it and the results menu's texts.
 /// </summary>
 public static class RunFixture
 {
@@ -265,6 +265,51 @@ public static class RunFixture
 	}
 
 	// ------------------------------------------------------------ playing
+
+	/// <summary>
+	/// After Boot: a returning player's profile (the tutorial, which a first launch plays, already
+	/// seen), the run's prefabs, then Play on the main menu.
+	/// </summary>
+	public static void Play()
+	{
+		clGameRefs.pProfileManager.mSetTutorial(false);
+		Register();
+		GameTest.Press("NTF_BTN_PLAY");
+	}
+
+	public static int LaneOf(Component c)
+	{
+		return c.transform.position.x < clJumper.cTRACK_MIDDLE_POS_X ? clJumper.cTRACK_LEFT : clJumper.cTRACK_RIGHT;
+	}
+
+	/// <summary>A live object of this kind on the road between the z values (ahead of the player).</summary>
+	public static T Ahead<T>(float zMin, float zMax) where T : clEnemyBase
+	{
+		foreach (clEnemyBase e in clGameRefs.pEngine.pScript.enemyFactory.enemyArray)
+			if (e is T found && !e.isAvailable && !e.willDie && e.currentState == 0
+				&& e.transform.position.z > zMin && e.transform.position.z < zMax)
+				return found;
+		return null;
+	}
+
+	/// <summary>
+	/// Runs frames until the condition holds, failing after the given game seconds. The player
+	/// jumps a mine, spool or barrel that comes on their lane.
+	/// </summary>
+	public static void Until(System.Func<bool> condition, float seconds, string what)
+	{
+		clJumper jumper = clGameRefs.pEngine.pScript.jumper;
+		for (float t = 0f; !condition(); t += cFRAME)
+		{
+			Xunit.Assert.True(t < seconds, "no " + what + " within " + seconds + " s");
+			clEnemyBase hazard = (clEnemyBase)Ahead<clEnemy_D>(3f, 6f) ?? (clEnemyBase)Ahead<clEnemy_F>(3f, 6f)
+				?? (clEnemyBase)Ahead<clEnemy_B>(3f, 6f) ?? Ahead<clEnemy_C>(3f, 6f);
+			if (hazard != null && LaneOf(hazard) == jumper.playerTrack && jumper.currentState == clJumper.ePlayerState.RUN)
+				Swipe(0f, 200f);
+			else
+				StandIn.Frame(cFRAME);
+		}
+	}
 
 	/// <summary>A finger drawn across the screen over three frames and lifted, as the host's swipe.</summary>
 	public static void Swipe(float dx, float dy)

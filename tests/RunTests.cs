@@ -1,54 +1,10 @@
-using System;
 using UnityEngine;
 using Xunit;
+using static RunFixture;
 
 public class RunTests : GameTest
 {
     static clJumper Jumper { get { return clGameRefs.pEngine.pScript.jumper; } }
-
-    /// <summary>
-    /// After Boot: a returning player's profile (the tutorial, which a first launch plays, already
-    /// seen), the run's prefabs, then Play on the main menu.
-    /// </summary>
-    static void Play()
-    {
-        clGameRefs.pProfileManager.mSetTutorial(false);
-        RunFixture.Register();
-        Press("NTF_BTN_PLAY");
-    }
-
-    static int LaneOf(Component c)
-    {
-        return c.transform.position.x < clJumper.cTRACK_MIDDLE_POS_X ? clJumper.cTRACK_LEFT : clJumper.cTRACK_RIGHT;
-    }
-
-    /// <summary>A live object of this kind on the road between the z values (ahead of the player).</summary>
-    static T Ahead<T>(float zMin, float zMax) where T : clEnemyBase
-    {
-        foreach (clEnemyBase e in clGameRefs.pEngine.pScript.enemyFactory.enemyArray)
-            if (e is T found && !e.isAvailable && !e.willDie && e.currentState == 0
-                && e.transform.position.z > zMin && e.transform.position.z < zMax)
-                return found;
-        return null;
-    }
-
-    /// <summary>
-    /// Runs frames until the condition holds, failing after the given game seconds. The player
-    /// jumps a mine, spool or barrel that comes on their lane.
-    /// </summary>
-    static void Until(Func<bool> condition, float seconds, string what)
-    {
-        for (float t = 0f; !condition(); t += cFRAME)
-        {
-            Assert.True(t < seconds, "no " + what + " within " + seconds + " s");
-            clEnemyBase hazard = (clEnemyBase)Ahead<clEnemy_D>(3f, 6f) ?? (clEnemyBase)Ahead<clEnemy_F>(3f, 6f)
-                ?? (clEnemyBase)Ahead<clEnemy_B>(3f, 6f) ?? Ahead<clEnemy_C>(3f, 6f);
-            if (hazard != null && LaneOf(hazard) == Jumper.playerTrack && Jumper.currentState == clJumper.ePlayerState.RUN)
-                RunFixture.Swipe(0f, 200f);
-            else
-                StandIn.Frame(cFRAME);
-        }
-    }
 
     /// <summary>Swipes to the object's lane unless the player is on it, and lets the move end.</summary>
     static void ToLaneOf(Component c)
