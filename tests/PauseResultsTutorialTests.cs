@@ -37,7 +37,7 @@ public class PauseResultsTutorialTests : GameTest
     public void ThePauseButtonStopsTheRunAndContinueResumesItWithItsScoreAndLane()
     {
         Boot();
-        RunTests.Play();
+        Play();
         Seconds(1f);
         Swipe(200f, 0f);
         Seconds(1f);
@@ -68,7 +68,7 @@ public class PauseResultsTutorialTests : GameTest
     public void RetryOnThePauseMenuStartsAFreshRunWithScore0()
     {
         Boot();
-        RunTests.Play();
+        Play();
         Seconds(2f);
         GameObject engine = clGameRefs.pEngine.pObject, hud = clGameRefs.pHUD.pObject;
         Assert.True(Score > 0);
@@ -92,7 +92,7 @@ public class PauseResultsTutorialTests : GameTest
     public void TheResultsGiftAddsItsTokensOnceAndSavesThem()
     {
         Boot();
-        RunTests.Play();
+        Play();
         // The first results menu only starts the gift's clock; the gift is due 30 s later.
         Assert.False(Results().pGiftPivot.activeSelf);
         Press("NTF_GO_MENU_BTN");
@@ -123,7 +123,7 @@ public class PauseResultsTutorialTests : GameTest
     public void OnTheResultsTheShareCountsForItsMissionTheLikeWantsAConnectionAndTheShopButtonOpensTheStore()
     {
         Boot();
-        RunTests.Play();
+        Play();
         Results();
         int share = System.Array.FindIndex(clMissionDefs.missionDefinitions, d => d.missionDesc == clMissionLocStrings.cMSTR_SHARE_SCORE_WITH_FRIEND);
         Press("NTF_FACEBOOK_RANT");
