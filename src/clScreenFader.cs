@@ -8,13 +8,11 @@ using UnityEngine;
 /// </summary>
 public static class clScreenFader
 {
-    private static bool pStarted;
-    private static int pDepth;
-    private static Color pColor;
-    private static float pFrom;
-    private static float pTo;
+    /// <summary>
+    /// The arguments of the fade under way; null before the first one.
+    /// </summary>
+    private static object pFade;
     private static float pTime;
-    private static bool pHideWhenDone;
     private static float pElapsed;
 
     /// <summary>
@@ -22,16 +20,11 @@ public static class clScreenFader
     /// </summary>
     public static bool mFade(int aDepth, Color aColor, float aFrom, float aTo, float aTime, bool aHideWhenDone)
     {
-        if (!pStarted || aDepth != pDepth || aColor.r != pColor.r || aColor.g != pColor.g || aColor.b != pColor.b
-            || aColor.a != pColor.a || aFrom != pFrom || aTo != pTo || aTime != pTime || aHideWhenDone != pHideWhenDone)
+        object lFade = (aDepth, aColor, aFrom, aTo, aTime, aHideWhenDone);
+        if (!lFade.Equals(pFade))
         {
-            pStarted = true;
-            pDepth = aDepth;
-            pColor = aColor;
-            pFrom = aFrom;
-            pTo = aTo;
+            pFade = lFade;
             pTime = aTime;
-            pHideWhenDone = aHideWhenDone;
             pElapsed = 0.0f;
         }
         else
