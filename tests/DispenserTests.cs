@@ -41,6 +41,7 @@ public class DispenserTests : GameTest
         Boot();
         clGameRefs.pShop.mBuyProduct(clShop._CAT_POWERS, clCategoryConsumablesDefs.cSHOP_PRODUCT_DOUBLE_DAMAGE);
         Play();
+        int dbg = 0;
         clEnemyDispenser dispenser = clGameRefs.pEngine.pScript.enemyDispenser;
         clEnemyFactory factory = clGameRefs.pEngine.pScript.enemyFactory;
         float speed = clEngine.scrollFactor;
@@ -71,6 +72,49 @@ public class DispenserTests : GameTest
         // every 4; each move up speeds the road up by 0.1.
         Assert.Equal("EEEECMMMCMMMCMMMCH", placedTypes);
         Assert.Equal(speed + 0.2f, clEngine.scrollFactor, 3);
+        Assert.Equal(0, StandIn.exceptionCount);
+    }
+
+    /// <summary>The player takes the other lane when one of these comes near on theirs; always true.</summary>
+    /// <summary>
+    /// The player jumps a zombie that comes near on their lane, as Until jumps the other hazards
+    /// (the double damage does not clear them all on the way to the boss); always true.
+    /// </summary>
+    static bool JumpZombies()
+    {
+        clEnemy_A zombie = Ahead<clEnemy_A>(3f, 6f);
+        if (zombie != null && LaneOf(zombie) == Jumper.playerTrack && Jumper.currentState == clJumper.ePlayerState.RUN)
+            Swipe(0f, 200f);
+        return true;
+    }
+
+    [Fact]
+    public void AfterThirtyPatternsTheBossComesThrowsBombsOntoALaneDiesToThePlayersFireAndPatternsGoOn()
+    {
+        Boot();
+        clGameRefs.pShop.mBuyProduct(clShop._CAT_POWERS, clCategoryConsumablesDefs.cSHOP_PRODUCT_DOUBLE_DAMAGE);
+        Play();
+        clEnemyDispenser dispenser = clGameRefs.pEngine.pScript.enemyDispenser;
+        clEnemyFactory factory = clGameRefs.pEngine.pScript.enemyFactory;
+        Until(() => JumpZombies() && dispenser.currentState == clEnemyDispenser.STATE_ACTIVE_BOSS, 120f, "boss");
+        clEnemy_H boss = (clEnemy_H)factory.enemyArray.First(e => e is clEnemy_H && !e.isAvailable);
+
+        // Its bombs come down a lane, from its barrels; the player takes the other lane.
+        HashSet<clEnemy_I> bombs = new HashSet<clEnemy_I>();
+        Until(() =>
+        {
+            foreach (clEnemy_I bomb in factory.enemyArray.OfType<clEnemy_I>().Where(e => !e.isAvailable && bombs.Add(e)))
+                Assert.Contains(bomb.transform.position.x, new[] { 3.5f, 6.5f });
+            foreach (clEnemy_I bomb in bombs)
+                if (!bomb.isAvailable && bomb.transform.position.z > 1f && LaneOf(bomb) == Jumper.playerTrack && !Jumper.isChangingTrack)
+                    Swipe(Jumper.playerTrack == clJumper.cTRACK_LEFT ? 200f : -200f, 0f);
+            return boss.willDie;
+        }, 60f, "boss killed");
+        Assert.NotEmpty(bombs);
+
+        // The boss slides out; coins, then patterns again.
+        Until(() => dispenser.currentState == clEnemyDispenser.STATE_ACTIVE && dispenser.mode == clEnemyDispenser.MODE_PATTERN, 30f, "patterns after the boss");
+        Assert.True(boss.isAvailable);
         Assert.Equal(0, StandIn.exceptionCount);
     }
 }

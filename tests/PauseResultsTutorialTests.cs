@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 using static RunFixture;
@@ -148,36 +147,15 @@ public class PauseResultsTutorialTests : GameTest
     }
 
     /// <summary>
-    /// The air strike's attack clip, whose events the stand-in's Animator does not send: its machine
-    /// gun from 1 s to 7.5 s, its missiles at 1 s, its end at 8 s.
-    /// </summary>
-    static void AirStrikeClip(Dictionary<clEnemy_G, float> started)
-    {
-        foreach (clEnemyBase e in clGameRefs.pEngine.pScript.enemyFactory.enemyArray)
-        {
-            if (!(e is clEnemy_G strike)) continue;
-            if (strike.isAvailable) { started.Remove(strike); continue; }
-            if (!started.ContainsKey(strike)) started[strike] = Time.time;
-            float t = Time.time - started[strike];
-            if (t >= 1f && t < 1f + cFRAME) strike.animatorEventReciever.FireMissiles();
-            if (t >= 1f && t < 7.5f) strike.animatorEventReciever.StartMachineGun();
-            if (t >= 7.5f) strike.animatorEventReciever.StopMachineGun();
-            if (t >= 8f) strike.SendMessage("AnimationEnded", null);
-        }
-    }
-
-    /// <summary>
     /// Plays the tutorial to its end with the input each step asks for: swipes, jumps over what comes
     /// on the road, crouches and the weapon (or air strike) each choice offers.
     /// </summary>
     static void PlayTutorial(clTutorial tutorial)
     {
-        Dictionary<clEnemy_G, float> strikes = new Dictionary<clEnemy_G, float>();
         for (float t = 0f; tutorial.currentState != clTutorial.cPROCESS_STATE_TUTORIAL_END; t += cFRAME)
         {
             Assert.True(t < 90f, "the tutorial stopped at step " + tutorial.currentState + "." + tutorial.subState);
             Assert.False(Jumper.willDie);
-            AirStrikeClip(strikes);
             int step = tutorial.currentState, sub = tutorial.subState;
             bool weapons = step == clTutorial.cPROCESS_STATE_WEAPON_SELECT, strike = step == clTutorial.cPROCESS_STATE_AIR_STRIKE;
             if (sub == 1 && step == clTutorial.cPROCESS_STATE_SWIPE_RIGHT || sub == 2 && step == clTutorial.cPROCESS_STATE_DODGE_ZOMBIE_TO_RIGHT)

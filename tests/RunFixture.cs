@@ -163,7 +163,9 @@ public static class RunFixture
 		spool.defaultLife = 4f;
 
 		clEnemy_G airStrike = Enemy<clEnemy_G>("AirStrike", Vector3.zero, Vector3.zero);
-		airStrike.animator = airStrike.gameObject.AddComponent<Animator>();
+		airStrike.animator = Animated(airStrike.gameObject);
+		airStrike.animator.runtimeAnimatorController.states["Enemy_G_AirStrike_Attack"] = Clip(8f,
+			(1f, "FireMissiles"), (1f, "StartMachineGun"), (7.5f, "StopMachineGun"), (8f, "AnimationEnded"));
 		airStrike.animatorEventReciever = airStrike.gameObject.AddComponent<clEnemy_G_EventReciever>();
 		airStrike.machineGunPivot = Child(airStrike.gameObject, "MachineGun", new Vector3(5f, 6f, 0f)).transform;
 		airStrike.missilePivots = new Transform[] { Child(airStrike.gameObject, "Missiles", new Vector3(5f, 6f, 0f)).transform };
@@ -172,7 +174,14 @@ public static class RunFixture
 		// throws (its bombs start from their z).
 		clEnemy_H boss = Enemy<clEnemy_H>("Boss", new Vector3(0f, 2f, 30f), new Vector3(6f, 4f, 2f));
 		boss.enemyRoot.localPosition = new Vector3(0f, 0f, 30f);
-		boss.animator = boss.gameObject.AddComponent<Animator>();
+		// Its two attacks (pState 1 and 2): the barrel loaded, then thrown, within the shortest
+		// gap between attacks (2 s).
+		boss.animator = Animated(boss.gameObject);
+		RuntimeAnimatorController attacks = boss.animator.runtimeAnimatorController;
+		attacks.states["Attack1"] = Clip(1.5f, (0.5f, "LoadWeaponProp"), (1f, "FireWeapon"));
+		attacks.states["Attack2"] = Clip(1.5f, (0.5f, "LoadDoubleWeaponProp"), (1f, "FireDoubleWeapon"));
+		attacks.transitions[("pState", clEnemy_H.cANIM_STATE_ATTACK_1)] = "Attack1";
+		attacks.transitions[("pState", clEnemy_H.cANIM_STATE_ATTACK_2)] = "Attack2";
 		boss.eventReciever = boss.gameObject.AddComponent<clEnemy_H_EventReciever>();
 		boss.gaugePivot = Child(boss.gameObject, "Gauge");
 		boss.gaugePivot.AddComponent<SpriteRenderer>();
@@ -195,6 +204,21 @@ public static class RunFixture
 		return new clEnemyBase[] { bullet, coin, crate, Zombie("Zombie", 1f), Barrel<clEnemy_B>("Barrel"),
 			Barrel<clEnemy_C>("RedBarrel"), Enemy<clEnemy_D>("Mine", new Vector3(0f, 0.25f, 0f), new Vector3(1f, 0.5f, 1f)),
 			Zombie("BigZombie", 8f), spool, airStrike, boss, bomb, tank, null };
+	}
+
+	/// <summary>An animator with a controller, whose states the caller sets.</summary>
+	static Animator Animated(GameObject owner)
+	{
+		Animator animator = owner.AddComponent<Animator>();
+		animator.runtimeAnimatorController = new RuntimeAnimatorController();
+		return animator;
+	}
+
+	/// <summary>A clip of this length with its events (time, function), in time order.</summary>
+	static AnimationClip Clip(float length, params (float time, string function)[] events)
+	{
+		return new AnimationClip { length = length,
+			events = System.Array.ConvertAll(events, e => new AnimationEvent { time = e.time, functionName = e.function }) };
 	}
 
 	static clEnemy_A Zombie(string name, float life)

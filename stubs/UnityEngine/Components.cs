@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): the built-in components and assets. They hold the
-// values set on them and draw, play or animate nothing.
+// values set on them and draw or play nothing; the Animator sends its clips' events.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -50,17 +50,76 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// Plays the clip of its controller's state and sends the clip's events, each once, with
+    /// SendMessage on its GameObject as the clip's time passes them; no blending, layers or loops.
+    /// </summary>
     public class Animator : Behaviour
     {
         public float speed = 1f;
+        public RuntimeAnimatorController runtimeAnimatorController;
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+        AnimationClip clip;
+        float clipTime;
+        int nextEvent;
 
-        public void SetInteger(string name, int value) { parameters[name] = value; }
+        /// <summary>A value that leads to a state starts its clip; any other lets the playing clip run on.</summary>
+        public void SetInteger(string name, int value)
+        {
+            bool changed = !(parameters.TryGetValue(name, out object old) && old is int o && o == value);
+            parameters[name] = value;
+            if (changed && runtimeAnimatorController != null
+                && runtimeAnimatorController.transitions.TryGetValue((name, value), out string state))
+                Play(state);
+        }
+
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-        public void Play(string stateName) { }
-        public void Play(string stateName, int layer, float normalizedTime) { }
+        public void Play(string stateName) { Play(stateName, 0, 0f); }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            if (runtimeAnimatorController == null) return;
+            runtimeAnimatorController.states.TryGetValue(stateName, out clip);
+            clipTime = clip == null ? 0f : normalizedTime * clip.length;
+            nextEvent = 0;
+            while (clip != null && nextEvent < clip.events.Length && clip.events[nextEvent].time < clipTime) nextEvent++;
+        }
+
+        /// <summary>Stand-in only: the frame's step of the playing clip.</summary>
+        internal void Advance(float dt)
+        {
+            AnimationClip playing = clip;
+            if (playing == null) return;
+            clipTime += dt * speed;
+            while (clip == playing && nextEvent < playing.events.Length && playing.events[nextEvent].time <= clipTime)
+                SendMessage(playing.events[nextEvent++].functionName, null);
+            if (clip == playing && clipTime >= playing.length) clip = null;
+        }
+    }
+
+    /// <summary>
+    /// An animator's controller. Its states (each a clip, by name) and its transitions (which value
+    /// of an integer parameter leads to which state) are stand-in content that a prefab's builder sets.
+    /// </summary>
+    public class RuntimeAnimatorController : Object
+    {
+        public readonly Dictionary<string, AnimationClip> states = new Dictionary<string, AnimationClip>();
+        public readonly Dictionary<(string, int), string> transitions = new Dictionary<(string, int), string>();
+    }
+
+    /// <summary>A clip: its length in seconds and its events, in time order.</summary>
+    public class AnimationClip : Object
+    {
+        public float length;
+        public AnimationEvent[] events = new AnimationEvent[0];
+    }
+
+    public class AnimationEvent
+    {
+        public float time;
+        public string functionName;
     }
 
     public class Animation : Behaviour { }

@@ -44,6 +44,7 @@ namespace UnityEngine
                 foreach (MonoBehaviour b in toStart)
                     if (!b.started && IsLive(b)) { b.started = true; Call(b, "Start", null); }
             foreach (MonoBehaviour b in Live(b => b.started)) if (IsLive(b)) Call(b, "Update", null);
+            foreach (Animator a in FindObjectsOfType<Animator>()) if (a.enabled) a.Advance(Time.deltaTime);
             foreach (MonoBehaviour b in Live(b => b.started)) if (IsLive(b)) Call(b, "LateUpdate", null);
             Triggers();
             for (int i = pendingDestroys.Count - 1; i >= 0; i--)
