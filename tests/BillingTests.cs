@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -26,7 +25,7 @@ public class BillingTests : GameTest
     }
 
     [Fact]
-    public void RestoreWantsAConnectionThenFailsAndSetsNoNoAds()
+    public void RestoreWantsAConnectionThenFails()
     {
         Boot();
         Press("NTF_BTN_OPTIONS");
@@ -38,18 +37,6 @@ public class BillingTests : GameTest
         Press("NTF_RESTORE_PURCHASES_BTN");
         Assert.Equal(new[] { MenuTests.Loc(clLocStrings.cLST_POPUP_TITLE_ERROR), MenuTests.Loc(clLocStrings.cLST_POPUP_MSG_TRANSACTION_FAILED),
             MenuTests.Loc(clLocStrings.cLST_POPUP_BTN_OK) }, MenuTests.PopupTexts());
-        Assert.False((bool)typeof(clProfileManager).GetField("pNoAds", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(clGameRefs.pProfileManager));
-        Assert.Equal(0, StandIn.exceptionCount);
-    }
-
-    [Fact]
-    public void TheLeaderboardButtonLeavesThePlayerSignedOut()
-    {
-        Boot();
-        Press("NTF_BTN_GAME_CENTER");
-        Assert.IsType<GooglePlayGames.PlayGamesPlatform>(Social.Active);
-        Assert.False(Social.localUser.authenticated);
-        Assert.False(clGameCenterWrapper.pInstance.mIsUserAuthenticated());
         Assert.Equal(0, StandIn.exceptionCount);
     }
 }

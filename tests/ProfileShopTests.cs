@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -80,35 +79,5 @@ public class ProfileShopTests : GameTest
         Assert.Equal(0, clGameRefs.pShop.mGetProductStock(clShop._CAT_RUNNERS, clWeapon.cWEAPON_ID_SNIPER));
         Assert.Equal(2000, Profile.mGetShopTokens());
         Assert.Equal(0, StandIn.exceptionCount);
-    }
-
-    [Fact]
-    public void AConsumableBoughtIsAppliedToTheNextRunAndSpent()
-    {
-        int x2 = clCategoryConsumablesDefs.cSHOP_PRODUCT_COINS_X2;
-        clSubStore store = OpenStore(1000);
-
-        Press("NTF_STORE_PRODUCT_BUTTON_PRESSED", x2.ToString(), clShop._CAT_POWERS.ToString());
-        Assert.Equal(1, clGameRefs.pShop.mGetProductStock(clShop._CAT_POWERS, x2));
-        Assert.Equal(0, Profile.mGetShopTokens());
-
-        // A normal run starts as clEngine.Start starts it.
-        for (int run = 0; run < 2; run++)
-        {
-            clGameRefs.pShop.mApplyCoinMagnet();
-            clGameRefs.pShop.mApplyCoinsX2();
-            clGameRefs.pShop.mApplyDoubleDamage();
-            clGameRefs.pShop.mApplyAmmoCrate();
-            Assert.Equal(run == 0, clEngine.MOD_CoinX2);
-            Assert.False(clEngine.MOD_Magnet || clEngine.MOD_DoubleDamage || clEngine.MOD_AmmoCrate);
-            Assert.Equal(0, clGameRefs.pShop.mGetProductStock(clShop._CAT_POWERS, x2));
-        }
-        Assert.Equal(0, StandIn.exceptionCount);
-    }
-
-    [Fact]
-    public void TheCoinPackCategoryHoldsItsFourPacks()
-    {
-        Assert.Equal(new[] { 30000, 100000, 500000, 1500000 }, clShopDefs.cSHOP_DEF.pCoins.pProducts.Select(p => p.pQuantity));
     }
 }

@@ -335,6 +335,22 @@ public static class RunFixture
 		}
 	}
 
+	/// <summary>Swipes to the object's lane unless the player is on it, and lets the move end.</summary>
+	public static void ToLaneOf(Component c)
+	{
+		if (Jumper.playerTrack != LaneOf(c)) Swipe(LaneOf(c) == clJumper.cTRACK_LEFT ? -200f : 200f, 0f);
+		for (int i = 0; i < 15; i++) StandIn.Frame(cFRAME);
+	}
+
+	/// <summary>Waits for a coin ahead, goes to its lane and runs until the player touches it.</summary>
+	public static void TouchACoin()
+	{
+		clCoin coin = null;
+		Until(() => (coin = Ahead<clCoin>(10f, 100f)) != null, 10f, "coin");
+		ToLaneOf(coin);
+		Until(() => coin.willDie, 10f, "coin touched");
+	}
+
 	/// <summary>A finger drawn across the screen over three frames and lifted, as the host's swipe.</summary>
 	public static void Swipe(float dx, float dy)
 	{

@@ -4,13 +4,6 @@ using static RunFixture;
 
 public class RunTests : GameTest
 {
-    /// <summary>Swipes to the object's lane unless the player is on it, and lets the move end.</summary>
-    static void ToLaneOf(Component c)
-    {
-        if (Jumper.playerTrack != LaneOf(c)) RunFixture.Swipe(LaneOf(c) == clJumper.cTRACK_LEFT ? -200f : 200f, 0f);
-        Seconds(0.25f);
-    }
-
     static int HudScore()
     {
         string text = clGameRefs.pHUD.pScript.pScore.pValue.text;
@@ -40,10 +33,7 @@ public class RunTests : GameTest
         Assert.Equal(3.5f, Jumper.pTransform.position.x);
 
         // A coin touched: one token.
-        clCoin coin = null;
-        Until(() => (coin = Ahead<clCoin>(10f, 100f)) != null, 10f, "coin");
-        ToLaneOf(coin);
-        Until(() => coin.willDie, 10f, "coin touched");
+        TouchACoin();
         Assert.Equal(1, clGameData.pProperties.pTokens);
 
         // A crate touched: its weapon, for a while.
@@ -101,10 +91,7 @@ public class RunTests : GameTest
 
         Assert.True(clEngine.MOD_CoinX2);
         Assert.Equal(stock - 1, clGameRefs.pShop.mGetProductStock(clShop._CAT_POWERS, coinsX2));
-        clCoin coin = null;
-        Until(() => (coin = Ahead<clCoin>(10f, 100f)) != null, 10f, "coin");
-        ToLaneOf(coin);
-        Until(() => coin.willDie, 10f, "coin touched");
+        TouchACoin();
         Assert.Equal(2, clGameData.pProperties.pTokens);
         Assert.Equal(0, StandIn.exceptionCount);
     }
