@@ -15,19 +15,19 @@ public class clLoader : MonoBehaviour {
 		clGameRefs.pLoader = this;
 
 		// The profile loads in its Awake; the language read from it comes next.
-		clGameRefs.pProfileManager = mCreateManager<clProfileManager>(clGameDefs.cPREFAB_MANAGER_PROFILE_NAME);
+		mCreateManager<clProfileManager>(clGameDefs.cPREFAB_MANAGER_PROFILE_NAME);
 		clGameData.mInitiate();
 
 		clGameRefs.pShop = new clShop();
-		clGameRefs.pSoundManager = mCreateManager<clSoundManager>(clGameDefs.cPREFAB_MANAGER_SOUND_NAME);
-		clGameRefs.pAdManager = mCreateManager<clAdManager>(clGameDefs.cPREFAB_MANAGER_AD_NAME);
+		mCreateManager<clSoundManager>(clGameDefs.cPREFAB_MANAGER_SOUND_NAME);
+		mCreateManager<clAdManager>(clGameDefs.cPREFAB_MANAGER_AD_NAME);
 
 		// The purchase plug-in answers on the behaviours of its own object.
 		GameObject aIAP = new GameObject(clGameDefs.cPREFAB_MANAGER_IAP_NAME);
 		aIAP.AddComponent<Sdkbox.IAP>();
 		aIAP.AddComponent<clIAPManager>();
 
-		clGameRefs.pNewsManager = mCreateManager<clNewsManager>(clGameDefs.cPREFAB_MANAGER_NEWS_NAME);
+		mCreateManager<clNewsManager>(clGameDefs.cPREFAB_MANAGER_NEWS_NAME);
 		mCreateManager<clMissionSystem>("MissionSystem");
 
 		// The theme manager reads themes[defaultTheme] in Awake, so its one default theme is set

@@ -41,7 +41,7 @@ public static class clNotificationCenter
         if (!pObservers.TryGetValue(aName, out lList)) return;
 
         lList.RemoveAll(o => o == null);
-        clNotification lNotification = new clNotification(aSender, aName, aData);
+        clNotification lNotification = new clNotification(aData);
 
         // Handlers add and remove observers while the post runs (a button opens a menu whose
         // observers register), so it works on a copy and skips the observers removed meanwhile.

@@ -1,6 +1,6 @@
 /// <summary>
-/// Damage sources passed to NotifyTakeDamage: the player touching (0), a bullet (1), a temporary
-/// weapon (2).
+/// Damage sources passed to NotifyTakeDamage: the player touching (0), a bullet (1), another enemy
+/// (2: what clEnemy_F, clEnemy_I and clEnemy_J deal).
 /// </summary>
 public class clNotificationMessages
 {

@@ -8,11 +8,13 @@ using UnityEngine;
 /// </summary>
 public static class clScreenFader
 {
-    /// <summary>
-    /// The arguments of the fade under way; null before the first one.
-    /// </summary>
-    private static object pFade;
+    private static bool pStarted;
+    private static int pDepth;
+    private static Color pColor;
+    private static float pFrom;
+    private static float pTo;
     private static float pTime;
+    private static bool pHideWhenDone;
     private static float pElapsed;
 
     /// <summary>
@@ -20,11 +22,16 @@ public static class clScreenFader
     /// </summary>
     public static bool mFade(int aDepth, Color aColor, float aFrom, float aTo, float aTime, bool aHideWhenDone)
     {
-        object lFade = (aDepth, aColor, aFrom, aTo, aTime, aHideWhenDone);
-        if (!lFade.Equals(pFade))
+        if (!pStarted || aDepth != pDepth || aColor.r != pColor.r || aColor.g != pColor.g || aColor.b != pColor.b
+            || aColor.a != pColor.a || aFrom != pFrom || aTo != pTo || aTime != pTime || aHideWhenDone != pHideWhenDone)
         {
-            pFade = lFade;
+            pStarted = true;
+            pDepth = aDepth;
+            pColor = aColor;
+            pFrom = aFrom;
+            pTo = aTo;
             pTime = aTime;
+            pHideWhenDone = aHideWhenDone;
             pElapsed = 0.0f;
         }
         else

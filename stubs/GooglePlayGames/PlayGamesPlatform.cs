@@ -14,7 +14,6 @@ namespace GooglePlayGames
         public static void Activate() { Social.Active = new PlayGamesPlatform(); }
 
         public ILocalUser localUser { get { return this; } }
-        public bool authenticated { get { return false; } }
         public void Authenticate(Action<bool> callback) { callback(false); }
         public void ReportScore(long score, string board, Action<bool> callback) { callback(false); }
 

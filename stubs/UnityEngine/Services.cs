@@ -113,14 +113,13 @@ namespace UnityEngine
     public static class Input
     {
         static Touch[] currentTouches = new Touch[0];
-        static bool fire1;
-        static readonly HashSet<string> keysUp = new HashSet<string>();
 
         public static Vector3 mousePosition;
         public static int touchCount { get { return currentTouches.Length; } }
         public static Touch[] touches { get { return (Touch[])currentTouches.Clone(); } }
-        public static bool GetButton(string buttonName) { return buttonName == "Fire1" && fire1; }
-        public static bool GetKeyUp(string name) { return keysUp.Contains(name); }
+        /// <summary>No mouse or keyboard here: no button is held and no key released.</summary>
+        public static bool GetButton(string buttonName) { return false; }
+        public static bool GetKeyUp(string name) { return false; }
 
         /// <summary>Stand-in only: the fingers on the screen from now on, in pixels; none lifts them all.</summary>
         public static void SetTouches(params Vector2[] positions)
@@ -128,24 +127,9 @@ namespace UnityEngine
             currentTouches = Array.ConvertAll(positions, p => new Touch { position = p });
         }
 
-        /// <summary>Stand-in only: the mouse position and whether its button (Fire1) is held.</summary>
-        public static void SetMouse(Vector3 position, bool buttonHeld)
-        {
-            mousePosition = position;
-            fire1 = buttonHeld;
-        }
-
-        /// <summary>Stand-in only: a key released during the next frame.</summary>
-        public static void SetKeyUp(string name) { keysUp.Add(name); }
-
-        internal static void EndFrame() { keysUp.Clear(); }
-
         internal static void Reset()
         {
             currentTouches = new Touch[0];
-            fire1 = false;
-            mousePosition = Vector3.zero;
-            keysUp.Clear();
         }
     }
 

@@ -9,7 +9,6 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         void Authenticate(Action<bool> callback);
-        bool authenticated { get; }
     }
 
     public interface ISocialPlatform
@@ -22,7 +21,6 @@ namespace UnityEngine.SocialPlatforms
     public class Local : ISocialPlatform, ILocalUser
     {
         public ILocalUser localUser { get { return this; } }
-        public bool authenticated { get { return false; } }
         public void Authenticate(Action<bool> callback) { callback(false); }
         public void ReportScore(long score, string board, Action<bool> callback) { callback(false); }
     }

@@ -55,7 +55,6 @@ namespace UnityEngine
                     Kill(o);
                 }
             objects.RemoveAll(go => go.destroyed);
-            Input.EndFrame();
             Time.EndFrame();
         }
 
@@ -240,7 +239,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(cALL | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) continue;
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
+                    if (!f.IsPublic) continue;
                     if (forFill && f.GetCustomAttribute<HideInInspector>() != null) continue;
                     yield return f;
                 }
