@@ -63,7 +63,10 @@ namespace UnityEngine
         float clipTime;
         int nextEvent;
 
-        /// <summary>A value that leads to a state starts its clip; any other lets the playing clip run on.</summary>
+        /// <summary>
+        /// A new value that leads to a state starts its clip; any other value, or the same one set
+        /// again, lets the playing clip run on.
+        /// </summary>
         public void SetInteger(string name, int value)
         {
             bool changed = !(parameters.TryGetValue(name, out object old) && old is int o && o == value);
