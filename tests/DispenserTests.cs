@@ -41,7 +41,6 @@ public class DispenserTests : GameTest
         Boot();
         clGameRefs.pShop.mBuyProduct(clShop._CAT_POWERS, clCategoryConsumablesDefs.cSHOP_PRODUCT_DOUBLE_DAMAGE);
         Play();
-        int dbg = 0;
         clEnemyDispenser dispenser = clGameRefs.pEngine.pScript.enemyDispenser;
         clEnemyFactory factory = clGameRefs.pEngine.pScript.enemyFactory;
         float speed = clEngine.scrollFactor;
@@ -75,7 +74,6 @@ public class DispenserTests : GameTest
         Assert.Equal(0, StandIn.exceptionCount);
     }
 
-    /// <summary>The player takes the other lane when one of these comes near on theirs; always true.</summary>
     /// <summary>
     /// The player jumps a zombie that comes near on their lane, as Until jumps the other hazards
     /// (the double damage does not clear them all on the way to the boss); always true.

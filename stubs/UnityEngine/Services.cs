@@ -114,10 +114,10 @@ namespace UnityEngine
     {
         static Touch[] currentTouches = new Touch[0];
 
-        public static Vector3 mousePosition;
         public static int touchCount { get { return currentTouches.Length; } }
         public static Touch[] touches { get { return (Touch[])currentTouches.Clone(); } }
-        /// <summary>No mouse or keyboard here: no button is held and no key released.</summary>
+        /// <summary>No mouse or keyboard here: the pointer rests at 0, no button is held, no key released.</summary>
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static bool GetButton(string buttonName) { return false; }
         public static bool GetKeyUp(string name) { return false; }
 
