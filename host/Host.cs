@@ -20,7 +20,10 @@ public static class Host
     /// <summary>Time given to the game before the first command and after each press or gesture.</summary>
     const float cSETTLE = 0.5f;
 
-    /// <summary>The boot scene: the Loader and the objects the scripts find by name, with their scripts.</summary>
+    /// <summary>
+    /// The boot scene: the Loader and the objects the scripts find by name, with their scripts; then
+    /// the content of the project's assets (Prefabs).
+    /// </summary>
     public static void LoadBootScene()
     {
         GameObject mainCamera = new GameObject("MainCamera");
@@ -31,6 +34,7 @@ public static class Host
         menuCamera.AddComponent<clMenuCamera>();
         new GameObject("MenuManager").AddComponent<clMenuManager>();
         new GameObject("Loader").AddComponent<clLoader>();
+        Prefabs.Register();
     }
 
     public static void Main(string[] args)

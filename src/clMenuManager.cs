@@ -20,6 +20,18 @@ public class clMenuManager : MonoBehaviour
 	public clFadeShadow SubMenuShadowPrefab;
 
 	/// <summary>
+	/// The content the menus made here would hold from their inspector, handed to them before their
+	/// Start: the store's and the missions list's block prefabs, the missions progress gauge (a sprite
+	/// with clMenuGauge) and the results menu's field texts (clSubGameOver.pDataDesc and pDataValues,
+	/// one a field; the tokens field has no description). Gauge and texts are cloned into the menu.
+	/// </summary>
+	public GameObject StoreProductPrefab;
+	public GameObject MissionBlockPrefab;
+	public GameObject MissionsGaugePrefab;
+	public TextMesh[] GameOverDataDesc;
+	public TextMesh[] GameOverDataValues;
+
+	/// <summary>
 	/// -1 while no menu is open.
 	/// </summary>
 	public int activeSubMenuIndex = -1;
@@ -78,6 +90,8 @@ public class clMenuManager : MonoBehaviour
 			break;
 		case 2:
 			clSubGameOver subGameOver = menuObject.AddComponent<clSubGameOver>();
+			subGameOver.pDataDesc = mCloneAll(GameOverDataDesc, menuObject.transform);
+			subGameOver.pDataValues = mCloneAll(GameOverDataValues, menuObject.transform);
 			subGameOver.ApplyTheme();
 			pActiveSubMenu = subGameOver;
 			break;
@@ -88,10 +102,15 @@ public class clMenuManager : MonoBehaviour
 			pActiveSubMenu = menuObject.AddComponent<clSubPause>();
 			break;
 		case 5:
-			pActiveSubMenu = menuObject.AddComponent<clSubStore>();
+			clSubStore subStore = menuObject.AddComponent<clSubStore>();
+			subStore.productPrefab = StoreProductPrefab;
+			pActiveSubMenu = subStore;
 			break;
 		case 6:
-			pActiveSubMenu = menuObject.AddComponent<clSubMissions>();
+			clSubMissions subMissions = menuObject.AddComponent<clSubMissions>();
+			subMissions.blockPrefab = MissionBlockPrefab;
+			subMissions.gaugeMissionsProgress = mClone(MissionsGaugePrefab, menuObject.transform).GetComponent<clMenuGauge>();
+			pActiveSubMenu = subMissions;
 			break;
 		}
 
@@ -142,6 +161,29 @@ public class clMenuManager : MonoBehaviour
 		{
 			clGameRefs.pMenuCamera.pScript.pCamera.enabled = aEnable;
 		}
+	}
+
+	private GameObject mClone(GameObject aPrefab, Transform aParent)
+	{
+		GameObject aClone = Instantiate<GameObject>(aPrefab);
+		aClone.transform.parent = aParent;
+		return aClone;
+	}
+
+	/// <summary>
+	/// A clone of each text under the menu; a missing text stays null.
+	/// </summary>
+	private TextMesh[] mCloneAll(TextMesh[] aPrefabs, Transform aParent)
+	{
+		TextMesh[] aClones = new TextMesh[aPrefabs.Length];
+		for (int i = 0; i < aPrefabs.Length; i++)
+		{
+			if (aPrefabs[i] != null)
+			{
+				aClones[i] = mClone(aPrefabs[i].gameObject, aParent).GetComponent<TextMesh>();
+			}
+		}
+		return aClones;
 	}
 
 	/// <summary>

@@ -12,32 +12,17 @@ public class MenuTests : GameTest
 
     internal static string Loc(string[] texts) { return texts[clGameData.pLocalization.pLanguageIdx]; }
 
-    /// <summary>
-    /// Presses the button that opens a menu and sets the inspector content on the fresh menu before
-    /// its Start, as the editor would have.
-    /// </summary>
-    internal static T Open<T>(string name, System.Action<T> inspector) where T : clSubMenu
+    /// <summary>Presses the button that opens a menu; the menu it made.</summary>
+    internal static T Open<T>(string name) where T : clSubMenu
     {
-        Post(name);
-        T menu = Object.FindObjectsOfType<T>().Last();
-        inspector(menu);
-        Seconds(0.5f);
-        return menu;
-    }
-
-    /// <summary>A prefab carrying T with its blank parts: a registered asset, out of the scene.</summary>
-    internal static GameObject Prefab<T>(string name) where T : Component
-    {
-        GameObject prefab = new GameObject(name);
-        prefab.AddComponent<T>();
-        Resources.Register(name, prefab);
-        return prefab;
+        Press(name);
+        return Object.FindObjectOfType<T>();
     }
 
     /// <summary>The store, with every block loaded (one a frame).</summary>
     internal static clSubStore OpenStore()
     {
-        clSubStore store = Open<clSubStore>("NTF_BTN_SHOP", s => s.productPrefab = Prefab<clSWBStoreProduct>("StoreProduct"));
+        clSubStore store = Open<clSubStore>("NTF_BTN_SHOP");
         Seconds(0.5f);
         return store;
     }
@@ -50,18 +35,6 @@ public class MenuTests : GameTest
             foreach (Transform part in popup)
                 if (part.GetComponent<TextMesh>() != null) texts.Add(part.GetComponent<TextMesh>().text);
         return texts;
-    }
-
-    static void MissionsInspector(clSubMissions missions)
-    {
-        missions.blockPrefab = Prefab<clSWBMission>("MissionBlock");
-        GameObject gauge = new GameObject("Gauge");
-        gauge.SetActive(false);
-        gauge.transform.parent = missions.transform;
-        gauge.AddComponent<SpriteRenderer>();
-        missions.gaugeMissionsProgress = gauge.AddComponent<clMenuGauge>();
-        missions.gaugeMissionsProgress.target = gauge;
-        gauge.SetActive(true);
     }
 
     [Fact]
@@ -104,16 +77,17 @@ public class MenuTests : GameTest
         Assert.Equal(0, Index);
         Assert.Contains(Loc(clLocStrings.cLST_POPUP_MSG_YOU_EARNED) + " 200", PopupTexts());
 
-        clSubMissions missions = Open<clSubMissions>("NTF_POPUP_OK_BTN", MissionsInspector);
+        clSubMissions missions = Open<clSubMissions>("NTF_POPUP_OK_BTN");
         Assert.Equal(6, Index);
         Assert.Empty(PopupTexts());
         Assert.Equal(tokens + 200, Tokens);
         Assert.Equal(clMissionDefs.MISSION_COUNT, missions.swipeControl.blocks.Count);
         Assert.Single(missions.swipeControl.blocks, b => ((clSWBMission)b).txtDone.text == Loc(clMissionLocStrings.cMSTR_MISSION_COMPLETED));
+        Assert.Equal(1f / clMissionDefs.MISSION_COUNT, missions.gaugeMissionsProgress.transform.localScale.x, 5);
 
         Press("NTF_BACK_BTN_PRESSED");
         Assert.Equal(0, Index);
-        Open<clSubMissions>("NTF_BTN_MISSIONS", MissionsInspector);
+        Open<clSubMissions>("NTF_BTN_MISSIONS");
         Assert.Equal(6, Index);
         Assert.Empty(PopupTexts());
         Assert.Equal(tokens + 200, Tokens);

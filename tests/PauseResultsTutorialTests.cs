@@ -4,7 +4,7 @@ using static RunFixture;
 
 /// <summary>
 /// Around a run: the pause menu, the results menu's buttons and the tutorial, through the game's
-/// own code with the run's prefabs (RunFixture).
+/// own code with the host's content.
 /// </summary>
 public class PauseResultsTutorialTests : GameTest
 {
@@ -187,7 +187,6 @@ public class PauseResultsTutorialTests : GameTest
     {
         Boot();
         Assert.True(clGameRefs.pProfileManager.mGetTutorial());
-        Register();
         Press("NTF_BTN_PLAY");
         Seconds(1.5f);
         clTutorial tutorial = clTutorial.instance;
@@ -227,7 +226,6 @@ public class PauseResultsTutorialTests : GameTest
         Boot();
         clGameRefs.pProfileManager.mSetTutorial(false);
         clGameRefs.pProfileManager.mSaveData();
-        Register();
         Press("NTF_BTN_TUTORIAL");
         Seconds(1.5f);
         Assert.Equal(clGameData.enGameStart.Tutorial, clGameData.pGame.pStart);
@@ -247,7 +245,6 @@ public class PauseResultsTutorialTests : GameTest
         Assert.Equal(MenuTests.Loc(clLocStrings.cLST_POPUP_TITLE_TUTORIAL), MenuTests.PopupTexts()[0]);
         Restart();
         Boot();
-        Register();
         Press("NTF_BTN_PLAY");
         Seconds(1.5f);
         Assert.Equal(clGameData.enGameStart.Tutorial, clGameData.pGame.pStart);
