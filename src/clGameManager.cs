@@ -340,6 +340,8 @@ public class clGameManager : MonoBehaviour {
 		// A tutorial run saves no score or tokens, shows no ad and posts no score; it goes
 		// straight into a normal run.
 		if(clGameData.pGame.pStart == clGameData.enGameStart.Tutorial){
+            clEngine.tutorialModeActive = false;
+            pTutorial = false;
             this.pResetGame = enResetGame.FadeOut;
             this.pResetTarget = enResetGame.PlayLevel;
             this.pPrgCtrl = enPrgCtrl.Reset;

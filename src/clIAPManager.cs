@@ -141,7 +141,8 @@ public class clIAPManager : MonoBehaviour {
    /*------------------------------------------------------------------------------------*/
    public void mRestoreTransactions( Action<int, int, int> aCallback )
    {
-      // Opens the wait popup. The result arrives through onRestoreComplete.
+      // Opens the wait popup. The result arrives through onRestoreComplete, or fails in Update
+      // when no IAP instance was found.
       mTransactionStart( aCallback );
       if (_iap != null)
       {
@@ -234,6 +235,13 @@ public class clIAPManager : MonoBehaviour {
          break;
       
       case enPrgCtrl.PopUp:
+         // With no IAP instance no answer comes: the transaction fails as on the plug-in's failure.
+         if ( _iap == null )
+         {
+            mTransactionStatus( enTransaction.Failed, cSTATUS_MSG_FAILED );
+            mTransactionCallback( cRESULT_FAILED );
+            mTransactionEnd();
+         }
          break;
 
       case enPrgCtrl.FadeOut:

@@ -14,15 +14,15 @@ public class clLocStrings : MonoBehaviour {
 	};
 	
 	/// <summary>
-	/// This list and the three below have only four entries, and the fourth is Spanish rather than
-	/// the "fr" of cLST_COUNTRY; index 4 ("cn") is past the end of these arrays.
+	/// This list and the four below have no French or Chinese text: those entries repeat the English.
 	/// </summary>
 	public static string[] cLST_NEWSFEED_TITLE = new string[]
 	{
 		"check out our\nother games",
 		"experimenta\nos nossos\noutros jogos!",
 		"experimente\nos nossos\noutros jogos!",
-		"Prueba nuestros\notros juegos"
+		"check out our\nother games",
+		"check out our\nother games"
 	};
 	
 	public static string[] cLST_NEWSFEED_BTN_GET_NOW = new string[]
@@ -30,7 +30,8 @@ public class clLocStrings : MonoBehaviour {
 		"get now!",
 		"descarregar!",
 		"download!",
-		"descargar"
+		"get now!",
+		"get now!"
 	};
 	
 	public static string[] cLST_NEWSFEED_BTN_LATER = new string[]
@@ -38,7 +39,8 @@ public class clLocStrings : MonoBehaviour {
 		"later",
 		"mais tarde",
 		"mais tarde",
-		"ahora no"
+		"later",
+		"later"
 	};
 	
 	// Share On
@@ -47,7 +49,8 @@ public class clLocStrings : MonoBehaviour {
 		" in #CubeRoll! Can You Beat Me?! @alvaro - http://cuberoll.example",
 		" pontos no Across Infinity!",
 		" pontos no Across Infinity!",
-		" puntos en el Across Infinity!"
+		" in #CubeRoll! Can You Beat Me?! @alvaro - http://cuberoll.example",
+		" in #CubeRoll! Can You Beat Me?! @alvaro - http://cuberoll.example"
 	};
 	
 	// Share On
@@ -56,7 +59,8 @@ public class clLocStrings : MonoBehaviour {
 		"I Just Scored  ",
 		"Consegues bater o meu recorde? ",
 		"Você consegue fazer mais pontos? ",
-		"Es capaz de superar mi puntuación? "
+		"I Just Scored  ",
+		"I Just Scored  "
 	};
 	
 	/////////////////////////////////////////////////////
@@ -364,7 +368,7 @@ public class clLocStrings : MonoBehaviour {
 	
 	public static string[] cLST_POPUP_MSG_COLLECT_SOME_MORE_START_TRY_AGAIN = new string[]
 	{
-		"collect some more gems\nand try again!",
+		"collect some more orbs\nand try again!",
 		"apanha mais estrelas\ne tenta novamente!",
 		"pegue mais estrelas\ne tente novamente!",
 		"collectez plus\nd'étoiles et\nréessayez !",

@@ -81,7 +81,8 @@ public class clThemeManager : MonoBehaviour {
 				
 				DEBUG_storeScreenshotID ++;
 				
-				takeScreenShotsProcess = -1;
+				if(DEBUG_storeScreenshotID >= 35)
+					takeScreenShotsProcess = -1;
 		
 			}else{
 				NextTheme ();

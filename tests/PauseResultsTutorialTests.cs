@@ -219,6 +219,27 @@ public class PauseResultsTutorialTests : GameTest
     }
 
     [Fact]
+    public void ADeathInTheTutorialStartsANormalRun()
+    {
+        // The first Play: the player moves right and left, then stays in the zombie's way.
+        Boot();
+        Press("NTF_BTN_PLAY");
+        Seconds(1.5f);
+        Swipe(200f, 0f);
+        Seconds(1.5f);
+        Swipe(-200f, 0f);
+        GameObject engine = clGameRefs.pEngine.pObject;
+        for (float t = 0f; engine != null; t += cFRAME)
+        {
+            Assert.True(t < 30f, "no death within 30 s");
+            StandIn.Frame(cFRAME);
+        }
+        Seconds(2f);
+        AssertNormalRun();
+        Assert.Equal(0, StandIn.exceptionCount);
+    }
+
+    [Fact]
     public void TheTutorialButtonAndTheOptionsResetBringTheTutorialBackAndSkipEndsItInANormalRun()
     {
         // A returning player (the tutorial seen, saved) and the main menu's tutorial button: the
