@@ -13,16 +13,13 @@ public class clLocStrings : MonoBehaviour {
 		"en", "pt", "br", "fr", "cn"
 	};
 	
-	/// <summary>
-	/// This list and the four below have no French or Chinese text: those entries repeat the English.
-	/// </summary>
 	public static string[] cLST_NEWSFEED_TITLE = new string[]
 	{
 		"check out our\nother games",
 		"experimenta\nos nossos\noutros jogos!",
 		"experimente\nos nossos\noutros jogos!",
-		"check out our\nother games",
-		"check out our\nother games"
+		"découvrez nos\nautres jeux",
+		"看看我们的\n其他游戏"
 	};
 	
 	public static string[] cLST_NEWSFEED_BTN_GET_NOW = new string[]
@@ -30,8 +27,8 @@ public class clLocStrings : MonoBehaviour {
 		"get now!",
 		"descarregar!",
 		"download!",
-		"get now!",
-		"get now!"
+		"télécharger !",
+		"立即下载"
 	};
 	
 	public static string[] cLST_NEWSFEED_BTN_LATER = new string[]
@@ -39,8 +36,8 @@ public class clLocStrings : MonoBehaviour {
 		"later",
 		"mais tarde",
 		"mais tarde",
-		"later",
-		"later"
+		"plus tard",
+		"稍后"
 	};
 	
 	// Share On
@@ -49,8 +46,8 @@ public class clLocStrings : MonoBehaviour {
 		" in #CubeRoll! Can You Beat Me?! @alvaro - http://cuberoll.example",
 		" pontos no Across Infinity!",
 		" pontos no Across Infinity!",
-		" in #CubeRoll! Can You Beat Me?! @alvaro - http://cuberoll.example",
-		" in #CubeRoll! Can You Beat Me?! @alvaro - http://cuberoll.example"
+		" points dans Across Infinity !",
+		" 分，在 Across Infinity 里！"
 	};
 	
 	// Share On
@@ -59,8 +56,8 @@ public class clLocStrings : MonoBehaviour {
 		"I Just Scored  ",
 		"Consegues bater o meu recorde? ",
 		"Você consegue fazer mais pontos? ",
-		"I Just Scored  ",
-		"I Just Scored  "
+		"Pouvez-vous battre mon record ? ",
+		"你能打破我的纪录吗？"
 	};
 	
 	/////////////////////////////////////////////////////
