@@ -14,6 +14,8 @@ public class clInputManager : MonoBehaviour
 
    public bool          hadInputLastFrame;
    public bool          hasInput;
+   // Set while a finger stays down after a confirmed swipe; the gesture it begins ends in no tap.
+   public bool          heldAfterSwipe;
 
    public enum        eAction
    { 
@@ -40,6 +42,7 @@ public class clInputManager : MonoBehaviour
       touchDelta        = inputPos = touchDownPos = touchUpPos = Vector2.zero;
       hadInputLastFrame = false;
       hasInput          = false;
+      heldAfterSwipe    = false;
       touchDownTimeStamp= touchUpTimeStamp = touchDurationDelta = 0f;
       action            = eAction.NONE;
       actionTimeToLive  = 0f;
@@ -88,12 +91,13 @@ public class clInputManager : MonoBehaviour
             touchDownPos = touchUpPos = tempPos;
             // Down and up start equal, so a release on the next frame gives a zero delta and reads
             // as a tap.
-            touchDownTimeStamp = Time.time;
+            touchDownTimeStamp = touchUpTimeStamp = Time.time;
             hadInputLastFrame = true;
          }
          else
          {
-            // No input during this frame. We dont do anything
+            // No input during this frame: a finger held after a swipe has been lifted
+            heldAfterSwipe = false;
          }
       }
       else
@@ -129,11 +133,13 @@ public class clInputManager : MonoBehaviour
             touchDurationDelta = touchUpTimeStamp - touchDownTimeStamp;
             touchDelta = touchUpPos - touchDownPos;
             // Reset so the next frame with input starts a new gesture. A finger still held after a
-            // confirmed swipe begins a fresh one from its current position.
+            // confirmed swipe begins a fresh one from its current position; lifted with little
+            // movement, that one is no tap.
             hadInputLastFrame = false;
 
             // Compute action
             EvaluateAction();
+            heldAfterSwipe = hasInput;
          }
       }
 
@@ -143,9 +149,8 @@ public class clInputManager : MonoBehaviour
          actionTimeToLive -= Time.deltaTime;
       }
 
-      // The action clears only once the TTL drops below zero. A TTL landing exactly on 0 leaves it
-      // set.
-      if (actionTimeToLive < 0f)
+      // The action clears once the TTL reaches zero.
+      if (actionTimeToLive <= 0f)
       {
          actionTimeToLive = 0f;
          action = eAction.NONE;
@@ -190,7 +195,7 @@ public class clInputManager : MonoBehaviour
          }
          actionTimeToLive = DEFAULT_ACTION_TTL;
       }
-      else
+      else if (!heldAfterSwipe)
       {
          action = eAction.TAP;
          actionTimeToLive = DEFAULT_ACTION_TTL;

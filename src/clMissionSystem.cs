@@ -327,6 +327,8 @@ public class clMissionSystem : MonoBehaviour
             // check if there is any handler for the event handling
             if (clMissionDefs.missionDefinitions[missionSlotIndex].evaluateConditionsCallBack != null)
                 operationResult = clMissionDefs.missionDefinitions[missionSlotIndex].evaluateConditionsCallBack(eventName, paramCount, paramData, classIndex);
+            else
+                operationResult = -1;
 
             // The callback receives the slot index, so it can update that slot's executedAmount
             // and bufferValue itself.
@@ -461,11 +463,12 @@ public class clMissionSystem : MonoBehaviour
     //-----------------------------------------------------
     public void mLoadData()
     {
+        FileStream pStream = null;
         try
         {
             // Layout: one Int32 version, then 100 pairs of Int32 (executed amount, completed),
             // written little-endian by BinaryWriter. That is 4 + 100*8 = 804 bytes.
-            FileStream pStream = new FileStream(pFilePath, FileMode.Open);
+            pStream = new FileStream(pFilePath, FileMode.Open);
             BinaryReader pReader = new BinaryReader(pStream);
             if (pReader != null)
             {
@@ -481,7 +484,7 @@ public class clMissionSystem : MonoBehaviour
                     pProfilesMissionData.pStatus[ct].pCompleted = pReader.ReadInt32();
                 }
             }
-            // If an exception is thrown before this point, these Close calls are skipped.
+            // If an exception is thrown before this point, the finally below closes the stream.
             pReader.Close();
             pStream.Close();
         }
@@ -491,15 +494,21 @@ public class clMissionSystem : MonoBehaviour
             // memory.
             Debug.Log("clMissionSystem::mLoadData -> Exception: " + ex.ToString());
         }
+        finally
+        {
+            if (pStream != null)
+                pStream.Close();
+        }
     }
     //-----------------------------------------------------
     public void mSaveData()
     {
+        FileStream pStream = null;
         try
         {
             // FileMode.Create truncates any existing file before writing, so a failure part way
             // through leaves a short file behind.
-            FileStream pStream = new FileStream(pFilePath, FileMode.Create);
+            pStream = new FileStream(pFilePath, FileMode.Create);
             BinaryWriter pWriter = new BinaryWriter(pStream);
             if (pWriter != null)
             {
@@ -520,6 +529,11 @@ public class clMissionSystem : MonoBehaviour
         catch (Exception ex)
         {
             Debug.Log("clMissionSystem::mSaveData -> Exception: " + ex.ToString());
+        }
+        finally
+        {
+            if (pStream != null)
+                pStream.Close();
         }
     }
     //--*--*--*--*--*--*--*--*-- */

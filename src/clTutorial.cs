@@ -75,7 +75,8 @@ public class clTutorial : MonoBehaviour {
 		
 		// The counter is static, so it survives scene reloads: the skip button appears only from
 		// the second run of the tutorial onward.
-		tutorialRepeatCount ++;
+		if(clEngine.tutorialModeActive)
+			tutorialRepeatCount ++;
 		
 		if(tutorialRepeatCount == 1){
 			skipPivot.SetActive(false);
@@ -334,6 +335,7 @@ public class clTutorial : MonoBehaviour {
 			// Jumping is optional here; the step finishes once the mines have cleared, with or
 			// without a jump.
 			if(enemyDispenser.enemyCount == 0){
+				HideHand();
 				txtTutorial.text 		= "alright!";
 				DelayAndMoveToNextState(cPROCESS_STATE_DASH_BARRELS, 1.0f);
 			}

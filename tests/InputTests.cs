@@ -40,4 +40,22 @@ public class InputTests : GameTest
         Assert.True(Jumper.isCrouching);
         Assert.Equal(0, StandIn.exceptionCount);
     }
+
+    [Fact]
+    public void AFingerHeldAfterASwipeAndLiftedLeavesTheSwipeForItsTimeToLive()
+    {
+        Boot();
+        Play();
+        Seconds(1f);
+
+        // A swipe left on the left lane, which the player does not take; the finger stays down, then
+        // lifts 2 px further on: the swipe is still the action, no tap replaces it.
+        Assert.Equal(clJumper.cTRACK_LEFT, Jumper.playerTrack);
+        Step(new Vector2(300, 300));
+        Assert.Equal(clInputManager.eAction.SWIPE_LEFT, Step(new Vector2(260, 300)));
+        Step(new Vector2(260, 300));
+        Step(new Vector2(258, 300));
+        Assert.Equal(clInputManager.eAction.SWIPE_LEFT, Step());
+        Assert.Equal(0, StandIn.exceptionCount);
+    }
 }
