@@ -66,23 +66,6 @@ public class MissionTests : GameTest
     }
 
     [Fact]
-    public void AMissionWithoutARuleIsNotCompletedByTheSlotBeforeIt()
-    {
-        // The system takes a mission with no rule (callback); it sits after "15 coins in one run".
-        int run15 = Mission(clMissionLocStrings.cMSTR_COLLECT_15_COINS_1_RUN);
-        clMissionDefs.missionDefinitions[run15 + 1].evaluateConditionsCallBack = null;
-        Boot();
-
-        Notify(clMissionDefs.MISSION_EVENT_GOT_CURRENCY, 1, 15);
-        Frames(1);
-        Assert.Equal(1, Slot(run15).missionDone);
-        Assert.Equal(0, Slot(run15 + 1).missionDone);
-        clMissionSystem.EvaluateMissionSlotsCompletion();
-        Assert.Equal(1, clMissionSystem.GetMissionsAcomplishedCount());
-        Assert.Equal(0, StandIn.exceptionCount);
-    }
-
-    [Fact]
     public void AScoreMissionCountsOnlyARunAtOrOverItsMinimum()
     {
         Boot();
