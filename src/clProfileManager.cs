@@ -181,10 +181,11 @@ public class clProfileManager : MonoBehaviour
     //-----------------------------------------------------
     void mLoadData()
     {
+        FileStream pStream = null;
         try
         {
             // Layout: see mSaveData; the reads follow its writes one for one.
-            FileStream pStream = new FileStream(pFilePath, FileMode.Open);
+            pStream = new FileStream(pFilePath, FileMode.Open);
             BinaryReader pReader = new BinaryReader(pStream);
 
             // version
@@ -212,18 +213,24 @@ public class clProfileManager : MonoBehaviour
             // A failed load is only logged; what was not read keeps its first launch value.
             Debug.Log("clProfileManager::mLoadData -> Exception: " + ex.ToString());
         }
+        finally
+        {
+            if (pStream != null)
+                pStream.Close();
+        }
     }
 
     //-----------------------------------------------------
     public void mSaveData()
     {
+        FileStream pStream = null;
         try
         {
             // Layout, little-endian as BinaryWriter writes it: Int32 version, Int32 score, Int32
             // best, Int32 previous best, Int32 tokens, bool tutorial, Int32 language, bool no-ads,
             // bool high quality, Int32 rate, then the Int32 stock of every product, category by
             // category (consumables, characters, coins) in product order.
-            FileStream pStream = new FileStream(pFilePath, FileMode.Create);
+            pStream = new FileStream(pFilePath, FileMode.Create);
             BinaryWriter pWriter = new BinaryWriter(pStream);
 
             pWriter.Write(cDATA_VERSION);
@@ -248,6 +255,11 @@ public class clProfileManager : MonoBehaviour
         catch (Exception ex)
         {
             Debug.Log("clProfileManager::mSaveData -> Exception: " + ex.ToString());
+        }
+        finally
+        {
+            if (pStream != null)
+                pStream.Close();
         }
     }
 }
