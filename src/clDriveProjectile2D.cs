@@ -168,9 +168,9 @@ public class clDriveProjectile2D : MonoBehaviour
             aheadPos.x += look.x;
             aheadPos.y += look.y;
 
-            // Direction from the look-ahead point back to the current position.
-            float dX = position.x - aheadPos.x;
-            float dY = position.y - aheadPos.y;
+            // Direction from the current position to the look-ahead point.
+            float dX = aheadPos.x - position.x;
+            float dY = aheadPos.y - position.y;
             angle = (float)CartesianAngle(dX, dY);
         }
 

@@ -431,7 +431,8 @@ public class clJumper : MonoBehaviour
                 playerAnimator.SetFloat(cANIM_VERT, cRUN_BODY_VERT[weapon.currentWeapon.modelIndex, playerTrack]);
                 playerAnimator.SetBool(cANIM_JUMP, false);
                 roadManager.SetScrollMode(clRoadManager.eScrollMode.NORMAL);
-                isJumping = false;
+                // A tank ride lets the jump land first (Process starts the ride once it has).
+                isJumping = isJumping && isTankRiding;
                 break;
                 }
             case ePlayerState.CROUCH:
@@ -837,7 +838,10 @@ public class clJumper : MonoBehaviour
             if (finished)
                 {
                 isJumping = false;
-                RequestState(ePlayerState.RUN);
+                if (!isTankRiding)
+                    {
+                    RequestState(ePlayerState.RUN);
+                    }
                 }
             thePlayer.transform.localPosition = new Vector3(tempV3.x, tempInt, tempV3.z);
             applyPointingInfluence = false;
@@ -1209,6 +1213,11 @@ public class clJumper : MonoBehaviour
     //-------------------------------------------------------
     public void NotifyStaticCollision(Vector3 impactPoint)
         {
+        // A dying player does not trip, so DYING or EXPLOSION goes on to DEAD.
+        if (willDie)
+            {
+            return;
+            }
         isTripping = true;
         tripImpactPoint = impactPoint;
         // The dodge pushes the player away from the side of the impact. An equal X counts as

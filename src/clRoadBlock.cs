@@ -48,9 +48,9 @@ public class clRoadBlock : MonoBehaviour {
 				float newZ = pos.z  + clEngine.scrollFactor * (clRoadManager.scrollSpeed) * Time.deltaTime;
 				
 				// The block that enters the 0 to 6 z window becomes the one ahead of the player,
-				// and the previous one becomes current; this runs on every frame the block stays
-				// inside the window.
-				if( (newZ < 6.0f) && (newZ > 0.0f))
+				// and the previous one becomes current; this runs only on the frame the block
+				// enters the window.
+				if( (newZ < 6.0f) && (newZ > 0.0f) && (pos.z >= 6.0f))
 				{
 					clRoadManager.currentRoad = clRoadManager.roadIndexAheadOfPlayer;
 					clRoadManager.roadIndexAheadOfPlayer = id;

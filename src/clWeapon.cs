@@ -80,6 +80,8 @@ public class clWeapon : MonoBehaviour {
 	
 	public void StartFiring() {
 		isFiring = true;
+		if(currentWeapon.fullAuto == true)
+			jumper.SetShootingAnimFlag(true);
 	}
 	
 	public void StopFiring() {
@@ -164,7 +166,8 @@ public class clWeapon : MonoBehaviour {
 		if(fireElapsedTime >= currentWeapon.rateOfFire - additionalCDTime) {
 			
 			// Semi-auto weapons pulse the shooting flag on for a single frame; the flag is cleared
-			// at the top of the next Update. Full-auto weapons keep it set from LoadWeapon.
+			// at the top of the next Update. Full-auto weapons keep it set from LoadWeapon and
+			// StartFiring.
 			if(currentWeapon.fullAuto == false){
 				jumper.SetShootingAnimFlag(true);
 				flipShootingAnimationFlagNextFrame = true;
@@ -325,7 +328,7 @@ public class clWeapon : MonoBehaviour {
 					}
 				} else {
 					if(xDistance + zDistance * zValueScale < nearestDistance) {
-						nearestDistance = zDistance;
+						nearestDistance = xDistance + zDistance * zValueScale;
 						nearestIndexFound = i;
 					}
 				}
@@ -337,7 +340,7 @@ public class clWeapon : MonoBehaviour {
 					}
 				} else {
 					if(xDistance + zDistance * zValueScale < nearestDistance) {
-						nearestDistance = zDistance;
+						nearestDistance = xDistance + zDistance * zValueScale;
 						nearestIndexFound = i;
 					}
 				}

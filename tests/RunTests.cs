@@ -23,6 +23,9 @@ public class RunTests : GameTest
         Assert.True(score > 0);
         Seconds(1f);
         Assert.True(HudScore() > score);
+        // The road block under the player is the one before the block ahead of them.
+        int blocks = clRoadManager.ROAD_BLOCK_COUNT;
+        Assert.Equal((clRoadManager.roadIndexAheadOfPlayer + blocks - 1) % blocks, clRoadManager.currentRoad);
 
         // A swipe takes the player to the other lane, and back.
         RunFixture.Swipe(200f, 0f);
@@ -78,6 +81,66 @@ public class RunTests : GameTest
         Assert.Equal(score, best);
         Assert.True(newBest);
         Assert.Equal(tokens, clGameRefs.pProfileManager.mGetShopTokens());
+    }
+
+    static bool Shooting { get { return (bool)Parameters(Jumper.playerAnimator)["Shoot_b"]; } }
+
+    /// <summary>The animator's parameters, as the game set them (the stand-in has no GetBool).</summary>
+    static System.Collections.Generic.Dictionary<string, object> Parameters(Animator animator)
+    {
+        return (System.Collections.Generic.Dictionary<string, object>)typeof(Animator)
+            .GetField("parameters", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(animator);
+    }
+
+    [Fact]
+    public void AFullAutoWeaponPickedInTheWeaponChoiceShootsWithItsAnimationAgainAfterACancelledChoice()
+    {
+        Boot();
+        clGameRefs.pShop.mBuyProduct(clShop._CAT_RUNNERS, clWeapon.cWEAPON_ID_ASSAULT_RIFLE_1);
+        Play();
+        Seconds(1f);
+
+        // Crouched, the choice opens and the weapon stops; the rifle picked, the player runs on
+        // shooting it.
+        RunFixture.Swipe(0f, -200f);
+        Seconds(1f);
+        Press("NTF_HUD_WEAPON_SELECT", clWeapon.cWEAPON_ID_ASSAULT_RIFLE_1.ToString());
+        Seconds(1f);
+        Assert.Equal(clJumper.ePlayerState.RUN, Jumper.currentState);
+        Assert.True(Jumper.weapon.isFiring);
+        Assert.True(Shooting);
+
+        // The choice opened again and cancelled: the same rifle shoots again, animation and all.
+        RunFixture.Swipe(0f, -200f);
+        Seconds(1f);
+        Assert.False(Shooting);
+        Press("NTF_HUD_CANCEL");
+        Seconds(1f);
+        Assert.Equal(clJumper.ePlayerState.RUN, Jumper.currentState);
+        Assert.Equal(clWeapon.cWEAPON_ID_ASSAULT_RIFLE_1, Jumper.weapon.currentWeaponIndex);
+        Assert.True(Jumper.weapon.isFiring);
+        Assert.True(Shooting);
+        Assert.Equal(0, StandIn.exceptionCount);
+    }
+
+    [Fact]
+    public void APlayerWhoTouchesAZombieAndABarrelAtOnceDiesAndTheResultsCome()
+    {
+        Boot();
+        Play();
+        clEnemy_A zombie = null;
+        clEnemyBase barrel = null;
+        Until(() => (zombie = Ahead<clEnemy_A>(10f, 100f)) != null
+            && (barrel = (clEnemyBase)Ahead<clEnemy_B>(10f, 100f) ?? Ahead<clEnemy_C>(10f, 100f)) != null, 30f, "zombie and barrel");
+
+        // Both reach the player in one frame: the zombie bites, then the barrel is bumped.
+        zombie.transform.position = barrel.transform.position = Jumper.pTransform.position;
+        StandIn.Frame(cFRAME);
+        Assert.True(Jumper.willDie);
+        Assert.Equal(clJumper.ePlayerState.DYING, Jumper.currentState);
+        Assert.NotNull(RunFixture.WaitForResults(5f));
+        Assert.Equal(clJumper.ePlayerState.DEAD, Jumper.currentState);
+        Assert.Equal(0, StandIn.exceptionCount);
     }
 
     [Fact]
