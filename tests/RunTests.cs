@@ -83,14 +83,7 @@ public class RunTests : GameTest
         Assert.Equal(tokens, clGameRefs.pProfileManager.mGetShopTokens());
     }
 
-    static bool Shooting { get { return (bool)Parameters(Jumper.playerAnimator)["Shoot_b"]; } }
-
-    /// <summary>The animator's parameters, as the game set them (the stand-in has no GetBool).</summary>
-    static System.Collections.Generic.Dictionary<string, object> Parameters(Animator animator)
-    {
-        return (System.Collections.Generic.Dictionary<string, object>)typeof(Animator)
-            .GetField("parameters", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(animator);
-    }
+    static bool Shooting { get { return Jumper.playerAnimator.GetBool("Shoot_b"); } }
 
     [Fact]
     public void AFullAutoWeaponPickedInTheWeaponChoiceShootsWithItsAnimationAgainAfterACancelledChoice()

@@ -79,6 +79,7 @@ namespace UnityEngine
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) && v is float f ? f : 0f; }
+        public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && v is bool b && b; }
         public void Play(string stateName) { Play(stateName, 0, 0f); }
 
         public void Play(string stateName, int layer, float normalizedTime)
