@@ -150,7 +150,12 @@ public abstract class clEnemyBase : MonoBehaviour
         }
 
         string pPath = "Particles/PAR_"+aParticle; 
-        GameObject pFire = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(pPath)) as GameObject;
+        UnityEngine.Object pResource = UnityEngine.Resources.Load(pPath);
+        if(pResource == null) 
+        { 
+            return; 
+        }
+        GameObject pFire = UnityEngine.Object.Instantiate(pResource) as GameObject;
         if(pFire == null) 
         { 
             return; 

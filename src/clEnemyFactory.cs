@@ -86,13 +86,15 @@ public class clEnemyFactory : MonoBehaviour
                 else
                 {
                     Debug.Log("ERROR: Unable to create enemy Type with index: " + eachEnemyType);
-                    // A prefab without clEnemyBase stops filling that type, leaving its remaining
-                    // array slots null.
+                    // A prefab without clEnemyBase stops filling that type: its pool keeps only the
+                    // instances made, and the array is cut to them below.
+                    enemyTypeCacheCount[eachEnemyType] = eachEnemyTypeCache;
                     break;
                 }
             }
         }
 
+        Array.Resize(ref enemyArray, index);
         // Stored once; Process walks this many slots every frame.
         ENEMY_COUNT = enemyArray.Length;
     }
@@ -185,13 +187,17 @@ public class clEnemyFactory : MonoBehaviour
                         {
                             nearestTypeZombieDistanceIndex[e] = z;
                             nearestTypeZombieDistance[e] = upZ - playerZ;
+                            // The first candidate gets the same half-of-road bias as the others.
+                            if ((playerTrack == 0) ? (theLane < 5) : (theLane > 5))
+                            {
+                                nearestTypeZombieDistance[e] -= 10.0f;
+                            }
                         }
                         else
                         {
                             float evaluatedZombieDistance = upZ - playerZ;
                             // Zombies in the player's half of the road (x below 5 for track 0,
-                            // above 5 otherwise) are treated as 10 units closer. The first
-                            // candidate found per type is stored without this bias.
+                            // above 5 otherwise) are treated as 10 units closer.
                             if (playerTrack == 0)
                             {
                                 if (theLane < 5)

@@ -171,9 +171,8 @@ public class clEnemy_A : clEnemyBase
                     // once the player is level with it on z.
                     if (Mathf.Abs(jumper.pTransform.position.z - pTransform.position.z) < playerSenseRange)
                     {
-                        // This passes quaternion components, not Euler angles, so x is cleared and
-                        // y and z become near-zero angles rather than the current heading.
-                        enemyRoot.localRotation = Quaternion.Euler(0, enemyRoot.localRotation.y, enemyRoot.localRotation.z);
+                        // The sway's lean on x is cleared; the heading and z lean are kept.
+                        enemyRoot.localRotation = Quaternion.Euler(0, enemyRoot.localRotation.eulerAngles.y, enemyRoot.localRotation.eulerAngles.z);
                         hasSensedThePlayer = true;
                         animController.SetInteger(cANIM_PARAM_NAME, cANIM_WALK);
 

@@ -173,7 +173,7 @@ public class clEnemy_B : clEnemyBase
                     // presumably so the blast can tell who caused it.
                     clWeapon.GenerateRadialDamageBlast(lastPsitionZero, 4f, 10f, 2, id);
 
-                    if (pTransform.position.z < 5f)
+                    if (lastPsitionZero.z < 5f)
                     {
                         clGameRefs.pMainCamera.pScript.Shake(0.2f);
                     }
@@ -198,8 +198,8 @@ public class clEnemy_B : clEnemyBase
                 if (enemyFactory.enemyArray[damageSourceId].factoryType == clEnemyFactory.cENEMY_F)
                 {
                     // If the spool's damage already killed it, the position was saved; otherwise
-                    // this stays at the origin.
-                    mFireParticle("Explosion_Medium", lastPsitionZero, false);
+                    // the obstacle still stands where it was hit.
+                    mFireParticle("Explosion_Medium", willDie ? lastPsitionZero : aimZone.position, false);
 
                     if (!willDie)
                     {

@@ -168,7 +168,7 @@ public class clEnemy_C : clEnemyBase
                     // Unlike clEnemy_B, a weapon kill counts toward mission event 8 here.
                     clMissionSystem.NotifyMissionEvent(8, factoryType);
 
-                    if (pTransform.position.z < 5f)
+                    if (lastPsitionZero.z < 5f)
                     {
                         clGameRefs.pMainCamera.pScript.Shake(0.2f);
                     }
@@ -192,7 +192,8 @@ public class clEnemy_C : clEnemyBase
                 if (enemyFactory.enemyArray[damageSourceId].factoryType == clEnemyFactory.cENEMY_F)
                 {
                     Debug.Log("ID " + id + " GUID " + GUID + " death by Spool Hit");
-                    mFireParticle("Explosion_Medium", lastPsitionZero, false);
+                    // Saved if the spool's damage already killed it; otherwise still in place.
+                    mFireParticle("Explosion_Medium", willDie ? lastPsitionZero : aimZone.position, false);
 
                     if (!willDie)
                     {

@@ -264,9 +264,7 @@ public class clEnemy_G : clEnemyBase {
 						chosenEnemyId = i;
 					}
 				} else if (distanceX + distanceZ*distRelToScreen < lowestDistance) {
-					// Stores plain z, not the weighted score, so later comparisons mix both
-					// scales.
-					lowestDistance = distanceZ;
+					lowestDistance = distanceX + distanceZ*distRelToScreen;
 					chosenEnemyId = i;
 				}
 			}
@@ -277,7 +275,7 @@ public class clEnemy_G : clEnemyBase {
 						chosenEnemyId = i;
 					}
 				} else if (distanceX + distanceZ*distRelToScreen < lowestDistance) {
-					lowestDistance = distanceZ;
+					lowestDistance = distanceX + distanceZ*distRelToScreen;
 					chosenEnemyId = i;
 				}
 			}

@@ -77,8 +77,8 @@ public class clEnemy_J : clEnemyBase {
 		theCollider = gameObject.GetComponent<BoxCollider>();
 		theCollider.enabled = false;
 
-		// originalColiderOffset is never assigned in this class, so this places the collider
-		// centre at zero.
+		// The authored centre is kept, so the centre pushed forward on the way out is put back.
+		originalColiderOffset = theCollider.center;
 		theCollider.center = originalColiderOffset;
 
 		requestTankMissile = false;
