@@ -122,9 +122,9 @@ public class clEnemy_B : clEnemyBase
             return;
         }
 
-        // Stays at the origin unless this hit kills, so the explosion is placed where the enemy
-        // stood before it is moved back to the factory.
-        Vector3 lastPsitionZero = Vector3.zero;
+        // Where the enemy stood when hit, so the explosion is placed there even once a kill has
+        // moved it back to the factory.
+        Vector3 lastPsitionZero = aimZone.position;
 
         currentLife -= damageVal;
 
@@ -197,9 +197,8 @@ public class clEnemy_B : clEnemyBase
                 // dealt.
                 if (enemyFactory.enemyArray[damageSourceId].factoryType == clEnemyFactory.cENEMY_F)
                 {
-                    // If the spool's damage already killed it, the position was saved; otherwise
-                    // the obstacle still stands where it was hit.
-                    mFireParticle("Explosion_Medium", willDie ? lastPsitionZero : aimZone.position, false);
+                    // The position was saved before the spool's damage could move it away.
+                    mFireParticle("Explosion_Medium", lastPsitionZero, false);
 
                     if (!willDie)
                     {

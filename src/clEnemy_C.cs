@@ -122,8 +122,8 @@ public class clEnemy_C : clEnemyBase
             return;
         }
 
-        // Holds the death position only when this hit kills; it stays at the origin otherwise.
-        Vector3 lastPsitionZero = Vector3.zero;
+        // Where the obstacle stood when hit, kept for a kill that moves it back to the factory.
+        Vector3 lastPsitionZero = aimZone.position;
 
         currentLife -= damageVal;
 
@@ -192,8 +192,7 @@ public class clEnemy_C : clEnemyBase
                 if (enemyFactory.enemyArray[damageSourceId].factoryType == clEnemyFactory.cENEMY_F)
                 {
                     Debug.Log("ID " + id + " GUID " + GUID + " death by Spool Hit");
-                    // Saved if the spool's damage already killed it; otherwise still in place.
-                    mFireParticle("Explosion_Medium", willDie ? lastPsitionZero : aimZone.position, false);
+                    mFireParticle("Explosion_Medium", lastPsitionZero, false);
 
                     if (!willDie)
                     {
