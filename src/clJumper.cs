@@ -1265,7 +1265,8 @@ public class clJumper : MonoBehaviour
 
             // The prefab is loaded from Resources under Particles/PAR_ followed by the name. A
             // missing resource results in no particle.
-            GameObject part = (GameObject)(Instantiate(Resources.Load(resourcePath)) as GameObject);
+            Object resource = Resources.Load(resourcePath);
+            GameObject part = resource == null ? null : (GameObject)(Instantiate(resource) as GameObject);
             if (part != null)
                 {
                 part.name = aParticle;
