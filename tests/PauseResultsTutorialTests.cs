@@ -229,11 +229,7 @@ public class PauseResultsTutorialTests : GameTest
         Seconds(1.5f);
         Swipe(-200f, 0f);
         GameObject engine = clGameRefs.pEngine.pObject;
-        for (float t = 0f; engine != null; t += cFRAME)
-        {
-            Assert.True(t < 30f, "no death within 30 s");
-            StandIn.Frame(cFRAME);
-        }
+        Until(() => engine == null, 30f, "death");
         Seconds(2f);
         AssertNormalRun();
         Assert.Equal(0, StandIn.exceptionCount);
