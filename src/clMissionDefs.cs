@@ -52,7 +52,7 @@ public class clMissionDefs
                                     int rewardAmount,
                                     int specialGameItemRequest,
                                     EvalFunction evaluateConditionsCallBack,
-                                    bool requireImediateEvaluation,
+                                    bool requireImmediateEvaluation,
                                     string notificationCenterMessage)
         {
             this.missionClass=missionClass;
@@ -86,7 +86,7 @@ public class clMissionDefs
 
             this.evaluateConditionsCallBack=evaluateConditionsCallBack;
 
-            this.requireImediateEvaluation=requireImediateEvaluation;
+            this.requireImmediateEvaluation=requireImmediateEvaluation;
 
             this.notificationCenterMessage=notificationCenterMessage;
         }
@@ -126,7 +126,7 @@ public class clMissionDefs
         /// True for challenge, unlock, weapon-fire, share and gift missions, and false for the
         /// rest.
         /// </summary>
-        public bool requireImediateEvaluation;
+        public bool requireImmediateEvaluation;
         public string notificationCenterMessage;
     }
 

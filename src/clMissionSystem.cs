@@ -44,7 +44,7 @@ public class clMissionSystem : MonoBehaviour
     /// Raised by a mission callback result and consumed once by the next Process, which copies slot
     /// progress into the profile and saves.
     /// </summary>
-    public static bool imediateEvaluationRequestFlag = false;
+    public static bool immediateEvaluationRequestFlag = false;
 
     // game data saving
     private string pFilePath;
@@ -66,7 +66,7 @@ public class clMissionSystem : MonoBehaviour
 
         disableSystem = false;
         ignoreMissionNotifications = false;
-        imediateEvaluationRequestFlag = false;
+        immediateEvaluationRequestFlag = false;
 
         missionCompletedOnexecutionFrameCount = 0;
         missionCompletedProcessFlag = false;
@@ -147,11 +147,11 @@ public class clMissionSystem : MonoBehaviour
         inGameAchievementDisplayData.processInGameMissionAchievementDisplay();
 
         // perform imediate evaluation of the completition states for each mission slot
-        if (imediateEvaluationRequestFlag)
+        if (immediateEvaluationRequestFlag)
         {
             // Cleared before evaluating, so a callback that asks again during this frame is kept
             // for the next one.
-            imediateEvaluationRequestFlag = false;
+            immediateEvaluationRequestFlag = false;
             EvaluateMissionSlotsCompletion();
         }
 
@@ -342,8 +342,8 @@ public class clMissionSystem : MonoBehaviour
                         returnState = 0;
 
                     // keep the imediate evaluation flag active if the mission being ignored expects it
-                    if (clMissionDefs.missionDefinitions[missionSlotIndex].requireImediateEvaluation)
-                        imediateEvaluationRequestFlag = true;
+                    if (clMissionDefs.missionDefinitions[missionSlotIndex].requireImmediateEvaluation)
+                        immediateEvaluationRequestFlag = true;
                     break;
 
                 // mission event executed and mission completed
@@ -369,8 +369,8 @@ public class clMissionSystem : MonoBehaviour
                     else Debug.Log("ERROR: Mission system manager instance is null!");
 
                     // keep the imediate evaluation flag active if the mission needs
-                    if (clMissionDefs.missionDefinitions[missionSlotIndex].requireImediateEvaluation)
-                        imediateEvaluationRequestFlag = true;
+                    if (clMissionDefs.missionDefinitions[missionSlotIndex].requireImmediateEvaluation)
+                        immediateEvaluationRequestFlag = true;
 
                     // Progress is not saved here. Saving happens only when
                     // EvaluateMissionSlotsCompletion runs.
