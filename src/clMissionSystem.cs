@@ -55,7 +55,7 @@ public class clMissionSystem : MonoBehaviour
     /// Number of missions completed since the last Process. It is re-raised as one event 3 on the
     /// following frame.
     /// </summary>
-    public static int missionCompletedOnexecutionFrameCount;
+    public static int missionCompletedOnExecutionFrameCount;
     public static bool missionCompletedProcessFlag;
     //----------------------------------
     void Awake()
@@ -68,7 +68,7 @@ public class clMissionSystem : MonoBehaviour
         ignoreMissionNotifications = false;
         immediateEvaluationRequestFlag = false;
 
-        missionCompletedOnexecutionFrameCount = 0;
+        missionCompletedOnExecutionFrameCount = 0;
         missionCompletedProcessFlag = false;
 
         // allocate mission data array
@@ -163,10 +163,10 @@ public class clMissionSystem : MonoBehaviour
             missionCompletedProcessFlag = false;
 
             // generate a mission completed for the current execution frame
-            int param = missionCompletedOnexecutionFrameCount;
+            int param = missionCompletedOnExecutionFrameCount;
             // Zeroed before notifying, so completions caused by this very event start a fresh
             // count.
-            missionCompletedOnexecutionFrameCount = 0;
+            missionCompletedOnExecutionFrameCount = 0;
             NotifyMissionEvent(3, param, null);
         }
     }
@@ -377,7 +377,7 @@ public class clMissionSystem : MonoBehaviour
                     returnState = operationResult;
 
                     // register a another mission completition
-                    ++missionCompletedOnexecutionFrameCount;
+                    ++missionCompletedOnExecutionFrameCount;
                     // Several completions within one frame add up into a single event 3 with their
                     // total as the count.
                     missionCompletedProcessFlag = true;
