@@ -196,7 +196,7 @@ public class clMissionSystem : MonoBehaviour
             missionManager.mSaveData();
     }
     //---------------------------------------------------------------
-    public bool MissionsAcomplished()
+    public bool MissionsAccomplished()
     {
         if (disableSystem) return false;
 
@@ -210,7 +210,7 @@ public class clMissionSystem : MonoBehaviour
         return false;
     }
     //----------------------------------------------------------------
-    public static int GetMissionsAcomplishedCount()
+    public static int GetMissionsAccomplishedCount()
     {
         int count = 0;
         for (int ct = 0; ct < clMissionDefs.MISSION_COUNT; ct++)
@@ -355,7 +355,7 @@ public class clMissionSystem : MonoBehaviour
                     // mark for in game display and for end of game display
                     missionSlots[classIndex].displayInGameAchievement = 1;
                     // The in-game flag drives the pop-up. The end-game flag is what
-                    // MissionsAcomplished reports.
+                    // MissionsAccomplished reports.
                     missionSlots[classIndex].displayEndGameAchievement = 1;
 
                     // register completition with the mission display system

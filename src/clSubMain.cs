@@ -26,7 +26,7 @@ public class clSubMain : clSubMenu
 		clSubGameOver.PlayMusic();
 		// When missions are completed, the missions button pops with a sound and particle, and the
 		// counter shows how many mission slots are flagged for the end-game display.
-		if (clMissionSystem.GetInstance().MissionsAcomplished())
+		if (clMissionSystem.GetInstance().MissionsAccomplished())
 		{
 			this.missionsScaler.ScaleIn(false);
 			clGameRefs.pSoundManager.mPlaySound(52);
@@ -149,7 +149,7 @@ public class clSubMain : clSubMenu
 	{
 		// With completed missions, a popup is shown first; its notification name is passed so the
 		// popup can hand back to this handler.
-		if (clMissionSystem.GetInstance().MissionsAcomplished())
+		if (clMissionSystem.GetInstance().MissionsAccomplished())
 		{
 			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(12, string.Empty, string.Empty, string.Empty, "NTF_BTN_MISSIONS", true);
 		}

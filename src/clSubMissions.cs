@@ -52,7 +52,7 @@ public class clSubMissions : clSubMenu
 
         float normalizedMissionProgressGauge = 0.0f;
 
-        int missionsAcomplished = clMissionSystem.GetMissionsAcomplishedCount();
+        int missionsAcomplished = clMissionSystem.GetMissionsAccomplishedCount();
 
         // Float division gives 0..1 for the gauge; e.g. 12 of 40 missions gives 0.3.
         normalizedMissionProgressGauge = (float)missionsAcomplished / (float)clMissionDefs.MISSION_COUNT;

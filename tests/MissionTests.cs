@@ -45,13 +45,13 @@ public class MissionTests : GameTest
         Frames(1);
         Assert.Equal(14, Slot(run15).executedAmount);
         Assert.Equal(0, Slot(run15).missionDone);
-        Assert.False(clMissionSystem.GetInstance().MissionsAcomplished());
+        Assert.False(clMissionSystem.GetInstance().MissionsAccomplished());
 
         Notify(clMissionDefs.MISSION_EVENT_GOT_CURRENCY, 1);
         Frames(1);
         Assert.Equal(1, Slot(run15).missionDone);
         Assert.Equal(1, Slot(run15).displayEndGameAchievement);
-        Assert.True(clMissionSystem.GetInstance().MissionsAcomplished());
+        Assert.True(clMissionSystem.GetInstance().MissionsAccomplished());
         Assert.Equal(0, Slot(run50).missionDone);
 
         // game over evaluates and saves ms.dat; a new process loads it
@@ -153,7 +153,7 @@ public class MissionTests : GameTest
         Complete(last);
         Frames(2);
         Assert.Equal(1, Slot(all).missionDone);
-        Assert.Equal(clMissionDefs.MISSION_COUNT, clMissionSystem.GetMissionsAcomplishedCount());
+        Assert.Equal(clMissionDefs.MISSION_COUNT, clMissionSystem.GetMissionsAccomplishedCount());
         Assert.Equal(0, StandIn.exceptionCount);
     }
 }
