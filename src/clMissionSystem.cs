@@ -75,10 +75,10 @@ public class clMissionSystem : MonoBehaviour
         missionSlots = new clMissionDefs.stMissionData[clMissionDefs.MISSION_COUNT];
 
         // build mission slots scan indexes for mission event execution speedup
-        missionClassScanStartIndex = new int[15];
+        missionClassScanStartIndex = new int[clMissionDefs.KNOWN_MISSION_EVENT_TYPES_COUNT];
         // 15 matches the event id range the scan loop in BuildMissionSlotsScanIndexes covers.
         // Event ids passed to NotifyMissionEvent must stay below 15.
-        missionClassScanEndIndex = new int[15];
+        missionClassScanEndIndex = new int[clMissionDefs.KNOWN_MISSION_EVENT_TYPES_COUNT];
 
         // Created before loading because ReloadMissionSlots and later notifications may queue
         // pop-ups into it.
@@ -167,7 +167,7 @@ public class clMissionSystem : MonoBehaviour
             // Zeroed before notifying, so completions caused by this very event start a fresh
             // count.
             missionCompletedOnExecutionFrameCount = 0;
-            NotifyMissionEvent(3, param, null);
+            NotifyMissionEvent(clMissionDefs.MISSION_EVENT_CHALLENGE_COMPLETED, param, null);
         }
     }
 
@@ -266,7 +266,7 @@ public class clMissionSystem : MonoBehaviour
         // Assumes missions sharing an event sit next to each other in missionDefinitions. A
         // second, separate run of the same event ends the scan at the first gap and is never
         // reached.
-        for (int eventName = 0; eventName < 15; eventName++)
+        for (int eventName = 0; eventName < clMissionDefs.KNOWN_MISSION_EVENT_TYPES_COUNT; eventName++)
         {
             // scan index flag for the current class been processed
             bool classFound = false;
