@@ -302,8 +302,8 @@ public class clMissionSystem : MonoBehaviour
     {
         // Returns -1 when nothing was evaluated, 0 when at least one mission ignored the event,
         // and 1 when at least one mission was completed. A 1 is never lowered back to 0.
-        int returnState = -1;
-        int operationResult = -1;
+        int returnState = clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
+        int operationResult = clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 
         // Both switches drop the event outright. No progress is counted while either is set.
         if (disableSystem || ignoreMissionNotifications)
@@ -328,18 +328,18 @@ public class clMissionSystem : MonoBehaviour
             if (clMissionDefs.missionDefinitions[missionSlotIndex].evaluateConditionsCallBack != null)
                 operationResult = clMissionDefs.missionDefinitions[missionSlotIndex].evaluateConditionsCallBack(eventName, paramCount, paramData, classIndex);
             else
-                operationResult = -1;
+                operationResult = clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 
             // The callback receives the slot index, so it can update that slot's executedAmount
             // and bufferValue itself.
             switch (operationResult)
             {
                 // event ignored, but the mission is also still not completed
-                case 0:
+                case clMissionDefs.MISSION_RESULT_NOT_COMPLETED:
                     // A 0 must not overwrite a 1 already reported by an earlier slot in the same
                     // call.
-                    if (returnState != 1)
-                        returnState = 0;
+                    if (returnState != clMissionDefs.MISSION_RESULT_COMPLETED)
+                        returnState = clMissionDefs.MISSION_RESULT_NOT_COMPLETED;
 
                     // keep the imediate evaluation flag active if the mission being ignored expects it
                     if (clMissionDefs.missionDefinitions[missionSlotIndex].requireImmediateEvaluation)
@@ -347,7 +347,7 @@ public class clMissionSystem : MonoBehaviour
                     break;
 
                 // mission event executed and mission completed
-                case 1:
+                case clMissionDefs.MISSION_RESULT_COMPLETED:
 
                     // mark the mission as complete
                     missionSlots[classIndex].missionDone = 1;
@@ -384,7 +384,7 @@ public class clMissionSystem : MonoBehaviour
                     break;
 
                 // default plus suppress warning when evaluating the enum
-                case -1:
+                case clMissionDefs.MISSION_RESULT_NOT_RELEVANT:
                 default:
                     break;
             }
