@@ -322,11 +322,11 @@ public class clMissionSystem : MonoBehaviour
                 continue;
 
             // id on the mission profile 
-            int missionSlotIndex = missionSlots[classIndex].missionID;
+            int missionID = missionSlots[classIndex].missionID;
 
             // check if there is any handler for the event handling
-            if (clMissionDefs.missionDefinitions[missionSlotIndex].evaluateConditionsCallBack != null)
-                operationResult = clMissionDefs.missionDefinitions[missionSlotIndex].evaluateConditionsCallBack(eventName, paramCount, paramData, classIndex);
+            if (clMissionDefs.missionDefinitions[missionID].evaluateConditionsCallBack != null)
+                operationResult = clMissionDefs.missionDefinitions[missionID].evaluateConditionsCallBack(eventName, paramCount, paramData, classIndex);
             else
                 operationResult = clMissionDefs.MISSION_RESULT_NOT_RELEVANT;
 
@@ -342,7 +342,7 @@ public class clMissionSystem : MonoBehaviour
                         returnState = clMissionDefs.MISSION_RESULT_NOT_COMPLETED;
 
                     // keep the imediate evaluation flag active if the mission being ignored expects it
-                    if (clMissionDefs.missionDefinitions[missionSlotIndex].requireImmediateEvaluation)
+                    if (clMissionDefs.missionDefinitions[missionID].requireImmediateEvaluation)
                         immediateEvaluationRequestFlag = true;
                     break;
 
@@ -369,7 +369,7 @@ public class clMissionSystem : MonoBehaviour
                     else Debug.Log("ERROR: Mission system manager instance is null!");
 
                     // keep the imediate evaluation flag active if the mission needs
-                    if (clMissionDefs.missionDefinitions[missionSlotIndex].requireImmediateEvaluation)
+                    if (clMissionDefs.missionDefinitions[missionID].requireImmediateEvaluation)
                         immediateEvaluationRequestFlag = true;
 
                     // Progress is not saved here. Saving happens only when
