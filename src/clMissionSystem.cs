@@ -610,7 +610,7 @@ public class clMissionSystem : MonoBehaviour
 
                         // If feedbackPrefab is not set, Instantiate throws here, and the warning
                         // in SetupMissionSystemSlots is the only earlier sign.
-                        GameObject fbackObj = (GameObject)Instantiate(manager.feedbackPrefab);
+                        GameObject fbackObj = Instantiate(manager.feedbackPrefab);
                         if (fbackObj != null)
                         {
                             feedbackScript = fbackObj.GetComponent<clMissionFeedback>();
