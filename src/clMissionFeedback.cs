@@ -31,7 +31,7 @@ public class clMissionFeedback : MonoBehaviour
         currentState=0;
 
         // Sound id 50 is passed to the sound manager as is.
-        clGameRefs.pSoundManager.mPlaySound(50);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_IN_GAME_MISSION_FEEDBACK);
     }
     //LateUpdate
     //
