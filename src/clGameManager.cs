@@ -71,7 +71,7 @@ public class clGameManager : MonoBehaviour {
 		}
 		else {
 			clThemeManager.GetInstance().NextTheme();
-			clGameRefs.pMenuManager.pScript.RequestMenuIndex(0);
+			clGameRefs.pMenuManager.pScript.RequestMenuIndex(clAppGlobals._MENU_INTRO);
 		}
 	}
 
