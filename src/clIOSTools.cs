@@ -8,24 +8,21 @@ public class clIOSTools
    public static bool mGetNetworkAvailability()
    {
       // Fixed value: the network is always reported as available.
-      bool status = true;
-      return status;
+      return true;
    }
 
    /*********************************************************************************/
    public static string mGetCountryCode()
    {
       // Always empty, so callers must handle an empty country code.
-      string code = String.Empty;
-      return code;
+      return String.Empty;
    }
 
    /*********************************************************************************/
    public static string mGetLanguageCode()
    {
       // Always empty, so callers must handle an empty language code.
-      string code = String.Empty;
-      return code;
+      return String.Empty;
    }
 
    /*********************************************************************************/
@@ -52,8 +49,7 @@ public class clIOSTools
    public static string mGetGameCenterID( string aID )
    {
       // Always empty.
-      string gc = String.Empty;
-      return gc;
+      return String.Empty;
    }
 
    /*********************************************************************************/
