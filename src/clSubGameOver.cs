@@ -49,7 +49,7 @@ public class clSubGameOver : clSubMenu
 	private const float INCREMENT_DELAY_PER_STEP = 0.016f;
 	private int[] dataTargetValues;
 	private int[] dataBufferValues;
-	private int currentFieldIncrementAmmount;
+	private int currentFieldIncrementAmount;
 	private float incrementElapsedTime;
 	private bool soundCounterFlipState;
 	private float elapsedTime;
@@ -239,10 +239,10 @@ public class clSubGameOver : clSubMenu
 				// Step size is a fifth of the target, at least 1. Example: target 1234 gives 246
 				// per step, reaching it on the sixth step and clamped to 1234; target 3 gives 0,
 				// raised to 1, so three steps.
-				this.currentFieldIncrementAmmount = this.dataTargetValues[this.currentFieldIndex] / 5;
-				if (this.currentFieldIncrementAmmount <= 0)
+				this.currentFieldIncrementAmount = this.dataTargetValues[this.currentFieldIndex] / 5;
+				if (this.currentFieldIncrementAmount <= 0)
 				{
-					this.currentFieldIncrementAmmount = 1;
+					this.currentFieldIncrementAmount = 1;
 				}
 				this.incrementElapsedTime = 0f;
 				this.currentState = 2;
@@ -259,7 +259,7 @@ public class clSubGameOver : clSubMenu
 			{
 				this.soundCounterFlipState = !this.soundCounterFlipState;
 				this.incrementElapsedTime = 0f;
-				this.dataBufferValues[this.currentFieldIndex] += this.currentFieldIncrementAmmount;
+				this.dataBufferValues[this.currentFieldIndex] += this.currentFieldIncrementAmount;
 				// Overshoot is clamped to the target, and state goes back to 1 to pick the next
 				// nonzero field.
 				if (this.dataBufferValues[this.currentFieldIndex] >= this.dataTargetValues[this.currentFieldIndex])
