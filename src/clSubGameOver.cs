@@ -197,12 +197,12 @@ public class clSubGameOver : clSubMenu
 		case 1:
 		{
 			this.currentFieldIndex++;
-			int num = 0;
+			int loopGuard = 0;
 			// Skips fields whose target is 0, since they have nothing to count. The 500 guard only
 			// bounds the loop; with 3 fields it ends well before.
 			while (true)
 			{
-				num++;
+				loopGuard++;
 				if (this.currentFieldIndex >= 3)
 				{
 					break;
@@ -212,7 +212,7 @@ public class clSubGameOver : clSubMenu
 					break;
 				}
 				this.currentFieldIndex++;
-				if (num > 500)
+				if (loopGuard > 500)
 				{
 					UnityEngine.Debug.Log("WARNING: Loop prevent trigger! Something is wrong...");
 					break;
@@ -222,18 +222,18 @@ public class clSubGameOver : clSubMenu
 			{
 				if (this.pDataDesc[this.currentFieldIndex] != null)
 				{
-					clMenuScaler component = this.pDataDesc[this.currentFieldIndex].gameObject.GetComponent<clMenuScaler>();
-					if (component != null)
+					clMenuScaler scaler = this.pDataDesc[this.currentFieldIndex].gameObject.GetComponent<clMenuScaler>();
+					if (scaler != null)
 					{
-						component.ScaleIn(false);
+						scaler.ScaleIn(false);
 					}
 				}
 				if (this.pDataValues[this.currentFieldIndex] != null)
 				{
-					clMenuScaler component2 = this.pDataValues[this.currentFieldIndex].gameObject.GetComponent<clMenuScaler>();
-					if (component2 != null)
+					clMenuScaler scaler = this.pDataValues[this.currentFieldIndex].gameObject.GetComponent<clMenuScaler>();
+					if (scaler != null)
 					{
-						component2.ScaleIn(false);
+						scaler.ScaleIn(false);
 					}
 				}
 				// Step size is a fifth of the target, at least 1. Example: target 1234 gives 246
@@ -267,18 +267,18 @@ public class clSubGameOver : clSubMenu
 					this.dataBufferValues[this.currentFieldIndex] = this.dataTargetValues[this.currentFieldIndex];
 					if (this.pDataDesc[this.currentFieldIndex] != null)
 					{
-						clMenuScaler component3 = this.pDataDesc[this.currentFieldIndex].gameObject.GetComponent<clMenuScaler>();
-						if (component3 != null)
+						clMenuScaler scaler = this.pDataDesc[this.currentFieldIndex].gameObject.GetComponent<clMenuScaler>();
+						if (scaler != null)
 						{
-							component3.ScaleOut(false);
+							scaler.ScaleOut(false);
 						}
 					}
 					if (this.pDataValues[this.currentFieldIndex] != null)
 					{
-						clMenuScaler component4 = this.pDataValues[this.currentFieldIndex].gameObject.GetComponent<clMenuScaler>();
-						if (component4 != null)
+						clMenuScaler scaler = this.pDataValues[this.currentFieldIndex].gameObject.GetComponent<clMenuScaler>();
+						if (scaler != null)
 						{
-							component4.SetScaledOut();
+							scaler.SetScaledOut();
 						}
 					}
 					this.currentState = 1;
@@ -305,16 +305,16 @@ public class clSubGameOver : clSubMenu
 		// chosen by EvaluateFreeCoinsOpportunity.
 		if (!this.hasEnabledButton && clGameRefs.pMenuManager.pScript.IsMenuIdle())
 		{
-			bool flag = false;
+			bool isInputDown = false;
 			if (SystemInfo.deviceType == DeviceType.Desktop && Input.GetButton("Fire1"))
 			{
-				flag = true;
+				isInputDown = true;
 			}
 			if (Input.touchCount > 0)
 			{
-				flag = true;
+				isInputDown = true;
 			}
-			if (!flag)
+			if (!isInputDown)
 			{
 				if (this.willActivateFreeGift)
 				{
@@ -395,10 +395,10 @@ public class clSubGameOver : clSubMenu
 	/// </summary>
 	private void ExecuteGift()
 	{
-		int num = clSubGameOver.cFREE_GIFT_STAR_AMOUNT[clSubGameOver.currentFreeGiftTurn];
-		clPopupEarnedStars.rewardAmount = num;
+		int giftAmount = clSubGameOver.cFREE_GIFT_STAR_AMOUNT[clSubGameOver.currentFreeGiftTurn];
+		clPopupEarnedStars.rewardAmount = giftAmount;
 		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(7, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
-		clGameRefs.pProfileManager.mAddShopTokens(num);
+		clGameRefs.pProfileManager.mAddShopTokens(giftAmount);
 		clGameRefs.pProfileManager.mSaveData();
 		this.UpdatePlayerCurrency();
 		// Turn advances only up to the last index, never past the array end.
@@ -423,18 +423,18 @@ public class clSubGameOver : clSubMenu
 			{
 				if (this.pDataDesc[i] != null)
 				{
-					clMenuScaler component = this.pDataDesc[i].gameObject.GetComponent<clMenuScaler>();
-					if (component != null)
+					clMenuScaler scaler = this.pDataDesc[i].gameObject.GetComponent<clMenuScaler>();
+					if (scaler != null)
 					{
-						component.ScaleOut(false);
+						scaler.ScaleOut(false);
 					}
 				}
 				if (this.pDataValues[i] != null)
 				{
-					clMenuScaler component2 = this.pDataValues[i].gameObject.GetComponent<clMenuScaler>();
-					if (component2 != null)
+					clMenuScaler scaler = this.pDataValues[i].gameObject.GetComponent<clMenuScaler>();
+					if (scaler != null)
 					{
-						component2.SetScaledOut();
+						scaler.SetScaledOut();
 					}
 				}
 				this.pDataValues[i].text = clAuxFunctions.mFormatValue(this.dataTargetValues[i]);
@@ -454,15 +454,15 @@ public class clSubGameOver : clSubMenu
 
 	private void EvaluateFreeCoinsOpportunity()
 	{
-		bool flag = false;
+		bool isGiftDue = false;
 		// Time.time restarts per process, so the gift timer only spans one session. When due, the
 		// next gift is 240 seconds out and the video offer is not shown on this visit.
 		if ((double)Time.time > clSubGameOver.nextGiftTime)
 		{
-			flag = true;
+			isGiftDue = true;
 			clSubGameOver.nextGiftTime = (double)(Time.time + 240f);
 		}
-		if (flag)
+		if (isGiftDue)
 		{
 			this.pGiftPivot.SetActive(true);
 			this.willActivateFreeGift = true;
