@@ -88,7 +88,7 @@ public class clSubGameOver : clSubMenu
 		if (!clSubGameOver.hasInitializedGiftTimeInFirstRun)
 		{
 			clSubGameOver.hasInitializedGiftTimeInFirstRun = true;
-			clSubGameOver.nextGiftTime = (double)(Time.time + 30f);
+			clSubGameOver.nextGiftTime = Time.time + 30f;
 		}
 		this.hasEnabledButton = false;
 		for (int i = 0; i < this.buttonsToActivateArray.Length; i++)
@@ -457,10 +457,10 @@ public class clSubGameOver : clSubMenu
 		bool isGiftDue = false;
 		// Time.time restarts per process, so the gift timer only spans one session. When due, the
 		// next gift is 240 seconds out and the video offer is not shown on this visit.
-		if ((double)Time.time > clSubGameOver.nextGiftTime)
+		if (Time.time > clSubGameOver.nextGiftTime)
 		{
 			isGiftDue = true;
-			clSubGameOver.nextGiftTime = (double)(Time.time + 240f);
+			clSubGameOver.nextGiftTime = Time.time + 240f;
 		}
 		if (isGiftDue)
 		{
