@@ -8,8 +8,8 @@ using UnityEngine;
 public class clSubGameOver : clSubMenu
 {
 	/// <summary>
-	/// State values 0, 1, 2, 30 and 40 match the literal case labels in Update; changing one here
-	/// without the switch desyncs them.
+	/// State values of the switch in Update; the first state moves on to the second by an
+	/// increment, so those two stay consecutive.
 	/// </summary>
 	private const int STATE_WAIT_STOP_MOVING = 0;
 	private const int STATE_SETUP_NEXT_BANG_FIELD = 1;
@@ -102,11 +102,11 @@ public class clSubGameOver : clSubMenu
 		this.pDataDesc[1].text = clLocStrings.cLST_SUB_GAME_OVER_DESC_BEST[clGameData.pLocalization.pLanguageIdx];
 		this.pFreeCoinsPivot.SetActive(false);
 		this.freeCoinsButtonIsActive = false;
-		this.txtRewardAmount.text = 250.ToString();
+		this.txtRewardAmount.text = cVIDEO_REWARD_STAR_AMOUNT.ToString();
 		this.pGiftPivot.SetActive(false);
 		this.elapsedTime = 0f;
-		this.dataTargetValues = new int[3];
-		this.dataBufferValues = new int[3];
+		this.dataTargetValues = new int[DATA_FIELD_COUNT];
+		this.dataBufferValues = new int[DATA_FIELD_COUNT];
 		// Saving before reading the score so mGetScore and the token count see the run that just
 		// ended.
 		clGameRefs.pProfileManager.mSaveData();
@@ -133,7 +133,7 @@ public class clSubGameOver : clSubMenu
 		// elsewhere.
 		this.dataBufferValues[2] = clSubGameOver.oldStarCount;
 		this.pDataValues[2].text = clAuxFunctions.mFormatValue(clSubGameOver.oldStarCount) + " x";
-		this.currentState = 0;
+		this.currentState = STATE_WAIT_STOP_MOVING;
 		// Decides which reward button (timed gift, video, or neither) shows on this visit; it runs
 		// once per Start.
 		this.EvaluateFreeCoinsOpportunity();
@@ -175,7 +175,7 @@ public class clSubGameOver : clSubMenu
 	/// </summary>
 	private void ResetValueFields()
 	{
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < DATA_FIELD_COUNT; i++)
 		{
 			this.dataBufferValues[i] = 0;
 			this.pDataValues[i].text = this.dataBufferValues[i].ToString();
@@ -186,7 +186,7 @@ public class clSubGameOver : clSubMenu
 	{
 		switch (this.currentState)
 		{
-		case 0:
+		case STATE_WAIT_STOP_MOVING:
 			if (this.pMainPivot.IsIdle())
 			{
 				// -1 so the increment in state 1 lands on field 0 first.
@@ -194,7 +194,7 @@ public class clSubGameOver : clSubMenu
 				this.currentState++;
 			}
 			break;
-		case 1:
+		case STATE_SETUP_NEXT_BANG_FIELD:
 		{
 			this.currentFieldIndex++;
 			int loopGuard = 0;
@@ -203,7 +203,7 @@ public class clSubGameOver : clSubMenu
 			while (true)
 			{
 				loopGuard++;
-				if (this.currentFieldIndex >= 3)
+				if (this.currentFieldIndex >= DATA_FIELD_COUNT)
 				{
 					break;
 				}
@@ -218,7 +218,7 @@ public class clSubGameOver : clSubMenu
 					break;
 				}
 			}
-			if (this.currentFieldIndex < 3)
+			if (this.currentFieldIndex < DATA_FIELD_COUNT)
 			{
 				if (this.pDataDesc[this.currentFieldIndex] != null)
 				{
@@ -239,23 +239,23 @@ public class clSubGameOver : clSubMenu
 				// Step size is a fifth of the target, at least 1. Example: target 1234 gives 246
 				// per step, reaching it on the sixth step and clamped to 1234; target 3 gives 0,
 				// raised to 1, so three steps.
-				this.currentFieldIncrementAmount = this.dataTargetValues[this.currentFieldIndex] / 5;
+				this.currentFieldIncrementAmount = this.dataTargetValues[this.currentFieldIndex] / INCREMENT_STEPS_PER_FIELD;
 				if (this.currentFieldIncrementAmount <= 0)
 				{
 					this.currentFieldIncrementAmount = 1;
 				}
 				this.incrementElapsedTime = 0f;
-				this.currentState = 2;
+				this.currentState = STATE_BANG_FIELD;
 			}
 			else
 			{
-				this.currentState = 30;
+				this.currentState = STATE_BANG_OVER;
 			}
 			break;
 		}
-		case 2:
+		case STATE_BANG_FIELD:
 			this.incrementElapsedTime += Time.deltaTime;
-			if (this.incrementElapsedTime > 0.016f)
+			if (this.incrementElapsedTime > INCREMENT_DELAY_PER_STEP)
 			{
 				this.soundCounterFlipState = !this.soundCounterFlipState;
 				this.incrementElapsedTime = 0f;
@@ -281,7 +281,7 @@ public class clSubGameOver : clSubMenu
 							scaler.SetScaledOut();
 						}
 					}
-					this.currentState = 1;
+					this.currentState = STATE_SETUP_NEXT_BANG_FIELD;
 				}
 				// Only the currency field (index 2) carries the " x" suffix.
 				if (this.currentFieldIndex == 2)
@@ -294,10 +294,10 @@ public class clSubGameOver : clSubMenu
 				}
 			}
 			break;
-		case 30:
-			this.currentState = 40;
+		case STATE_BANG_OVER:
+			this.currentState = STATE_IDLE;
 			break;
-		case 40:
+		case STATE_IDLE:
 			break;
 		}
 		// Buttons enable once, after the menu is idle and no finger or mouse is down, so a tap
@@ -416,10 +416,10 @@ public class clSubGameOver : clSubMenu
 	/// </summary>
 	private void CutTheCrap()
 	{
-		if (this.currentState != 40)
+		if (this.currentState != STATE_IDLE)
 		{
-			this.currentState = 40;
-			for (int i = 0; i < 3; i++)
+			this.currentState = STATE_IDLE;
+			for (int i = 0; i < DATA_FIELD_COUNT; i++)
 			{
 				if (this.pDataDesc[i] != null)
 				{
@@ -460,7 +460,7 @@ public class clSubGameOver : clSubMenu
 		if (Time.time > clSubGameOver.nextGiftTime)
 		{
 			isGiftDue = true;
-			clSubGameOver.nextGiftTime = Time.time + 240f;
+			clSubGameOver.nextGiftTime = Time.time + cGIFT_INTERVAL_IN_SECONDS;
 		}
 		if (isGiftDue)
 		{
@@ -521,9 +521,9 @@ public class clSubGameOver : clSubMenu
 	public void NTF_INCENTIVISED_REWARD_COMPLETE()
 	{
 		// Video reward is a fixed 250 tokens, also shown on the button text in Start.
-		clPopupEarnedStars.rewardAmount = 250;
+		clPopupEarnedStars.rewardAmount = cVIDEO_REWARD_STAR_AMOUNT;
 		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(7, clLocStrings.cLST_POPUP_TITLE_CONGRATULATIONS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_YOU_EARNED[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
-		clGameRefs.pProfileManager.mAddShopTokens(250);
+		clGameRefs.pProfileManager.mAddShopTokens(cVIDEO_REWARD_STAR_AMOUNT);
 		clGameRefs.pProfileManager.mSaveData();
 		this.pDataValues[2].text = clGameRefs.pProfileManager.mGetShopTokens().ToString();
 		this.UpdatePlayerCurrency();
