@@ -59,7 +59,7 @@ public class clHUD : MonoBehaviour {
     void mBtnPause(clButton.enControlState aState) {
         switch(aState) {
             case clButton.enControlState.Down:
-               clGameRefs.pSoundManager.mPlaySound(0);
+               clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CLICK_TAP);
                break;
             case clButton.enControlState.Up:
                 clNotificationCenter.PostNotification(this, "NTF_PAUSE");

@@ -169,7 +169,7 @@ public class clPlayerHud:MonoBehaviour{
 								// also pick a weapon.
 								hasReleasedTouch = false;
 
-								clGameRefs.pSoundManager.mPlaySound(49, false, 1f+Random.Range(0f, 0.2f));
+								clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WEAPONS_INTERFACE, false, 1f+Random.Range(0f, 0.2f));
 
 												weaponSelectActive = true;
 
@@ -184,7 +184,7 @@ public class clPlayerHud:MonoBehaviour{
 
 						public void HideWeaponSelect(){
 
-								clGameRefs.pSoundManager.mPlaySound(49, false, 1f+Random.Range(0f, 0.2f));
+								clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WEAPONS_INTERFACE, false, 1f+Random.Range(0f, 0.2f));
 
 								weaponSelectActive = false;
 

@@ -166,7 +166,7 @@ public class clSubGameOver : clSubMenu
 	{
 		if (!clGameRefs.pSoundManager.mIsMusicPlaying("00_Music_Menu"))
 		{
-			clGameRefs.pSoundManager.mPlayMusic(0, true, 0);
+			clGameRefs.pSoundManager.mPlayMusic(clGameDefs.cMUSIC_MENU, true, 0);
 		}
 	}
 
@@ -406,7 +406,7 @@ public class clSubGameOver : clSubMenu
 		{
 			clSubGameOver.currentFreeGiftTurn++;
 		}
-		clMissionSystem.NotifyMissionEvent(7, 1, null);
+		clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_COLLECT_A_GIFT, 1, null);
 		this.RepositionTapToRestart();
 	}
 
@@ -499,7 +499,7 @@ public class clSubGameOver : clSubMenu
 	{
 		if (!clAndroidTools.mIsConnected())
 		{
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clAppGlobals._POPUP_OK, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
 		}
 		else
 		{
@@ -539,7 +539,7 @@ public class clSubGameOver : clSubMenu
 	public void NTF_INCENTIVISED_VIDEO_FAILED()
 	{
 		this.KillIncentivisedPopup();
-		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, clLocStrings.cLST_POPUP_TITLE_OOPS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
+		clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clAppGlobals._POPUP_OK, clLocStrings.cLST_POPUP_TITLE_OOPS[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
 	}
 
 	public void NTF_GO_MENU_BTN()
@@ -579,14 +579,14 @@ public class clSubGameOver : clSubMenu
 		// Score comes from the profile after saving in Start, so it is the run just finished.
 		string text = "I just scored  " + clGameRefs.pProfileManager.mGetScore() + " in #LeftBehind ! Can you beat my score?";
 		clAndroidTools.ShareScreenshot(this.gameIconShare, text, "Check out Left Behind!");
-		clMissionSystem.NotifyMissionEvent(6, 1, null);
+		clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_SHARE_SCORE, 1, null);
 	}
 
 	public void NTF_FACE_LIKE()
 	{
 		if (!clAndroidTools.mIsConnected())
 		{
-			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(0, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
+			clGameRefs.pMenuManager.pScript.pPopupManager.RequestPopupOK(clAppGlobals._POPUP_OK, clLocStrings.cLST_POPUP_TITLE_ERROR[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_MSG_PLEASE_TRY_AGAIN_LATER[clGameData.pLocalization.pLanguageIdx], clLocStrings.cLST_POPUP_BTN_OK[clGameData.pLocalization.pLanguageIdx], string.Empty, true);
 		}
 		else
 		{

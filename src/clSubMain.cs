@@ -29,7 +29,7 @@ public class clSubMain : clSubMenu
 		if (clMissionSystem.GetInstance().MissionsAccomplished())
 		{
 			this.missionsScaler.ScaleIn(false);
-			clGameRefs.pSoundManager.mPlaySound(52);
+			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MENU_GOT_MISSIONS);
 			this.mFireParticle("MenuRewardCollect", Vector3.zero, this.missionsScaler.gameObject.transform);
 			this.missionCounterPivot.SetActive(true);
 			int num = 0;
