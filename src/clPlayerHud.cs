@@ -30,7 +30,7 @@ public class clPlayerHud:MonoBehaviour{
 
 	public SpriteRenderer[] powerupSprites;
 
-		private bool processPoweups;
+		private bool processPowerups;
 			private int lastpowerupSlotID;
 				private float powerupsElapsedTime;
 
@@ -92,8 +92,8 @@ public class clPlayerHud:MonoBehaviour{
 										// Gauge drains from full to empty; e.g. 1.5 of 6 seconds
 										// elapsed gives 0.25, so the gauge shows 0.75. A zero max
 										// time would make the ratio infinite or NaN.
-										float lElaspedTimeRatio = jumper.temporaryWeaponLoadElaspedTime/jumper.temporaryWeaponMaxTime;
-												temporaryWeaponGauge.SetValue(1f-lElaspedTimeRatio);
+										float lElapsedTimeRatio = jumper.temporaryWeaponLoadElaspedTime/jumper.temporaryWeaponMaxTime;
+												temporaryWeaponGauge.SetValue(1f-lElapsedTimeRatio);
 
 								}
 
@@ -135,11 +135,11 @@ public class clPlayerHud:MonoBehaviour{
 
 													// Power-up icons stay visible for 2.5 seconds after
 													// SetupPowerups, then are hidden once.
-													if(processPoweups){
+													if(processPowerups){
 															powerupsElapsedTime+=Time.deltaTime;
 																if(powerupsElapsedTime>2.5f){
 																		HidePowerupSprites();
-																			processPoweups = false;
+																			processPowerups = false;
 																}
 													}
 
@@ -367,7 +367,7 @@ public class clPlayerHud:MonoBehaviour{
 						/// as there can be active mods.
 						/// </summary>
 						private void SetupPowerups(){
-				processPoweups = false;
+				processPowerups = false;
 				lastpowerupSlotID = 0;
 				powerupsElapsedTime = 0f;
 				HidePowerupSprites();
@@ -407,7 +407,7 @@ public class clPlayerHud:MonoBehaviour{
 
 								// The timer starts only when at least one icon was shown.
 								if(lastpowerupSlotID>0){
-										processPoweups = true;
+										processPowerups = true;
 									//timer should start now
 									//stay around 2.5sec and then disappear
 								}
