@@ -12,7 +12,7 @@ public class clSubStore : clSubMenu
     /// </summary>
     public struct stProductRequest
     {
-        public const int TYPE_STORE_PRODUT = 0;
+        public const int TYPE_STORE_PRODUCT = 0;
         public const int TYPE_STORE_SPLITTER = 1;
         public const int TYPE_CUSTOM_PACK = 2;
 
@@ -287,7 +287,7 @@ public class clSubStore : clSubMenu
 
             switch(requestProductOnEnter.productType)
             {
-                case stProductRequest.TYPE_STORE_PRODUT:
+                case stProductRequest.TYPE_STORE_PRODUCT:
                     int blockID = GetSwipeBlockIndexForProductID(requestProductOnEnter.productID, requestProductOnEnter.productCategory);
                     swipeControl.SnapToBlockIndex(blockID);
                     break;
@@ -312,10 +312,10 @@ public class clSubStore : clSubMenu
         // It stops after ID 43 or when the state is forced to done.
         if (storeLoadState != STORE_LOAD_STATE_DONE)
         {
-            bool masReady = StepLoadBlocks(storeLoadState, false, false);
+            bool isDone = StepLoadBlocks(storeLoadState, false, false);
             storeLoadState++;
 
-            if (masReady)
+            if (isDone)
             {
                 storeLoadState = STORE_LOAD_STATE_DONE;
             }
