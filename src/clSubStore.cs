@@ -173,7 +173,7 @@ public class clSubStore : clSubMenu
                 case 0:
                     // Splitter entries pass the splitter ID as productID (0 coins, 1 power-ups, 2
                     // runners), matching the SPLITTER_ID constants.
-                    AddProduct(true, 0x00, 0x00, "COINS", false);
+                    AddProduct(true, 0x00, SPLITTER_ID_COINS, "COINS", false);
                     break;
                 case 1:
                     AddProduct(false, clShop._CAT_COINS, 0x00, string.Empty, false);
@@ -189,7 +189,7 @@ public class clSubStore : clSubMenu
                     break;
                 //POWERS
                 case 20:
-                    AddProduct(true, 0x00, 0x01, "POWER UP", false);
+                    AddProduct(true, 0x00, SPLITTER_ID_POWERUPS, "POWER UP", false);
                     break;
                 case 21:
                     AddProduct(false, clShop._CAT_POWERS, 0x02, string.Empty, false);
@@ -208,7 +208,7 @@ public class clSubStore : clSubMenu
                     break;
                 //RUNNERS
                 case 34:
-                    AddProduct(true, 0x00, 0x02, "WEAPONS", false);
+                    AddProduct(true, 0x00, SPLITTER_ID_RUNNERS, "WEAPONS", false);
                     break;
                 case 35:
                     AddProduct(false, clShop._CAT_RUNNERS, 0x03, string.Empty, false);
