@@ -288,12 +288,12 @@ public class clSubStore : clSubMenu
             switch(requestProductOnEnter.productType)
             {
                 case stProductRequest.TYPE_STORE_PRODUCT:
-                    int blockID = GetSwipeBlockIndexForProductID(requestProductOnEnter.productID, requestProductOnEnter.productCategory);
-                    swipeControl.SnapToBlockIndex(blockID);
+                    int productIndex = GetSwipeBlockIndexForProductID(requestProductOnEnter.productID, requestProductOnEnter.productCategory);
+                    swipeControl.SnapToBlockIndex(productIndex);
                     break;
                 case stProductRequest.TYPE_STORE_SPLITTER:
-                    int splitterID = GetSwipeIndexForSplitterID(requestProductOnEnter.productID);
-                    swipeControl.SnapToBlockIndex(splitterID);
+                    int splitterIndex = GetSwipeIndexForSplitterID(requestProductOnEnter.productID);
+                    swipeControl.SnapToBlockIndex(splitterIndex);
                     break;
                 case stProductRequest.TYPE_CUSTOM_PACK:
                     Debug.Log("Request type not yet implemented!");
