@@ -32,15 +32,15 @@ public class clSubMain : clSubMenu
 			clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_MENU_GOT_MISSIONS);
 			this.mFireParticle("MenuRewardCollect", Vector3.zero, this.missionsScaler.gameObject.transform);
 			this.missionCounterPivot.SetActive(true);
-			int num = 0;
+			int flaggedCount = 0;
 			for (int i = 0; i < clMissionDefs.MISSION_COUNT; i++)
 			{
 				if (clMissionSystem.missionSlots[i].displayEndGameAchievement == 1)
 				{
-					num++;
+					flaggedCount++;
 				}
 			}
-			this.txtMissionCounter.text = num.ToString();
+			this.txtMissionCounter.text = flaggedCount.ToString();
 		}
 		else
 		{
@@ -168,12 +168,12 @@ public class clSubMain : clSubMenu
 		if (aParticle.Length > 0)
 		{
 			string filepath = "Particles/PAR_" + aParticle;
-			GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load(filepath)) as GameObject;
-			if (gameObject != null)
+			GameObject particleObject = UnityEngine.Object.Instantiate(Resources.Load(filepath)) as GameObject;
+			if (particleObject != null)
 			{
-				gameObject.name = aParticle;
-				gameObject.transform.parent = theParent;
-				gameObject.transform.localPosition = aPosition;
+				particleObject.name = aParticle;
+				particleObject.transform.parent = theParent;
+				particleObject.transform.localPosition = aPosition;
 			}
 		}
 	}

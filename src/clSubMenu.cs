@@ -12,10 +12,10 @@ public class clSubMenu : MonoBehaviour
 
 	public void AttachShadow()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(clMenuManager.GetInstance().SubMenuShadowPrefab.gameObject);
+		GameObject shadowObject = UnityEngine.Object.Instantiate<GameObject>(clMenuManager.GetInstance().SubMenuShadowPrefab.gameObject);
 		// Pushed 10 units along z so the shadow sits behind the menu.
-		gameObject.transform.position += new Vector3(0f, 0f, 10f);
-		this.pShadowInstance = gameObject.GetComponent<clFadeShadow>();
+		shadowObject.transform.position += new Vector3(0f, 0f, 10f);
+		this.pShadowInstance = shadowObject.GetComponent<clFadeShadow>();
 	}
 
 	public void RemoveShadow()
