@@ -165,9 +165,9 @@ public class clMenuManager : MonoBehaviour
 
 	private GameObject mClone(GameObject aPrefab, Transform aParent)
 	{
-		GameObject aClone = Instantiate<GameObject>(aPrefab);
-		aClone.transform.parent = aParent;
-		return aClone;
+		GameObject clone = Instantiate<GameObject>(aPrefab);
+		clone.transform.parent = aParent;
+		return clone;
 	}
 
 	/// <summary>
@@ -175,15 +175,15 @@ public class clMenuManager : MonoBehaviour
 	/// </summary>
 	private TextMesh[] mCloneAll(TextMesh[] aPrefabs, Transform aParent)
 	{
-		TextMesh[] aClones = new TextMesh[aPrefabs.Length];
+		TextMesh[] clones = new TextMesh[aPrefabs.Length];
 		for (int i = 0; i < aPrefabs.Length; i++)
 		{
 			if (aPrefabs[i] != null)
 			{
-				aClones[i] = mClone(aPrefabs[i].gameObject, aParent).GetComponent<TextMesh>();
+				clones[i] = mClone(aPrefabs[i].gameObject, aParent).GetComponent<TextMesh>();
 			}
 		}
-		return aClones;
+		return clones;
 	}
 
 	/// <summary>
