@@ -52,15 +52,15 @@ public class clSubMissions : clSubMenu
 
         float normalizedMissionProgressGauge = 0.0f;
 
-        int missionsAcomplished = clMissionSystem.GetMissionsAccomplishedCount();
+        int missionsAccomplished = clMissionSystem.GetMissionsAccomplishedCount();
 
         // Float division gives 0..1 for the gauge; e.g. 12 of 40 missions gives 0.3.
-        normalizedMissionProgressGauge = (float)missionsAcomplished / (float)clMissionDefs.MISSION_COUNT;
+        normalizedMissionProgressGauge = (float)missionsAccomplished / (float)clMissionDefs.MISSION_COUNT;
         gaugeMissionsProgress.SetValue(normalizedMissionProgressGauge);
 
         // The full-completion check uses the integer count, so it is exact and does not depend on
         // float rounding of the ratio.
-        if (missionsAcomplished == clMissionDefs.MISSION_COUNT)
+        if (missionsAccomplished == clMissionDefs.MISSION_COUNT)
         {
             spritePercentageGauge.color = color100p;
         }
@@ -73,7 +73,7 @@ public class clSubMissions : clSubMenu
             spritePercentageGauge.color = colorMore50p;
         }
 
-        txtMissionProgress.text = (missionsAcomplished + "/" + clMissionDefs.MISSION_COUNT + " " + clMissionLocStrings.cMSTR_UPPERCASE_MISSIONS[clGameData.pLocalization.pLanguageIdx]);
+        txtMissionProgress.text = (missionsAccomplished + "/" + clMissionDefs.MISSION_COUNT + " " + clMissionLocStrings.cMSTR_UPPERCASE_MISSIONS[clGameData.pLocalization.pLanguageIdx]);
 
         // Blocks are added first, so the lookup can find the mission's block index here.
         if (jumpToLastUnlockedMission != -1)
