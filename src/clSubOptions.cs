@@ -309,8 +309,8 @@ public class clSubOptions : clSubMenu
     /// </summary>
     public void NTF_QUALITY_BTN()
     {
-        bool st = !clGameRefs.pProfileManager.mGetHighQuality();
-        clGameRefs.pProfileManager.mSetHighQuality(st);
+        bool highQuality = !clGameRefs.pProfileManager.mGetHighQuality();
+        clGameRefs.pProfileManager.mSetHighQuality(highQuality);
         SetQualityState();
         clQualityManager.UpdateQualityToProfiles();
     }
