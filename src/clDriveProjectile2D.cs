@@ -32,20 +32,20 @@ public class clDriveProjectile2D : MonoBehaviour
     /// Swaps the components and negates one. With left the result is (-y, x), a 90°
     /// counter-clockwise turn; otherwise it is (y, -x). Example: (1,0) with left gives (0,1).
     /// </summary>
-    private Vector2 GetPrependicular(float x, float y, bool left)
+    private Vector2 GetPerpendicular(float x, float y, bool left)
     {
-        Vector2 prependicular;
-        prependicular.x = y;
-        prependicular.y = x;
+        Vector2 perpendicular;
+        perpendicular.x = y;
+        perpendicular.y = x;
         if (left)
         {
-            prependicular.x = -prependicular.x;
+            perpendicular.x = -perpendicular.x;
         }
         else
         {
-            prependicular.y = -prependicular.y;
+            perpendicular.y = -perpendicular.y;
         }
-        return prependicular;
+        return perpendicular;
     }
 
     /// <summary>
@@ -204,7 +204,7 @@ public class clDriveProjectile2D : MonoBehaviour
         // direction and a negative arch bulges right. When origin equals destination the
         // normalized vector is zero and there is no bulge.
         left = true;
-        archVector = GetPrependicular(x, y, left);
+        archVector = GetPerpendicular(x, y, left);
         archVector = archVector.normalized;
 
         angle = (float)CartesianAngle(x, y);
