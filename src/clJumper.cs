@@ -726,12 +726,12 @@ public class clJumper : MonoBehaviour
                         }
                     case cTANK_RIDE_STAGE_RETURN_TO_TRACK:
                         {
-                        bool returFlag = false;
+                        bool returnFlag = false;
                         //--
                         tankRideInterpolationValue += 1.0f * Time.deltaTime;
                         if (tankRideInterpolationValue >= 1.0f)
                             {
-                            returFlag = true;
+                            returnFlag = true;
                             tankRideInterpolationValue = 1.0f;
                             }
                         //--
@@ -739,7 +739,7 @@ public class clJumper : MonoBehaviour
                         float tempFloat = Mathf.Lerp(20.0f, 0.0f, tankRideInterpolationValue) * Time.deltaTime;
                         thePlayer.transform.Translate(0.0f, tempFloat, 0.0f);
                         //---
-                        if (returFlag) // ride is over
+                        if (returnFlag) // ride is over
                             {
                             thePlayer.transform.localPosition = Vector3.zero;
                             RequestState(ePlayerState.RUN);
