@@ -49,7 +49,7 @@ public class clMainCamera : MonoBehaviour
     private float offsetXtarget = 0.0f;
 
 	
-	private Vector3 shakeStarPosition;
+	private Vector3 shakeStartPosition;
 	public Vector3 shakeVector = Vector3.zero;
 	
 	public void mSetFilters(bool aEnabled)
@@ -110,7 +110,7 @@ public class clMainCamera : MonoBehaviour
 	{
 		// The shake jitters around the position saved here and returns to it when the shake ends,
 		// so the lane easing is paused during a shake.
-		shakeStarPosition = pTransform.position;
+		shakeStartPosition = pTransform.position;
 		shakeTime = theTime;
 		isShaking = true;
 	}
@@ -131,7 +131,7 @@ public class clMainCamera : MonoBehaviour
 				{
 					shakeTime -= Time.deltaTime;
 					float r = 0.1f;
-					pTransform.position = shakeStarPosition;
+					pTransform.position = shakeStartPosition;
 					// The camera is moved at most 0.1 units along x and y each frame, measured
 					// from the saved position, so the offset never builds up.
 					pTransform.Translate(Random.Range(-r,r), Random.Range(-r,r), 0, Space.World);
@@ -139,12 +139,12 @@ public class clMainCamera : MonoBehaviour
 				else
 				{
 					isShaking = false;
-					pTransform.position = shakeStarPosition;
+					pTransform.position = shakeStartPosition;
 				}
 			}
 			else
 			{
-				int intepolationControler = interpolator.process();
+				int interpolationController = interpolator.process();
 				if (clRoadManager.GetInstance().currentState == clRoadManager.eRoadState.SCROLLING)
 				{
 					if (clGameRefs.pEngine != null)
