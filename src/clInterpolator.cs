@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Runs currentIntepolationValue from startValue to 1 over a time, after a delay, on unscaled
+/// Runs currentInterpolationValue from startValue to 1 over a time, after a delay, on unscaled
 /// time. process() advances it and is called once a frame.
 /// </summary>
 public class clInterpolator
 {
-    public float currentIntepolationValue;
+    public float currentInterpolationValue;
 
     private float time;
     private float delay;
@@ -42,7 +42,7 @@ public class clInterpolator
     {
         running = false;
         elapsedTime = 0.0f;
-        currentIntepolationValue = startValue;
+        currentInterpolationValue = startValue;
     }
 
     /// <summary>
@@ -58,12 +58,12 @@ public class clInterpolator
 
         if (t >= time)
         {
-            currentIntepolationValue = 1.0f;
+            currentInterpolationValue = 1.0f;
             return 1;
         }
 
         // During the delay t is negative and the value stays at startValue.
-        currentIntepolationValue = Mathf.Lerp(startValue, 1.0f, t / time);
+        currentInterpolationValue = Mathf.Lerp(startValue, 1.0f, t / time);
         return 0;
     }
 

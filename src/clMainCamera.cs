@@ -182,7 +182,7 @@ public class clMainCamera : MonoBehaviour
 					// is covered in one second.
 					offsetX += ( offsetXtarget - offsetX  ) * 0.025f;
 					
-					pTransform.position = cDEFAULT_POS + Vector3.Lerp(new Vector3( offsetX, 0, 0),new Vector3( offsetX, 0.1f,0),interpolator.currentIntepolationValue);
+					pTransform.position = cDEFAULT_POS + Vector3.Lerp(new Vector3( offsetX, 0, 0),new Vector3( offsetX, 0.1f,0),interpolator.currentInterpolationValue);
 					// Yaw is offsetX * 3 degrees, so lane 0 (-0.6) turns the camera about -1.8
 					// degrees.
 					pTransform.localRotation = Quaternion.Euler( 0, offsetX * 3.0f,0);
@@ -195,7 +195,7 @@ public class clMainCamera : MonoBehaviour
 					
 					// Both Lerp ends are the same point, so the interpolator has no effect here;
 					// only offsetX moves the camera.
-					pTransform.position = cDEFAULT_POS + Vector3.Lerp(new Vector3(offsetX,0,0),new Vector3(offsetX,0,0),interpolator.currentIntepolationValue);
+					pTransform.position = cDEFAULT_POS + Vector3.Lerp(new Vector3(offsetX,0,0),new Vector3(offsetX,0,0),interpolator.currentInterpolationValue);
 					pTransform.localRotation = Quaternion.Euler( 0	, offsetX* 2,0);
 					
 				}

@@ -182,19 +182,19 @@ public class clMenuColorFader : MonoBehaviour
                                                 // unless lerpRgb is set.
                                                 if (!lerpRgb)
                                                 {
-                                                    if (targetIsSprite) fadeSprite.color = new Color(fadedInColor.r, fadedInColor.g, fadedInColor.b, Mathf.Lerp(fadedOutColor.a, fadedInColor.a, interpolator.currentIntepolationValue)); // only interpolate alpha
-                                                    else textObject.color = new Color(fadedInColor.r, fadedInColor.g, fadedInColor.b, Mathf.Lerp(fadedOutColor.a, fadedInColor.a, interpolator.currentIntepolationValue));
+                                                    if (targetIsSprite) fadeSprite.color = new Color(fadedInColor.r, fadedInColor.g, fadedInColor.b, Mathf.Lerp(fadedOutColor.a, fadedInColor.a, interpolator.currentInterpolationValue)); // only interpolate alpha
+                                                    else textObject.color = new Color(fadedInColor.r, fadedInColor.g, fadedInColor.b, Mathf.Lerp(fadedOutColor.a, fadedInColor.a, interpolator.currentInterpolationValue));
                                                 }
                                                 else
                                                 {
-                                                    if (targetIsSprite) fadeSprite.color = new Color(Mathf.Lerp(fadedOutColor.r, fadedInColor.r, interpolator.currentIntepolationValue),  // lerp all channels
-                                                                                                     Mathf.Lerp(fadedOutColor.g, fadedInColor.g, interpolator.currentIntepolationValue), 
-                                                                                                     Mathf.Lerp(fadedOutColor.b, fadedInColor.b, interpolator.currentIntepolationValue), 
-                                                                                                     Mathf.Lerp(fadedOutColor.a, fadedInColor.a, interpolator.currentIntepolationValue));
-                                                    else textObject.color = new Color(Mathf.Lerp(fadedOutColor.r, fadedInColor.r, interpolator.currentIntepolationValue), // lerp all channels
-                                                                                      Mathf.Lerp(fadedOutColor.g, fadedInColor.g, interpolator.currentIntepolationValue),
-                                                                                      Mathf.Lerp(fadedOutColor.b, fadedInColor.b, interpolator.currentIntepolationValue),
-                                                                                      Mathf.Lerp(fadedOutColor.a, fadedInColor.a, interpolator.currentIntepolationValue));
+                                                    if (targetIsSprite) fadeSprite.color = new Color(Mathf.Lerp(fadedOutColor.r, fadedInColor.r, interpolator.currentInterpolationValue),  // lerp all channels
+                                                                                                     Mathf.Lerp(fadedOutColor.g, fadedInColor.g, interpolator.currentInterpolationValue), 
+                                                                                                     Mathf.Lerp(fadedOutColor.b, fadedInColor.b, interpolator.currentInterpolationValue), 
+                                                                                                     Mathf.Lerp(fadedOutColor.a, fadedInColor.a, interpolator.currentInterpolationValue));
+                                                    else textObject.color = new Color(Mathf.Lerp(fadedOutColor.r, fadedInColor.r, interpolator.currentInterpolationValue), // lerp all channels
+                                                                                      Mathf.Lerp(fadedOutColor.g, fadedInColor.g, interpolator.currentInterpolationValue),
+                                                                                      Mathf.Lerp(fadedOutColor.b, fadedInColor.b, interpolator.currentInterpolationValue),
+                                                                                      Mathf.Lerp(fadedOutColor.a, fadedInColor.a, interpolator.currentInterpolationValue));
                                                 }
                                                 
 
@@ -245,19 +245,19 @@ public class clMenuColorFader : MonoBehaviour
 
                                               if (!lerpRgb)
                                               {
-                                                  if (targetIsSprite) fadeSprite.color = new Color(fadedInColor.r, fadedInColor.g, fadedInColor.b, Mathf.Lerp(fadedInColor.a, fadedOutColor.a, interpolator.currentIntepolationValue)); // only interpolate alpha
-                                                  else textObject.color = new Color(fadedInColor.r, fadedInColor.g, fadedInColor.b, Mathf.Lerp(fadedInColor.a, fadedOutColor.a, interpolator.currentIntepolationValue));
+                                                  if (targetIsSprite) fadeSprite.color = new Color(fadedInColor.r, fadedInColor.g, fadedInColor.b, Mathf.Lerp(fadedInColor.a, fadedOutColor.a, interpolator.currentInterpolationValue)); // only interpolate alpha
+                                                  else textObject.color = new Color(fadedInColor.r, fadedInColor.g, fadedInColor.b, Mathf.Lerp(fadedInColor.a, fadedOutColor.a, interpolator.currentInterpolationValue));
                                               }
                                               else
                                               {
-                                                  if (targetIsSprite) fadeSprite.color = new Color(Mathf.Lerp(fadedInColor.r, fadedOutColor.r, interpolator.currentIntepolationValue), // lerp all channels
-                                                                                                   Mathf.Lerp(fadedInColor.g, fadedOutColor.g, interpolator.currentIntepolationValue),
-                                                                                                   Mathf.Lerp(fadedInColor.b, fadedOutColor.b, interpolator.currentIntepolationValue),
-                                                                                                   Mathf.Lerp(fadedInColor.a, fadedOutColor.a, interpolator.currentIntepolationValue));
-                                                  else textObject.color = new Color(Mathf.Lerp(fadedInColor.r, fadedOutColor.r, interpolator.currentIntepolationValue), // lerp all channels
-                                                                                    Mathf.Lerp(fadedInColor.g, fadedOutColor.g, interpolator.currentIntepolationValue),
-                                                                                    Mathf.Lerp(fadedInColor.b, fadedOutColor.b, interpolator.currentIntepolationValue),
-                                                                                    Mathf.Lerp(fadedInColor.a, fadedOutColor.a, interpolator.currentIntepolationValue));
+                                                  if (targetIsSprite) fadeSprite.color = new Color(Mathf.Lerp(fadedInColor.r, fadedOutColor.r, interpolator.currentInterpolationValue), // lerp all channels
+                                                                                                   Mathf.Lerp(fadedInColor.g, fadedOutColor.g, interpolator.currentInterpolationValue),
+                                                                                                   Mathf.Lerp(fadedInColor.b, fadedOutColor.b, interpolator.currentInterpolationValue),
+                                                                                                   Mathf.Lerp(fadedInColor.a, fadedOutColor.a, interpolator.currentInterpolationValue));
+                                                  else textObject.color = new Color(Mathf.Lerp(fadedInColor.r, fadedOutColor.r, interpolator.currentInterpolationValue), // lerp all channels
+                                                                                    Mathf.Lerp(fadedInColor.g, fadedOutColor.g, interpolator.currentInterpolationValue),
+                                                                                    Mathf.Lerp(fadedInColor.b, fadedOutColor.b, interpolator.currentInterpolationValue),
+                                                                                    Mathf.Lerp(fadedInColor.a, fadedOutColor.a, interpolator.currentInterpolationValue));
                                               }
 
 
