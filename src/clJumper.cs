@@ -1266,7 +1266,7 @@ public class clJumper : MonoBehaviour
             // The prefab is loaded from Resources under Particles/PAR_ followed by the name. A
             // missing resource results in no particle.
             Object resource = Resources.Load(resourcePath);
-            GameObject part = resource == null ? null : (GameObject)(Instantiate(resource) as GameObject);
+            GameObject part = resource == null ? null : Instantiate(resource) as GameObject;
             if (part != null)
                 {
                 part.name = aParticle;

@@ -157,7 +157,7 @@ public class clMainCamera : MonoBehaviour
 								{
 									offsetXtarget = 0;
 								}
-								else if(clGameRefs.pEngine.pScript.jumper.playerTrack == (int) 0)
+								else if(clGameRefs.pEngine.pScript.jumper.playerTrack == 0)
 								{
 									offsetXtarget = -0.6f;	
 								}

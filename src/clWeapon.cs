@@ -192,7 +192,7 @@ public class clWeapon : MonoBehaviour {
 					bulletPath				= new Vector3(Random.Range(-1.25f, 1.25f), Random.Range(-0.35f, 0.35f), 0f);	
 				}
 				
-				clBullet 	bulletScript = (clBullet)(enemyFactory.enemyArray[spawnedBulletIndex] as clBullet);
+				clBullet 	bulletScript = enemyFactory.enemyArray[spawnedBulletIndex] as clBullet;
 				if(bulletScript) {
 					
 					// Missions events buffer 
@@ -365,7 +365,7 @@ public class clWeapon : MonoBehaviour {
 		for(int j = 0; j < ancillaryBlock.Length; j ++) {
 			if(ancillaryBlock[j].enemyList.Count == 0) 
 				continue;
-			clRoadBlock rBlock = (clRoadBlock)ancillaryBlock[j];
+			clRoadBlock rBlock = ancillaryBlock[j];
 			for (int i = 0; i < rBlock.enemyList.Count; i ++) {
 				if(rBlock.enemyList[i].isShootable == false)  // Rev 1.5: We need to know if an enemy will react to player bullets?
 					continue;
