@@ -146,7 +146,6 @@ public class clCoin : clEnemyBase
         if (willDie)
             return;
 
-        Vector3 particlesPos = Vector3.zero;
         switch (damageSource)
         {
             case clEnemyFactory.cDAMAGE_SOURCE_PLAYER:

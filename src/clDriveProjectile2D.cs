@@ -127,8 +127,7 @@ public class clDriveProjectile2D : MonoBehaviour
     {
         if (projectileActive == false) return;
 
-        float dT = Time.deltaTime;
-        projectileElapsedTime += dT;
+        projectileElapsedTime += Time.deltaTime;
 
         // trajectoryTime is never zero here because Initialize replaces zero with one second.
         interpolationValue = projectileElapsedTime / trajectoryTime;

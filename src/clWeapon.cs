@@ -291,8 +291,7 @@ public class clWeapon : MonoBehaviour {
 	/// touching paintedTargetID.
 	/// </summary>
 	public  int GetNearestEnemyAhead(bool ignoreShootableFlag, int targetRoadIndex) {
-		int targetRI = targetRoadIndex;
-		clRoadBlock rBlock = clRoadManager.GetInstance().roadBlocks[targetRI];
+		clRoadBlock rBlock = clRoadManager.GetInstance().roadBlocks[targetRoadIndex];
 		if(rBlock.enemyList.Count == 0)
 			return -1;
 		float 	zValueScale 	= 6.0f;
@@ -359,7 +358,6 @@ public class clWeapon : MonoBehaviour {
 	/// inclusive. Unshootable or dying enemies take no blast damage.
 	/// </summary>
 	public static void GenerateRadialDamageBlast(Vector3 source, float range, float damageValue, int sourceType, int sourceID) {
-		int roadIndexAheadOfPlayer 	= clRoadManager.roadIndexAheadOfPlayer;
 		clRoadBlock[] ancillaryBlock		= clRoadManager.GetInstance().roadBlocks;
 		
 		for(int j = 0; j < ancillaryBlock.Length; j ++) {
