@@ -303,13 +303,13 @@ public class clWeapon : MonoBehaviour {
 			if(rBlock.enemyList[i].WillDie() == true)		// Not interested in enemies with no life
 				continue;
 			Vector3	nextTargetPos		= rBlock.enemyList[i].gameObject.transform.position;
-			Vector3	currentTargetPos	= jumper.pTransform.position;
+			Vector3	playerPos			= jumper.pTransform.position;
 			// Enemies less than 1 unit ahead in z are skipped.
-			if(nextTargetPos.z < currentTargetPos.z + 1.0f) {		// Ignore if too close (will cause 'shoot behind you' sights)
+			if(nextTargetPos.z < playerPos.z + 1.0f) {		// Ignore if too close (will cause 'shoot behind you' sights)
 				continue;	
 			}
-			float	zDistance	 		= nextTargetPos.z - currentTargetPos.z;
-			float	xDistance			= Mathf.Abs(nextTargetPos.x - currentTargetPos.x);
+			float	zDistance	 		= nextTargetPos.z - playerPos.z;
+			float	xDistance			= Mathf.Abs(nextTargetPos.x - playerPos.x);
 			
 			// Angle compensation for the turret guys
 			if(false) {	// No turret type among clEnemyFactory's enemies: never true
@@ -358,12 +358,12 @@ public class clWeapon : MonoBehaviour {
 	/// inclusive. Unshootable or dying enemies take no blast damage.
 	/// </summary>
 	public static void GenerateRadialDamageBlast(Vector3 source, float range, float damageValue, int sourceType, int sourceID) {
-		clRoadBlock[] ancillaryBlock		= clRoadManager.GetInstance().roadBlocks;
+		clRoadBlock[] roadBlocks		= clRoadManager.GetInstance().roadBlocks;
 		
-		for(int j = 0; j < ancillaryBlock.Length; j ++) {
-			if(ancillaryBlock[j].enemyList.Count == 0) 
+		for(int j = 0; j < roadBlocks.Length; j ++) {
+			if(roadBlocks[j].enemyList.Count == 0) 
 				continue;
-			clRoadBlock rBlock = ancillaryBlock[j];
+			clRoadBlock rBlock = roadBlocks[j];
 			for (int i = 0; i < rBlock.enemyList.Count; i ++) {
 				if(rBlock.enemyList[i].isShootable == false)  // Rev 1.5: We need to know if an enemy will react to player bullets?
 					continue;
