@@ -177,7 +177,7 @@ public class clBullet : clEnemyBase
                 // blast radius and damage of weapon definition 5.
                 if(activeBulletType == cBULLET_ROCKETS && y < 0) //Explosive Mechanism
                 {
-                    clGameRefs.pSoundManager.mPlaySound(16 + Random.Range(0, 3));
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXPLOSION_1 + Random.Range(0, 3));
                     mFireParticle("Explosion_Big", transform.position, false, false);
                     clWeapon.GenerateRadialDamageBlast(transform.position, clWeapon.cWeaponDefs[5].blastRadius, clWeapon.cWeaponDefs[5].damage, 1, this.id);
                     Kill();
@@ -251,7 +251,7 @@ public class clBullet : clEnemyBase
                 //Bullet Special Mongo Mechanisms:
                 if (activeBulletType == cBULLET_ROCKETS) //Explosive Mechanism
                 {
-                    clGameRefs.pSoundManager.mPlaySound(16 + Random.Range(0, 3));
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXPLOSION_1 + Random.Range(0, 3));
                     mFireParticle("Explosion_Big", transform.position, false, false);
                     clWeapon.GenerateRadialDamageBlast(transform.position, clWeapon.cWeaponDefs[5].blastRadius, clWeapon.cWeaponDefs[5].damage, 1, this.id);
                 }

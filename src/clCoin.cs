@@ -184,7 +184,7 @@ public class clCoin : clEnemyBase
             {
                 clMissionSystem.NotifyMissionEvent(0, 1, null);
             }
-            clGameRefs.pSoundManager.mPlaySound(26);
+            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_COIN);
             mFireParticle("CollectCoin", pTransform.position, false,false);
         }
     }

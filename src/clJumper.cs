@@ -269,7 +269,7 @@ public class clJumper : MonoBehaviour
                 roadManager.StartScrolling();
                 roadManager.SetScrollMode(clRoadManager.eScrollMode.DASH);
                 requestedWeaponPointingDirection = Vector3.zero;
-                clGameRefs.pSoundManager.mPlaySound(21);
+                clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_JUMP);
                 break;
                 }
             case ePlayerState.CROUCH:
@@ -322,12 +322,12 @@ public class clJumper : MonoBehaviour
                     {
                     case 0:
                         {
-                        clGameRefs.pSoundManager.mPlaySound(44);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_ARGH_1);
                         break;
                         }
                     case 1:
                         {
-                        clGameRefs.pSoundManager.mPlaySound(45);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_ARGH_2);
                         break;
                         }
                     }
@@ -358,12 +358,12 @@ public class clJumper : MonoBehaviour
                     {
                     case 0:
                         {
-                        clGameRefs.pSoundManager.mPlaySound(44);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_ARGH_1);
                         break;
                         }
                     case 1:
                         {
-                        clGameRefs.pSoundManager.mPlaySound(45);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_ARGH_2);
                         break;
                         }
                     }
@@ -712,7 +712,7 @@ public class clJumper : MonoBehaviour
                             playerAnimator.SetBool(cANIM_CROUCH, false);
                             playerAnimator.SetFloat(cANIM_RUN, 3.0f);
                             requestedWeaponPointingDirection = Vector3.zero;
-                            clGameRefs.pSoundManager.mPlaySound(21);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_JUMP);
                             tankRideInterpolationValue = 0.0f;
 
                             clGameRefs.pEngine.pScript.RestoreScrollFactor();
@@ -982,7 +982,7 @@ public class clJumper : MonoBehaviour
             if (soundRunElapsedTime < 0)
                 {
                 soundRunElapsedTime = 0.3f;
-                clGameRefs.pSoundManager.mPlaySound(10 + UnityEngine.Random.Range(0, 3));
+                clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RUN_1 + UnityEngine.Random.Range(0, 3));
                 }
             }
 
@@ -1003,7 +1003,7 @@ public class clJumper : MonoBehaviour
         playerTrack = destTrack;
         trackInterpolationValue = 0.0f;
         isChangingTrack = true;
-        clGameRefs.pSoundManager.mPlaySound(22);
+        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_CHANGE_SIDE);
         return true;
         }
     //-------------------------------------------------------
@@ -1373,22 +1373,22 @@ public class clJumper : MonoBehaviour
                         {
                         case 0:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(41);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_DIE);
                             break;
                             }
                         case 1:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(39);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_AH);
                             break;
                             }
                         case 2:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(47);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_EH);
                             break;
                             }
                         case 3:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(46);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_DOWN);
                             break;
                             }
                         }
@@ -1406,17 +1406,17 @@ public class clJumper : MonoBehaviour
                         {
                         case 0:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(38);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_YEAH);
                             break;
                             }
                         case 1:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(39);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_AH);
                             break;
                             }
                         case 2:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(48);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_OH_YEAH);
                             break;
                             }
                         }
@@ -1434,17 +1434,17 @@ public class clJumper : MonoBehaviour
                         {
                         case 0:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(41);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_DIE);
                             break;
                             }
                         case 1:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(39);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_AH);
                             break;
                             }
                         case 2:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(46);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_DOWN);
                             break;
                             }
                         }
@@ -1462,12 +1462,12 @@ public class clJumper : MonoBehaviour
                         {
                         case 0:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(43);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_KILL_ALL);
                             break;
                             }
                         case 1:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(42);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_HAHAHAH);
                             break;
                             }
                         }
@@ -1485,12 +1485,12 @@ public class clJumper : MonoBehaviour
                         {
                         case 0:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(48);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_OH_YEAH);
                             break;
                             }
                         case 1:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(42);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_HAHAHAH);
                             break;
                             }
                         }
@@ -1508,12 +1508,12 @@ public class clJumper : MonoBehaviour
                         {
                         case 0:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(38);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_YEAH);
                             break;
                             }
                         case 1:
                             {
-                            clGameRefs.pSoundManager.mPlaySound(40);
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PLAYER_ALRIGHT);
                             break;
                             }
                         }
