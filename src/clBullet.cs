@@ -179,7 +179,7 @@ public class clBullet : clEnemyBase
                 {
                     clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXPLOSION_1 + Random.Range(0, 3));
                     mFireParticle("Explosion_Big", transform.position, false, false);
-                    clWeapon.GenerateRadialDamageBlast(transform.position, clWeapon.cWeaponDefs[5].blastRadius, clWeapon.cWeaponDefs[5].damage, 1, this.id);
+                    clWeapon.GenerateRadialDamageBlast(transform.position, clWeapon.cWeaponDefs[5].blastRadius, clWeapon.cWeaponDefs[5].damage, clEnemyFactory.cDAMAGE_SOURCE_PLAYER_BULLET, this.id);
                     Kill();
                     clGameRefs.pMainCamera.pScript.Shake(0.5f);
                 }
@@ -243,17 +243,17 @@ public class clBullet : clEnemyBase
         {
             // Objects of factory type 0 and enemies already dying are passed through without
             // damage.
-            if (enemyScript.factoryType != 0 && !enemyScript.WillDie())
+            if (enemyScript.factoryType != clEnemyFactory.cBULLET && !enemyScript.WillDie())
             {
                 // Damage is doubled while MOD_DoubleDamage is on.
-                enemyScript.NotifyTakeDamage(clWeapon.cWeaponDefs[weaponIndex].damage * (clEngine.MOD_DoubleDamage ? 2 : 1), 1, this.id);
+                enemyScript.NotifyTakeDamage(clWeapon.cWeaponDefs[weaponIndex].damage * (clEngine.MOD_DoubleDamage ? 2 : 1), clEnemyFactory.cDAMAGE_SOURCE_PLAYER_BULLET, this.id);
 
                 //Bullet Special Mongo Mechanisms:
                 if (activeBulletType == cBULLET_ROCKETS) //Explosive Mechanism
                 {
                     clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXPLOSION_1 + Random.Range(0, 3));
                     mFireParticle("Explosion_Big", transform.position, false, false);
-                    clWeapon.GenerateRadialDamageBlast(transform.position, clWeapon.cWeaponDefs[5].blastRadius, clWeapon.cWeaponDefs[5].damage, 1, this.id);
+                    clWeapon.GenerateRadialDamageBlast(transform.position, clWeapon.cWeaponDefs[5].blastRadius, clWeapon.cWeaponDefs[5].damage, clEnemyFactory.cDAMAGE_SOURCE_PLAYER_BULLET, this.id);
                 }
 
                 // Piercing bullets keep flying after a hit and can damage several enemies.

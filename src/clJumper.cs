@@ -685,7 +685,7 @@ public class clJumper : MonoBehaviour
                             playerAnimator.SetFloat(cANIM_RUN, 0.0f);
                             tankRidingStage = cTANK_RIDE_STAGE_RIDING_TANK;
                             //--
-                            int dispenserIndex = enemyDispenser.SpawnEnemy(12);
+                            int dispenserIndex = enemyDispenser.SpawnEnemy(clEnemyFactory.cENEMY_J);
                             enemyFactory.enemyArray[dispenserIndex].StartEnemy(0, 0);
 
                             // The road speeds up during the ride and is restored when the player
@@ -1292,7 +1292,7 @@ public class clJumper : MonoBehaviour
             // While riding the tank, every enemy touched is destroyed outright.
             if (isTankRiding)
                 {
-                tempE.NotifyTakeDamage(1000.0f, 0, 0);
+                tempE.NotifyTakeDamage(1000.0f, clEnemyFactory.cDAMAGE_SOURCE_PLAYER, 0);
                 }
             else if (!willDie)
                 {
@@ -1312,24 +1312,24 @@ public class clJumper : MonoBehaviour
                             }
                         else
                             {
-                            tempE.NotifyTakeDamage(1.0f, 0, 0);
+                            tempE.NotifyTakeDamage(1.0f, clEnemyFactory.cDAMAGE_SOURCE_PLAYER, 0);
                             }
                         }
                     else
                         {
-                        tempE.NotifyTakeDamage(1.0f, 0, 0);
+                        tempE.NotifyTakeDamage(1.0f, clEnemyFactory.cDAMAGE_SOURCE_PLAYER, 0);
                         }
                     }
                 else
                     {
                     // A grounded or dead player deals zero damage. The call still notifies the
                     // enemy of the contact.
-                    tempE.NotifyTakeDamage(0.0f, 0, 0);
+                    tempE.NotifyTakeDamage(0.0f, clEnemyFactory.cDAMAGE_SOURCE_PLAYER, 0);
                     }
                 }
             else
                 {
-                tempE.NotifyTakeDamage(0.0f, 0, 0);
+                tempE.NotifyTakeDamage(0.0f, clEnemyFactory.cDAMAGE_SOURCE_PLAYER, 0);
                 }
             }
         }
