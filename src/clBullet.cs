@@ -179,7 +179,7 @@ public class clBullet : clEnemyBase
                 {
                     clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXPLOSION_1 + Random.Range(0, 3));
                     mFireParticle("Explosion_Big", transform.position, false, false);
-                    clWeapon.GenerateRadialDamageBlast(transform.position, clWeapon.cWeaponDefs[5].blastRadius, clWeapon.cWeaponDefs[5].damage, clEnemyFactory.cDAMAGE_SOURCE_PLAYER_BULLET, this.id);
+                    clWeapon.GenerateRadialDamageBlast(transform.position, clWeapon.cWeaponDefs[clWeapon.cWEAPON_ID_RPG].blastRadius, clWeapon.cWeaponDefs[clWeapon.cWEAPON_ID_RPG].damage, clEnemyFactory.cDAMAGE_SOURCE_PLAYER_BULLET, this.id);
                     Kill();
                     clGameRefs.pMainCamera.pScript.Shake(0.5f);
                 }
@@ -253,7 +253,7 @@ public class clBullet : clEnemyBase
                 {
                     clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXPLOSION_1 + Random.Range(0, 3));
                     mFireParticle("Explosion_Big", transform.position, false, false);
-                    clWeapon.GenerateRadialDamageBlast(transform.position, clWeapon.cWeaponDefs[5].blastRadius, clWeapon.cWeaponDefs[5].damage, clEnemyFactory.cDAMAGE_SOURCE_PLAYER_BULLET, this.id);
+                    clWeapon.GenerateRadialDamageBlast(transform.position, clWeapon.cWeaponDefs[clWeapon.cWEAPON_ID_RPG].blastRadius, clWeapon.cWeaponDefs[clWeapon.cWEAPON_ID_RPG].damage, clEnemyFactory.cDAMAGE_SOURCE_PLAYER_BULLET, this.id);
                 }
 
                 // Piercing bullets keep flying after a hit and can damage several enemies.

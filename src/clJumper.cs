@@ -55,7 +55,7 @@ public class clJumper : MonoBehaviour
     //-------------------------------------------------------
     #region Buffs and bullshit
     //--- the following static var is to restore player's primary weapon to the pistol at the end of an expedition. Because the player might have bought a better weapon, this will nullify the effects of such upgrade...
-    public static int primaryWeaponID = 3;
+    public static int primaryWeaponID = clWeapon.cWEAPON_ID_PISTOL;
     public static bool revertPrimaryWeaponToPistol;
 
     //-------------------------------------------------------
@@ -384,7 +384,7 @@ public class clJumper : MonoBehaviour
                 if (revertPrimaryWeaponToPistol)
                     {
                     revertPrimaryWeaponToPistol = false;
-                    primaryWeaponID = 3;
+                    primaryWeaponID = clWeapon.cWEAPON_ID_PISTOL;
                     }
                 break;
                 }
