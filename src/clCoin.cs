@@ -178,11 +178,11 @@ public class clCoin : clEnemyBase
             if (clEngine.MOD_CoinX2)
             {
                 clGameData.pProperties.pTokens++;
-                clMissionSystem.NotifyMissionEvent(0, 2, null);
+                clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_GOT_CURRENCY, 2, null);
             }
             else
             {
-                clMissionSystem.NotifyMissionEvent(0, 1, null);
+                clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_GOT_CURRENCY, 1, null);
             }
             clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_COIN);
             mFireParticle("CollectCoin", pTransform.position, false,false);

@@ -1177,7 +1177,7 @@ public class clJumper : MonoBehaviour
         // frame is ignored.
         willDie = true;
 
-        clMissionSystem.NotifyMissionEvent(4, factoryType, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_DEATH_BY_HAZARD, factoryType, null);
 
         mFireParticle("PlayerBloodExplosion", new Vector3(0.0f, 1.5f, 0.0f), true);
         RequestState(ePlayerState.DYING);
@@ -1196,7 +1196,7 @@ public class clJumper : MonoBehaviour
             }
         willDie = true;
 
-        clMissionSystem.NotifyMissionEvent(4, factoryType, null);
+        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_DEATH_BY_HAZARD, factoryType, null);
 
         // The push points away from the blast on the ground plane. Z is made positive so the
         // player is always thrown forward, never backward. If the player stands exactly on the
