@@ -197,7 +197,7 @@ public class clJumper : MonoBehaviour
             Debug.Log("ERROR: Jumper was unable to retrieve enemy factory.");
             }
         currentState = ePlayerState.INIT;
-        SnapToTrack(0); // start running on the left
+        SnapToTrack(cTRACK_LEFT); // start running on the left
         isJumping = false;
         jumpInterpolationValue = 0.0f;
         jumpLockedUntilInputRelease = false;
@@ -563,11 +563,11 @@ public class clJumper : MonoBehaviour
                         inputManager.ConsumeAction();
                         }
                     //-- swipe track
-                    if (inputManager.action == clInputManager.eAction.SWIPE_LEFT && ChangeTrack(0))
+                    if (inputManager.action == clInputManager.eAction.SWIPE_LEFT && ChangeTrack(cTRACK_LEFT))
                         {
                         inputManager.ConsumeAction();
                         }
-                    if (inputManager.action == clInputManager.eAction.SWIPE_RIGHT && ChangeTrack(1))
+                    if (inputManager.action == clInputManager.eAction.SWIPE_RIGHT && ChangeTrack(cTRACK_RIGHT))
                         {
                         inputManager.ConsumeAction();
                         }
@@ -605,12 +605,12 @@ public class clJumper : MonoBehaviour
                 if (!hasChangedTrackMidAir)
                     {
                     //-- swipe track
-                    if (inputManager.action == clInputManager.eAction.SWIPE_LEFT && ChangeTrack(0))
+                    if (inputManager.action == clInputManager.eAction.SWIPE_LEFT && ChangeTrack(cTRACK_LEFT))
                         {
                         inputManager.ConsumeAction();
                         hasChangedTrackMidAir = true;
                         }
-                    if (inputManager.action == clInputManager.eAction.SWIPE_RIGHT && ChangeTrack(1))
+                    if (inputManager.action == clInputManager.eAction.SWIPE_RIGHT && ChangeTrack(cTRACK_RIGHT))
                         {
                         inputManager.ConsumeAction();
                         hasChangedTrackMidAir = true;
@@ -704,7 +704,7 @@ public class clJumper : MonoBehaviour
                             tankRideOverFlag = false;
                             // The player goes back to the left lane, and the body is re-parented
                             // before it eases home.
-                            SnapToTrack(0);
+                            SnapToTrack(cTRACK_LEFT);
                             theShadow.enabled = true;
                             tankRidingStage = cTANK_RIDE_STAGE_RETURN_TO_TRACK;
                             thePlayer.transform.parent = pTransform;
@@ -786,7 +786,7 @@ public class clJumper : MonoBehaviour
             // playerTrack already holds the destination, since ChangeTrack sets it before the move
             // starts. The origin is therefore the other lane, which only works with exactly two
             // tracks.
-            int tempOrigin = (playerTrack == 0 ? 1 : 0);
+            int tempOrigin = (playerTrack == cTRACK_LEFT ? cTRACK_RIGHT : cTRACK_LEFT);
             int tempDest = playerTrack;
             float tempInt = Mathf.SmoothStep(cTRACK_POS_X[tempOrigin], cTRACK_POS_X[tempDest], trackInterpolationValue);
             float tempBodyVert = Mathf.Lerp(cRUN_BODY_VERT[weapon.currentWeapon.modelIndex, tempOrigin], cRUN_BODY_VERT[weapon.currentWeapon.modelIndex, tempDest], trackInterpolationValue);
@@ -794,7 +794,7 @@ public class clJumper : MonoBehaviour
             playerAnimator.SetFloat(cANIM_HORIZ, tempBodyHoriz);
             playerAnimator.SetFloat(cANIM_VERT, tempBodyVert);
             //--
-            float tempOriginZ = (tempDest == 0) ? 15.0f : -15.0f;
+            float tempOriginZ = (tempDest == cTRACK_LEFT) ? 15.0f : -15.0f;
             float tempZ = Mathf.Lerp(tempOriginZ, 0.0f, trackInterpolationValue);
             //---
             if (finished)
@@ -887,7 +887,7 @@ public class clJumper : MonoBehaviour
             float tempPlayerRotFloat = tempFloat <= 0.5f ? Mathf.Lerp(0.0f, 40.0f, tempFloat * 2) : Mathf.Lerp(0.0f, 40.0f, 2.0f - tempFloat * 2);
             float tempPlayerRotFloatZ = 0.0f;
             float tempPlayerRotFloatZDest = 0.0f;
-            if (playerTrack == 0)
+            if (playerTrack == cTRACK_LEFT)
                 {
                 if (tempFloat <= 0.5f)
                     {
@@ -918,7 +918,7 @@ public class clJumper : MonoBehaviour
             float tempPlayerAnimFloat = tempFloat <= 0.5f ? Mathf.Lerp(0.0f, -1.0f, tempFloat * 2) : Mathf.Lerp(0.0f, -1.0f, 2.0f - tempFloat * 2);
             playerAnimator.SetFloat(cANIM_VERT, tempPlayerAnimFloat);
             //---
-            float tempPlayerAnimFloat2 = playerTrack == 0 ? 0 : 1;
+            float tempPlayerAnimFloat2 = playerTrack == cTRACK_LEFT ? 0 : 1;
             float tempPlayerAnimFloatHor = tempFloat <= 0.5f ? Mathf.Lerp(0.5f, tempPlayerAnimFloat2, tempFloat * 2) : Mathf.Lerp(0.5f, tempPlayerAnimFloat2, 2.0f - tempFloat * 2);
             playerAnimator.SetFloat(cANIM_HORIZ, tempPlayerAnimFloatHor);
 
@@ -1233,11 +1233,11 @@ public class clJumper : MonoBehaviour
         //---- ensure correct track position
         if (pTransform.position.x < 5.0f)
             {
-            playerTrack = 0;
+            playerTrack = cTRACK_LEFT;
             }
         else
             {
-            playerTrack = 1;
+            playerTrack = cTRACK_RIGHT;
             }
         //-----
         RequestState(ePlayerState.TRIP);

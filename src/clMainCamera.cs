@@ -157,7 +157,7 @@ public class clMainCamera : MonoBehaviour
 								{
 									offsetXtarget = 0;
 								}
-								else if(clGameRefs.pEngine.pScript.jumper.playerTrack == 0)
+								else if(clGameRefs.pEngine.pScript.jumper.playerTrack == clJumper.cTRACK_LEFT)
 								{
 									offsetXtarget = -0.6f;	
 								}

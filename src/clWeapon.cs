@@ -319,7 +319,7 @@ public class clWeapon : MonoBehaviour {
 			}
 			
 			// Notice we favour targets in the middle
-			if(jumper.playerTrack == 0) {
+			if(jumper.playerTrack == clJumper.cTRACK_LEFT) {
 				if(nextTargetPos.x < 5.0f) {
 					if(zDistance < nearestDistance) {
 						nearestDistance = zDistance;
