@@ -84,7 +84,7 @@ public class clJumper : MonoBehaviour
     public int playerTrack;
     /// <summary>
     /// These are the X positions of the left and right lanes. cTRACK_MIDDLE_POS_X lies between
-    /// them, and NotifyStaticCollision uses a literal 5.0 as that split.
+    /// them, and NotifyStaticCollision uses it as that split.
     /// </summary>
     private float[] cTRACK_POS_X = new float[] { 3.5f, 6.5f };
     public bool isChangingTrack;
@@ -1231,7 +1231,7 @@ public class clJumper : MonoBehaviour
             tripDogeDirection = 1.0f;
             }
         //---- ensure correct track position
-        if (pTransform.position.x < 5.0f)
+        if (pTransform.position.x < cTRACK_MIDDLE_POS_X)
             {
             playerTrack = cTRACK_LEFT;
             }

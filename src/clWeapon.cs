@@ -320,7 +320,7 @@ public class clWeapon : MonoBehaviour {
 			
 			// Notice we favour targets in the middle
 			if(jumper.playerTrack == clJumper.cTRACK_LEFT) {
-				if(nextTargetPos.x < 5.0f) {
+				if(nextTargetPos.x < clJumper.cTRACK_MIDDLE_POS_X) {
 					if(zDistance < nearestDistance) {
 						nearestDistance = zDistance;
 						nearestIndexFound = i;
@@ -332,7 +332,7 @@ public class clWeapon : MonoBehaviour {
 					}
 				}
 			} else {
-				if(nextTargetPos.x > 5.0f){
+				if(nextTargetPos.x > clJumper.cTRACK_MIDDLE_POS_X){
 					if(zDistance < nearestDistance) {
 						nearestDistance = zDistance;
 						nearestIndexFound = i;
