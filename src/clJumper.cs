@@ -534,7 +534,7 @@ public class clJumper : MonoBehaviour
                 {
                 // RUN only begins once the maestro reports state 0. Until then the player waits in
                 // INIT.
-                if (clGameRefs.pEngine.pScript.maestro.currentState == 0)
+                if (clGameRefs.pEngine.pScript.maestro.currentState == clMaestro.STATE_IDLE)
                     {
                     RequestState(ePlayerState.RUN);
                     if (!clEngine.tutorialModeActive)
