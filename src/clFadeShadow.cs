@@ -82,7 +82,7 @@ public class clFadeShadow : MonoBehaviour {
     /// <summary>
     /// Safe to call at any point; extra calls change nothing.
     /// </summary>
-    public void RequestfadeOut()
+    public void RequestFadeOut()
     {
         fadeOutWasRequested = true;
     }

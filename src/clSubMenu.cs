@@ -22,7 +22,7 @@ public class clSubMenu : MonoBehaviour
 	{
 		if (this.pShadowInstance != null)
 		{
-			this.pShadowInstance.RequestfadeOut();
+			this.pShadowInstance.RequestFadeOut();
 		}
 	}
 
