@@ -124,7 +124,7 @@ public class clEnemy_B : clEnemyBase
 
         // Where the enemy stood when hit, so the explosion is placed there even once a kill has
         // moved it back to the factory.
-        Vector3 lastPsitionZero = aimZone.position;
+        Vector3 lastPositionZero = aimZone.position;
 
         currentLife -= damageVal;
 
@@ -133,7 +133,7 @@ public class clEnemy_B : clEnemyBase
 
             willDie = true;
             // The position must be read before the reparent below moves the object away.
-            lastPsitionZero = aimZone.position;
+            lastPositionZero = aimZone.position;
             pTransform.parent = factoryParent;
             pTransform.localPosition = defaultFactoryPosition;
             currentState = STATE_DEAD;
@@ -168,12 +168,12 @@ public class clEnemy_B : clEnemyBase
                 if (willDie)
                 {
                     clGameRefs.pSoundManager.mPlaySound(16 + UnityEngine.Random.Range(0, 3));
-                    mFireParticle("Explosion_Big", lastPsitionZero, false);
+                    mFireParticle("Explosion_Big", lastPositionZero, false);
                     // Area blast at the death point; this instance's id is passed along,
                     // presumably so the blast can tell who caused it.
-                    clWeapon.GenerateRadialDamageBlast(lastPsitionZero, 4f, 10f, 2, id);
+                    clWeapon.GenerateRadialDamageBlast(lastPositionZero, 4f, 10f, 2, id);
 
-                    if (lastPsitionZero.z < 5f)
+                    if (lastPositionZero.z < 5f)
                     {
                         clGameRefs.pMainCamera.pScript.Shake(0.2f);
                     }
@@ -198,7 +198,7 @@ public class clEnemy_B : clEnemyBase
                 if (enemyFactory.enemyArray[damageSourceId].factoryType == clEnemyFactory.cENEMY_F)
                 {
                     // The position was saved before the spool's damage could move it away.
-                    mFireParticle("Explosion_Medium", lastPsitionZero, false);
+                    mFireParticle("Explosion_Medium", lastPositionZero, false);
 
                     if (!willDie)
                     {

@@ -123,7 +123,7 @@ public class clEnemy_C : clEnemyBase
         }
 
         // Where the obstacle stood when hit, kept for a kill that moves it back to the factory.
-        Vector3 lastPsitionZero = aimZone.position;
+        Vector3 lastPositionZero = aimZone.position;
 
         currentLife -= damageVal;
 
@@ -132,7 +132,7 @@ public class clEnemy_C : clEnemyBase
 
             willDie = true;
             // Captured before the obstacle is moved back to the factory pivot.
-            lastPsitionZero = aimZone.position;
+            lastPositionZero = aimZone.position;
             pTransform.parent = factoryParent;
             pTransform.localPosition = defaultFactoryPosition;
             currentState = STATE_DEAD;
@@ -163,12 +163,12 @@ public class clEnemy_C : clEnemyBase
                 if (willDie)
                 {
                     clGameRefs.pSoundManager.mPlaySound(16 + UnityEngine.Random.Range(0, 3));
-                    mFireParticle("Explosion_Big", lastPsitionZero, false);
-                    clWeapon.GenerateRadialDamageBlast(lastPsitionZero, 4f, 10f, 2, id);
+                    mFireParticle("Explosion_Big", lastPositionZero, false);
+                    clWeapon.GenerateRadialDamageBlast(lastPositionZero, 4f, 10f, 2, id);
                     // Unlike clEnemy_B, a weapon kill counts toward mission event 8 here.
                     clMissionSystem.NotifyMissionEvent(8, factoryType);
 
-                    if (lastPsitionZero.z < 5f)
+                    if (lastPositionZero.z < 5f)
                     {
                         clGameRefs.pMainCamera.pScript.Shake(0.2f);
                     }
@@ -192,7 +192,7 @@ public class clEnemy_C : clEnemyBase
                 if (enemyFactory.enemyArray[damageSourceId].factoryType == clEnemyFactory.cENEMY_F)
                 {
                     Debug.Log("ID " + id + " GUID " + GUID + " death by Spool Hit");
-                    mFireParticle("Explosion_Medium", lastPsitionZero, false);
+                    mFireParticle("Explosion_Medium", lastPositionZero, false);
 
                     if (!willDie)
                     {

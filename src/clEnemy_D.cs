@@ -122,7 +122,7 @@ public class clEnemy_D : clEnemyBase
             return;
         }
 
-        Vector3 lastPsitionZero = Vector3.zero;
+        Vector3 lastPositionZero = Vector3.zero;
 
         switch (damageSource)
         {
@@ -131,7 +131,7 @@ public class clEnemy_D : clEnemyBase
 
                 clGameRefs.pSoundManager.mPlaySound(16 + UnityEngine.Random.Range(0, 3));
                 // Read before SetupKillWaitState moves the object back to the factory.
-                lastPsitionZero = aimZone.position;
+                lastPositionZero = aimZone.position;
                 mFireParticle("Explosion_Medium", aimZone.position, false);
                 jumper.NotifyExplosion(enemyRoot.position, damage, factoryType);
                 SetupKillWaitState();
@@ -144,7 +144,7 @@ public class clEnemy_D : clEnemyBase
 
                 if (currentLife <= 0f)
                 {
-                    lastPsitionZero = aimZone.position;
+                    lastPositionZero = aimZone.position;
 
                     SetupKillWaitState();
                 }
@@ -153,7 +153,7 @@ public class clEnemy_D : clEnemyBase
                 {
                     clGameRefs.pSoundManager.mPlaySound(16 + UnityEngine.Random.Range(0, 3));
                     UnityEngine.Debug.Log("ID " + id + " GUID " + GUID + " death by Explosion");
-                    mFireParticle("Explosion_Medium", lastPsitionZero, false);
+                    mFireParticle("Explosion_Medium", lastPositionZero, false);
                 }
                 else
                 {

@@ -145,7 +145,7 @@ public class clEnemy_F : clEnemyBase
             return;
         }
 
-        Vector3 lastPsitionZero = Vector3.zero;
+        Vector3 lastPositionZero = Vector3.zero;
 
         currentLife -= damageVal;
 
@@ -154,7 +154,7 @@ public class clEnemy_F : clEnemyBase
             // willDie is set before Kill so the trigger below stops dealing damage to other
             // enemies.
             willDie = true;
-            lastPsitionZero = aimZone.position; 
+            lastPositionZero = aimZone.position; 
             Kill();
         }
 
@@ -177,7 +177,7 @@ public class clEnemy_F : clEnemyBase
                 {
                     clGameRefs.pSoundManager.mPlaySound(19);
                     UnityEngine.Debug.Log("ID " + id + " GUID " + GUID + " death by Explosion");
-                    mFireParticle("Explosion_Medium", lastPsitionZero, false);
+                    mFireParticle("Explosion_Medium", lastPositionZero, false);
                 }
                 else
                 {
