@@ -196,15 +196,15 @@ public class clEnemy_F : clEnemyBase
 
     void OnTriggerEnter(Collider other)
     {
-        clEnemyBase tEB = other.GetComponent<clEnemyBase>();
+        clEnemyBase enemyBase = other.GetComponent<clEnemyBase>();
 
-        if (tEB)
+        if (enemyBase)
         {
             if (!willDie)
             {
                 // Source 2 with this id lets the struck enemy look up this spool in the enemy
                 // factory and react to it specifically.
-                tEB.NotifyTakeDamage(damage, 2, id);
+                enemyBase.NotifyTakeDamage(damage, 2, id);
             }
         }
     }
