@@ -55,7 +55,7 @@ public class clEnemy_J : clEnemyBase {
 	public static clEnemy_J instance;
 	
 	private BoxCollider theCollider;
-	private Vector3 originalColiderOffset;
+	private Vector3 originalColliderOffset;
 	
 	public GameObject parSpeed, parFire;
 
@@ -78,8 +78,8 @@ public class clEnemy_J : clEnemyBase {
 		theCollider.enabled = false;
 
 		// The authored centre is kept, so the centre pushed forward on the way out is put back.
-		originalColiderOffset = theCollider.center;
-		theCollider.center = originalColiderOffset;
+		originalColliderOffset = theCollider.center;
+		theCollider.center = originalColliderOffset;
 
 		requestTankMissile = false;
 
@@ -238,7 +238,7 @@ public class clEnemy_J : clEnemyBase {
 			if (elapsedTime>=0.1f) {				
 				parFire.SetActive(false);
 				// Collider reset before Kill so a reused tank starts from the same offset.
-				theCollider.center	= originalColiderOffset;
+				theCollider.center	= originalColliderOffset;
 				elapsedTime 		= 0;
 
 				Kill();
