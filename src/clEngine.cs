@@ -51,7 +51,7 @@ public class clEngine : MonoBehaviour
     
     int firstStepsFilled                            = 0;
 
-    bool dumData                                    = false; // debug switch
+    bool dumpData                                   = false; // debug switch
 
     public static bool tutorialModeActive           = false;
     
@@ -168,7 +168,7 @@ public class clEngine : MonoBehaviour
             
             case MANAGE_ACTION_EVENT:
             {
-                if (dumData)
+                if (dumpData)
                 {
                     Debug.Log ("ENGINE: entered MANAGE_ACTION_EVENT");
                 }
@@ -203,7 +203,7 @@ public class clEngine : MonoBehaviour
             
             case MANAGE_ACTION_EVENT:
             {
-                if (dumData)
+                if (dumpData)
                 {
                     Debug.Log ("ENGINE: exited MANAGE_ACTION_EVENT");
                 }
@@ -318,7 +318,7 @@ public class clEngine : MonoBehaviour
 					// a pending menu request is dropped on game over.
 					if (maestro.currentState == 333)
 					{
-                        if (dumData)
+                        if (dumpData)
                         {
                             Debug.Log ("ENGINE: GAME OVER!");
                         }
