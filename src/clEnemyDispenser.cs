@@ -106,8 +106,8 @@ public class clEnemyDispenser : MonoBehaviour {
 	{
 		// Loops until a step is spawned or a new pattern is loaded. The cursor is decremented
 		// first, so a freshly loaded pattern of length N yields steps N-1 down to 0.
-		bool patternParseCompleted = true;
-		while(patternParseCompleted)
+		bool keepParsing = true;
+		while(keepParsing)
 		{
 			// Check for end of PATTERN
 			sequencePatternCursor--;
@@ -133,7 +133,7 @@ public class clEnemyDispenser : MonoBehaviour {
 					return;
 				}
 				LoadSequencePattern(sequencePatterns[sequencePatternIndex].patternType, sequencePatterns[sequencePatternIndex].index);
-				patternParseCompleted = false;
+				keepParsing = false;
 			}
 			else
 			{
@@ -306,10 +306,10 @@ public class clEnemyDispenser : MonoBehaviour {
 
 	public void ParseFullPattern()
 	{
-		bool patternParseCompleted = true;
+		bool keepParsing = true;
 		if(mode == MODE_TUTORIAL)
 		{
-			while(patternParseCompleted)
+			while(keepParsing)
 			{
 				// Check for end of PATTERN
 				patternCursor--;
@@ -325,7 +325,7 @@ public class clEnemyDispenser : MonoBehaviour {
 						return;
 					}
 					LoadPattern(patternType, patternIndex);
-					patternParseCompleted = false;
+					keepParsing = false;
 				}
 				else
 				{
@@ -334,7 +334,7 @@ public class clEnemyDispenser : MonoBehaviour {
 			}
 			return;
 		}
-		while(patternParseCompleted)
+		while(keepParsing)
 		{
 			// Check for end of PATTERN
 			patternCursor--;
@@ -358,7 +358,7 @@ public class clEnemyDispenser : MonoBehaviour {
 					// Coin patterns leave the shuffle counters untouched; previousPatternType
 					// restores difficulty once the coin pattern ends.
 					LoadPattern(clPatternDefs.ePatternType.COINS, Random.Range(0,availableCoinPatternsCount));
-					patternParseCompleted = false;
+					keepParsing = false;
 					break;
 				}
 
@@ -496,7 +496,7 @@ public class clEnemyDispenser : MonoBehaviour {
 
 				
 
-				patternParseCompleted = false;
+				keepParsing = false;
 			}
 			else
 			{
