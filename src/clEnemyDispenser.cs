@@ -694,8 +694,8 @@ public class clEnemyDispenser : MonoBehaviour {
 						// Is powerup
 						bossPowerupElapsedTime = 0;
 						// Random type
-						int minPowerVal = Random.Range(0,2) == 0 ? 2 : 5;
-						enemyFactory.enemyArray[theEnemyIndex].StartEnemy(3,minPowerVal);
+						int powerupType = Random.Range(0,2) == 0 ? 2 : 5;
+						enemyFactory.enemyArray[theEnemyIndex].StartEnemy(3,powerupType);
 					}
 					
 				}
