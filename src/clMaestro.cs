@@ -53,16 +53,16 @@ public class clMaestro : MonoBehaviour {
 		stepPositions = new Vector3[STEPS_COUNT];
 		for(int i=0; i<STEPS_COUNT; i++)
 		{
-			stepPositions[i] = GetStepPositionForIndex((int) i);
+			stepPositions[i] = GetStepPositionForIndex(i);
 		}
 		
 		stepsArray = new clStep[STEPS_COUNT];
 		for(int i=0; i<STEPS_COUNT; i++)
 		{
-			GameObject newStepObject = GameObject.Instantiate(stepsPrefab) as GameObject;
+			GameObject newStepObject = GameObject.Instantiate(stepsPrefab);
 			newStepObject.name = "Step " + i;
 			newStepObject.transform.parent = this.transform; //Move this game object to the ladder
-			newStepObject.transform.localPosition = GetStepPositionForIndex((int)i);
+			newStepObject.transform.localPosition = GetStepPositionForIndex(i);
 			
 			clStep script = newStepObject.GetComponent<clStep>();
 			// If the prefab has no clStep, the loop stops and the remaining entries stay null.

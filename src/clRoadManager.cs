@@ -67,7 +67,7 @@ public class clRoadManager : MonoBehaviour {
 		{
 			// The prefab must carry clRoadBlock; if it does not, the loop stops and leaves null
 			// entries that Update and StartScrolling will dereference.
-			GameObject aRoad = (GameObject)GameObject.Instantiate ( roadPrefab);
+			GameObject aRoad = GameObject.Instantiate ( roadPrefab);
 			aRoad.name = "Road " + i;
 			aRoad.transform.parent  = this.transform;
 			
