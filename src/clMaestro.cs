@@ -245,7 +245,7 @@ public class clMaestro : MonoBehaviour {
 	
 	public void LoadEnemyBatchOnRoadBlock()
 	{
-		bool ok = enemyDispenser.EvaluateNextPatternReadyToLoad();
+		enemyDispenser.EvaluateNextPatternReadyToLoad();
 	}
 	
 	
