@@ -171,7 +171,7 @@ public class clEnemy_B : clEnemyBase
                     mFireParticle("Explosion_Big", lastPositionZero, false);
                     // Area blast at the death point; this instance's id is passed along,
                     // presumably so the blast can tell who caused it.
-                    clWeapon.GenerateRadialDamageBlast(lastPositionZero, 4f, 10f, 2, id);
+                    clWeapon.GenerateRadialDamageBlast(lastPositionZero, 4f, 10f, clEnemyFactory.cDAMAGE_SOURCE_ENEMY, id);
 
                     if (lastPositionZero.z < 5f)
                     {

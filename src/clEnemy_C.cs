@@ -164,7 +164,7 @@ public class clEnemy_C : clEnemyBase
                 {
                     clGameRefs.pSoundManager.mPlaySound(16 + UnityEngine.Random.Range(0, 3));
                     mFireParticle("Explosion_Big", lastPositionZero, false);
-                    clWeapon.GenerateRadialDamageBlast(lastPositionZero, 4f, 10f, 2, id);
+                    clWeapon.GenerateRadialDamageBlast(lastPositionZero, 4f, 10f, clEnemyFactory.cDAMAGE_SOURCE_ENEMY, id);
                     // Unlike clEnemy_B, a weapon kill counts toward mission event 8 here.
                     clMissionSystem.NotifyMissionEvent(8, factoryType);
 

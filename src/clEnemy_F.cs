@@ -204,7 +204,7 @@ public class clEnemy_F : clEnemyBase
             {
                 // Source 2 with this id lets the struck enemy look up this spool in the enemy
                 // factory and react to it specifically.
-                enemyBase.NotifyTakeDamage(damage, 2, id);
+                enemyBase.NotifyTakeDamage(damage, clEnemyFactory.cDAMAGE_SOURCE_ENEMY, id);
             }
         }
     }
