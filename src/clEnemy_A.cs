@@ -182,7 +182,7 @@ public class clEnemy_A : clEnemyBase
                         {
 
                             soundOwnerID = GUID;
-                            clGameRefs.pSoundManager.mPlaySound(29 + UnityEngine.Random.Range(0, 4), false, 1f + UnityEngine.Random.Range(-0.1f, 0.1f));
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ZOMBIE_CHASE_1 + UnityEngine.Random.Range(0, 4), false, 1f + UnityEngine.Random.Range(-0.1f, 0.1f));
 
                         }
 
@@ -304,11 +304,11 @@ public class clEnemy_A : clEnemyBase
                 if (soundOwnerID == -1)
                 {
                     soundOwnerID = GUID;
-                    clGameRefs.pSoundManager.mPlaySound(33 + UnityEngine.Random.Range(0, 3), false, 1f + UnityEngine.Random.Range(-0.1f, 0.1f));
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ZOMBIE_DEATH_1 + UnityEngine.Random.Range(0, 3), false, 1f + UnityEngine.Random.Range(-0.1f, 0.1f));
                 }
                 else if (soundOwnerID == GUID)
                 {
-                    clGameRefs.pSoundManager.mPlaySound(33 + UnityEngine.Random.Range(0, 3), false, 1f + UnityEngine.Random.Range(-0.1f, 0.1f));
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ZOMBIE_DEATH_1 + UnityEngine.Random.Range(0, 3), false, 1f + UnityEngine.Random.Range(-0.1f, 0.1f));
 
                 }
             }
@@ -338,18 +338,18 @@ public class clEnemy_A : clEnemyBase
                         {
 
                             soundOwnerID = GUID;
-                            clGameRefs.pSoundManager.mPlaySound(36, false, 1f + UnityEngine.Random.Range(-0.1f, 0.1f));
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ZOMBIE_EAT, false, 1f + UnityEngine.Random.Range(-0.1f, 0.1f));
 
                         }
                         else if(soundOwnerID == GUID)
                         {
-                            clGameRefs.pSoundManager.mPlaySound(36, false, 1f + UnityEngine.Random.Range(-0.1f, 0.1f));
+                            clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ZOMBIE_EAT, false, 1f + UnityEngine.Random.Range(-0.1f, 0.1f));
 
                         }
                     }
                     else
                     {
-                        clGameRefs.pSoundManager.mPlaySound(23);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PUSH);
                         clJumper.VoiceEvent(2);
                         clMissionSystem.NotifyMissionEvent(8, factoryType);
 
@@ -360,7 +360,7 @@ public class clEnemy_A : clEnemyBase
             case 1: //weapon
                 if (pTransform.position.z < 8)
                 {
-                    clGameRefs.pSoundManager.mPlaySound(25);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_GORE_SLUSH);
                 }
 
                 mFireParticle("BloodShot", aimZone.position, false);

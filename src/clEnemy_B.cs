@@ -146,7 +146,7 @@ public class clEnemy_B : clEnemyBase
                 // restart it or collide again.
                 if (!willDie && currentState == STATE_IDLE)
                 {
-                    clGameRefs.pSoundManager.mPlaySound(13);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BARREL_IMPACT);
                     // The push is purely horizontal, away from the player's side; if both x values
                     // are equal the vector is zero and the obstacle does not move.
                     bounceVector = new Vector3(pTransform.position.x - jumper.pTransform.position.x,0, 0);
@@ -167,7 +167,7 @@ public class clEnemy_B : clEnemyBase
 
                 if (willDie)
                 {
-                    clGameRefs.pSoundManager.mPlaySound(16 + UnityEngine.Random.Range(0, 3));
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXPLOSION_1 + UnityEngine.Random.Range(0, 3));
                     mFireParticle("Explosion_Big", lastPositionZero, false);
                     // Area blast at the death point; this instance's id is passed along,
                     // presumably so the blast can tell who caused it.
@@ -183,11 +183,11 @@ public class clEnemy_B : clEnemyBase
                     // Roughly one hit in twenty plays the rarer impact sound.
                     if (UnityEngine.Random.Range(0, 20) == 5)
                     {
-                        clGameRefs.pSoundManager.mPlaySound(37);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RICOCHET);
                     }
                     else
                     {
-                        clGameRefs.pSoundManager.mPlaySound(14 + UnityEngine.Random.Range(0, 2));
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BULLET_ON_METAL_1 + UnityEngine.Random.Range(0, 2));
                     }
                     mFireParticle("BulletImpact", aimZone.position, false);
                 }

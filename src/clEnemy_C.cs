@@ -145,7 +145,7 @@ public class clEnemy_C : clEnemyBase
                 // static collision.
                 if (!willDie && currentState == STATE_IDLE)
                 {
-                    clGameRefs.pSoundManager.mPlaySound(13);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BARREL_IMPACT);
                     // Pushed along x away from the player; zero if both share the same x.
                     bounceVector = new Vector3(pTransform.position.x - jumper.pTransform.position.x,0, 0);
                     bounceVector.Normalize();
@@ -162,7 +162,7 @@ public class clEnemy_C : clEnemyBase
             case 1: //weapon
                 if (willDie)
                 {
-                    clGameRefs.pSoundManager.mPlaySound(16 + UnityEngine.Random.Range(0, 3));
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXPLOSION_1 + UnityEngine.Random.Range(0, 3));
                     mFireParticle("Explosion_Big", lastPositionZero, false);
                     clWeapon.GenerateRadialDamageBlast(lastPositionZero, 4f, 10f, clEnemyFactory.cDAMAGE_SOURCE_ENEMY, id);
                     // Unlike clEnemy_B, a weapon kill counts toward mission event 8 here.
@@ -178,11 +178,11 @@ public class clEnemy_C : clEnemyBase
                     // About a one-in-twenty chance of the alternative impact sound.
                     if (UnityEngine.Random.Range(0, 20) == 5)
                     {
-                        clGameRefs.pSoundManager.mPlaySound(37);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_RICOCHET);
                     }
                     else
                     {
-                        clGameRefs.pSoundManager.mPlaySound(14 + UnityEngine.Random.Range(0, 2));
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BULLET_ON_METAL_1 + UnityEngine.Random.Range(0, 2));
                     }
                     mFireParticle("BulletImpact", aimZone.position, false);
                 }

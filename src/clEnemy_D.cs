@@ -129,7 +129,7 @@ public class clEnemy_D : clEnemyBase
             // Player contact always detonates, regardless of remaining life.
             case 0:  //player
 
-                clGameRefs.pSoundManager.mPlaySound(16 + UnityEngine.Random.Range(0, 3));
+                clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXPLOSION_1 + UnityEngine.Random.Range(0, 3));
                 // Read before SetupKillWaitState moves the object back to the factory.
                 lastPositionZero = aimZone.position;
                 mFireParticle("Explosion_Medium", aimZone.position, false);
@@ -151,13 +151,13 @@ public class clEnemy_D : clEnemyBase
 
                 if (willDie)
                 {
-                    clGameRefs.pSoundManager.mPlaySound(16 + UnityEngine.Random.Range(0, 3));
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_EXPLOSION_1 + UnityEngine.Random.Range(0, 3));
                     UnityEngine.Debug.Log("ID " + id + " GUID " + GUID + " death by Explosion");
                     mFireParticle("Explosion_Medium", lastPositionZero, false);
                 }
                 else
                 {
-                    clGameRefs.pSoundManager.mPlaySound(14 + UnityEngine.Random.Range(0, 2));
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BULLET_ON_METAL_1 + UnityEngine.Random.Range(0, 2));
                     mFireParticle("BulletImpact", aimZone.position, false);
                 }
                 break;

@@ -108,7 +108,7 @@ public class clEnemy_F : clEnemyBase
                     if (pTransform.position.z < 45f)
                     {
                         hasPlayedSound = true;
-                        clGameRefs.pSoundManager.mPlaySound(28);
+                        clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BURN);
                     }
                 }
 
@@ -164,7 +164,7 @@ public class clEnemy_F : clEnemyBase
 
                 if (currentState == STATE_IDLE)
                 {
-                    clGameRefs.pSoundManager.mPlaySound(19);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WOOD_DESTROYED);
                     mFireParticle("Explosion_Medium", aimZone.position, false);
                     jumper.NotifyExplosion(enemyRoot.position, damage, factoryType);
                     Kill();
@@ -175,13 +175,13 @@ public class clEnemy_F : clEnemyBase
 
                 if (willDie)
                 {
-                    clGameRefs.pSoundManager.mPlaySound(19);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_WOOD_DESTROYED);
                     UnityEngine.Debug.Log("ID " + id + " GUID " + GUID + " death by Explosion");
                     mFireParticle("Explosion_Medium", lastPositionZero, false);
                 }
                 else
                 {
-                    clGameRefs.pSoundManager.mPlaySound(20);
+                    clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BULLET_ON_WOOD);
                     mFireParticle("BulletImpact", aimZone.position, false);
                 }
                 break;

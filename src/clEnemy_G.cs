@@ -106,7 +106,7 @@ public class clEnemy_G : clEnemyBase {
 		// Restart from normalized time 0 so a reused instance does not resume the attack halfway.
 		animator.Play("Enemy_G_AirStrike_Attack",0,0);
 
-		clGameRefs.pSoundManager.mPlaySound(9);
+		clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_HELI);
 		weaponSoundDelay = 0;
 		fireRocketSoundDelay = 0;
 		fireRocketSoundState = -1;
@@ -129,7 +129,7 @@ public class clEnemy_G : clEnemyBase {
 					fireRocketSoundDelay = 0.12f;
 					fireRocketSoundState++;
 
-					clGameRefs.pSoundManager.mPlaySound(5, false, 1 + fireRocketSoundState*0.2f);
+					clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_ROCKET_FIRE, false, 1 + fireRocketSoundState*0.2f);
 				}
 
 				if (fireRocketSoundState > 2)

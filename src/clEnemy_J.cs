@@ -192,7 +192,7 @@ public class clEnemy_J : clEnemyBase {
 			if (shouldLeave) {
 
 				mFireParticle("Explosion_Big", transform.position, false, false);
-				clGameRefs.pSoundManager.mPlaySound(13);
+				clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BARREL_IMPACT);
 
 				parFire.SetActive(true);
 				parSpeed.SetActive(false);
