@@ -351,9 +351,9 @@ public class clEnemy_A : clEnemyBase
                     {
                         clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PUSH);
                         clJumper.VoiceEvent(2);
-                        clMissionSystem.NotifyMissionEvent(8, factoryType);
+                        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_KILL_HAZARD, factoryType);
 
-                        clMissionSystem.NotifyMissionEvent(13, 1);
+                        clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_ZOMBIE_DASH, 1);
                     }
                 }
                 break;
@@ -369,7 +369,7 @@ public class clEnemy_A : clEnemyBase
                 // 0.
                 if (willDie)
                 {
-                       clMissionSystem.NotifyMissionEvent(8, factoryType);
+                       clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_KILL_HAZARD, factoryType);
                 }
                 break;
             case 2: //other enemy

@@ -157,7 +157,7 @@ public class clEnemy_B : clEnemyBase
 
                     currentState = STATE_BOUNCE;
 
-                    clMissionSystem.NotifyMissionEvent(12, 1);
+                    clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_SLAM_BARRELS, 1);
 
 
                 }

@@ -155,7 +155,7 @@ public class clEnemy_C : clEnemyBase
 
                     currentState = STATE_BOUNCE;
 
-                    clMissionSystem.NotifyMissionEvent(12, 1);
+                    clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_SLAM_BARRELS, 1);
                 }
 
                 break;
@@ -166,7 +166,7 @@ public class clEnemy_C : clEnemyBase
                     mFireParticle("Explosion_Big", lastPositionZero, false);
                     clWeapon.GenerateRadialDamageBlast(lastPositionZero, 4f, 10f, clEnemyFactory.cDAMAGE_SOURCE_ENEMY, id);
                     // Unlike clEnemy_B, a weapon kill counts toward mission event 8 here.
-                    clMissionSystem.NotifyMissionEvent(8, factoryType);
+                    clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_KILL_HAZARD, factoryType);
 
                     if (lastPositionZero.z < 5f)
                     {
