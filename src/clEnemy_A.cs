@@ -299,7 +299,7 @@ public class clEnemy_A : clEnemyBase
             // 10); farther kills get a different voice event.
             if (pTransform.position.z < 10)
             {
-                clJumper.VoiceEvent(0);
+                clJumper.VoiceEvent(clJumper.cVOICE_EVENT_KILLED_ZOMBIE_NEAR);
 
                 if (soundOwnerID == -1)
                 {
@@ -314,7 +314,7 @@ public class clEnemy_A : clEnemyBase
             }
             else
             {
-                clJumper.VoiceEvent(1);
+                clJumper.VoiceEvent(clJumper.cVOICE_EVENT_KILLED_ZOMBIE_FAR);
             }
             PlayDyingAnimation();
         }
@@ -350,7 +350,7 @@ public class clEnemy_A : clEnemyBase
                     else
                     {
                         clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_PUSH);
-                        clJumper.VoiceEvent(2);
+                        clJumper.VoiceEvent(clJumper.cVOICE_EVENT_PUSHED_ZOMBIE);
                         clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_KILL_HAZARD, factoryType);
 
                         clMissionSystem.NotifyMissionEvent(clMissionDefs.MISSION_EVENT_ZOMBIE_DASH, 1);
