@@ -688,7 +688,7 @@ public class clEnemyDispenser : MonoBehaviour {
 				// resets only if one was actually spawned, so a full pool retries every frame.
 				if(bossPowerupElapsedTime > 15)
 				{
-					int theEnemyIndex = SpawnEnemy(2);
+					int theEnemyIndex = SpawnEnemy(clEnemyFactory.cPOWERUP);
 					if(theEnemyIndex != -1)
 					{
 						// Is powerup
@@ -769,7 +769,7 @@ public class clEnemyDispenser : MonoBehaviour {
 		}
 
 		// Spawn boss
-		int theEnemyIndex = SpawnEnemy(10);
+		int theEnemyIndex = SpawnEnemy(clEnemyFactory.cENEMY_H);
 		if(theEnemyIndex == -1)
 		{
 			Debug.Log("No Boss enemy_h cache?");

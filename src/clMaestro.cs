@@ -253,7 +253,7 @@ public class clMaestro : MonoBehaviour {
 	{
 		// The spawn returns -1 when no plane can be given out; in that case nothing is started and
 		// the method returns false.
-		int airStrikePlaneID = enemyDispenser.SpawnEnemy(	9	);
+		int airStrikePlaneID = enemyDispenser.SpawnEnemy(	clEnemyFactory.cENEMY_G	);
 		
 
 		
