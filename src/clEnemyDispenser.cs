@@ -694,7 +694,7 @@ public class clEnemyDispenser : MonoBehaviour {
 						// Is powerup
 						bossPowerupElapsedTime = 0;
 						// Random type
-						int powerupType = Random.Range(0,2) == 0 ? 2 : 5;
+						int powerupType = Random.Range(0,2) == 0 ? clPowerUp.cPOWERUP_TYPE_WEAPON_2 : clPowerUp.cPOWERUP_TYPE_WEAPON_5;
 						enemyFactory.enemyArray[theEnemyIndex].StartEnemy(3,powerupType);
 					}
 					
