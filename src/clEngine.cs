@@ -282,7 +282,7 @@ public class clEngine : MonoBehaviour
 					// hold, the dispenser is not started and the run stays in START_GAME.
 					if (elapsedTime >= 0.5F)
 					{
-						if (maestro.currentState == 0)
+						if (maestro.currentState == clMaestro.STATE_IDLE)
 						{
 
 							elapsedTime = 0;
@@ -316,7 +316,7 @@ public class clEngine : MonoBehaviour
 
 					// Maestro state 333 ends the run; it is checked before the manage request, so
 					// a pending menu request is dropped on game over.
-					if (maestro.currentState == 333)
+					if (maestro.currentState == clMaestro.STATE_GAME_OVER)
 					{
                         if (dumpData)
                         {
