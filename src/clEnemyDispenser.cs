@@ -564,7 +564,7 @@ public class clEnemyDispenser : MonoBehaviour {
 		}
 
 		// Evaluate Node instructions
-		for(int nodeIndex = 0; nodeIndex < 7; nodeIndex++)
+		for(int nodeIndex = 0; nodeIndex < clMaestro.NODES_PER_STEP; nodeIndex++)
 		{
 			switch(thePatternPointer[thePatternCursor].nodeInstruction[nodeIndex])
 			{
@@ -585,7 +585,7 @@ public class clEnemyDispenser : MonoBehaviour {
 				
 				// adjust node index for different number in pattern
 				// than in road
-				int adjustedNodeIndex = (9 - thePatternCursor)-1 - (9 - thePatternPointer.Length);
+				int adjustedNodeIndex = (clMaestro.STEPS_COUNT - thePatternCursor)-1 - (clMaestro.STEPS_COUNT - thePatternPointer.Length);
 
 				int computedNodeIndex = maestro.GetNodeIndex(adjustedNodeIndex, nodeIndex);
 
