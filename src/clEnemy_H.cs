@@ -226,7 +226,7 @@ public class clEnemy_H : clEnemyBase {
 
                     // Animator back to idle right after loading, so the attack state is not
                     // retriggered.
-                    animator.SetInteger(cANIM_PARAM, 0);
+                    animator.SetInteger(cANIM_PARAM, cANIM_STATE_IDLE);
 
                     clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BOSS_THROW_1);
                 }
@@ -236,7 +236,7 @@ public class clEnemy_H : clEnemyBase {
                     eventReciever.loadDoubleWeaponPropRequest = false;
                     props_R[cPROP_BARREL].SetActive(true);
 
-                    animator.SetInteger(cANIM_PARAM, 0);
+                    animator.SetInteger(cANIM_PARAM, cANIM_STATE_IDLE);
 
                     clGameRefs.pSoundManager.mPlaySound(clGameDefs.cSOUND_BOSS_THROW_1);
                 }
