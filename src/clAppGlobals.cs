@@ -9,7 +9,7 @@ public class clAppGlobals
 	public const int _MENU_INTRO = 0;
 
 	/// <summary>
-	/// Popup type of a plain message with an OK button; clSubMain writes the same type as a literal 0.
+	/// Popup type of a plain message with an OK button.
 	/// </summary>
 	public const int _POPUP_OK = 0;
 }
