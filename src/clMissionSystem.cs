@@ -146,7 +146,7 @@ public class clMissionSystem : MonoBehaviour
         // one frame.
         inGameAchievementDisplayData.processInGameMissionAchievementDisplay();
 
-        // perform imediate evaluation of the completition states for each mission slot
+        // perform immediate evaluation of the completition states for each mission slot
         if (immediateEvaluationRequestFlag)
         {
             // Cleared before evaluating, so a callback that asks again during this frame is kept
@@ -341,7 +341,7 @@ public class clMissionSystem : MonoBehaviour
                     if (returnState != clMissionDefs.MISSION_RESULT_COMPLETED)
                         returnState = clMissionDefs.MISSION_RESULT_NOT_COMPLETED;
 
-                    // keep the imediate evaluation flag active if the mission being ignored expects it
+                    // keep the immediate evaluation flag active if the mission being ignored expects it
                     if (clMissionDefs.missionDefinitions[missionID].requireImmediateEvaluation)
                         immediateEvaluationRequestFlag = true;
                     break;
@@ -368,7 +368,7 @@ public class clMissionSystem : MonoBehaviour
                     }
                     else Debug.Log("ERROR: Mission system manager instance is null!");
 
-                    // keep the imediate evaluation flag active if the mission needs
+                    // keep the immediate evaluation flag active if the mission needs
                     if (clMissionDefs.missionDefinitions[missionID].requireImmediateEvaluation)
                         immediateEvaluationRequestFlag = true;
 
